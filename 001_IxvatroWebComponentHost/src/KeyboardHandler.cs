@@ -1,0 +1,38 @@
+using CefSharp;
+using CefSharp.WinForms;
+
+namespace Ixvatro.WebComponentHost
+{
+    public class KeyboardHandler : IKeyboardHandler
+    {
+        public bool OnPreKeyEvent(IWebBrowser browserControl, IBrowser browser, CefSharp.KeyType type, int windowsKeyCode, int nativeKeyCode, CefEventFlags modifiers, bool isSystemKey, ref bool isKeyboardShortcut)
+        {
+            isKeyboardShortcut = false;
+
+            if (!(browserControl is ChromiumWebBrowser chromiumWebBrowser))
+            {
+                return false;
+            }
+
+            if (modifiers == CefEventFlags.ControlDown)
+            {
+                if (windowsKeyCode == 116)
+                {
+                    // reload page
+                    chromiumWebBrowser.Load("http://webcomponenthost/index.html");
+                }
+                if (windowsKeyCode == 123) 
+                {
+                    chromiumWebBrowser.ShowDevTools();
+                }
+            }
+
+            return false;
+        }
+
+        public bool OnKeyEvent(IWebBrowser browserControl, IBrowser browser, CefSharp.KeyType type, int windowsKeyCode, int nativeKeyCode, CefEventFlags modifiers, bool isSystemKey)
+        {
+            return false;
+        }
+    }
+}

@@ -1,0 +1,132 @@
+namespace Ixvatro.WebComponentHost.Server
+{
+    using System;
+    using System.IO;
+    using System.Net.Http;
+    using global::CefSharp;
+    using Microsoft.Owin.Testing;
+
+    /// <summary>
+    /// Owin Application TestServer resource handler.
+    /// </summary>
+    public class OwinTestServerResourceHandler : ResourceHandler
+    {
+        private readonly TestServer _testServer;
+
+        public OwinTestServerResourceHandler(TestServer testServer) : base("text/html", (Stream)null, false)
+        {
+            _testServer = testServer;
+        }
+
+        public override CefReturnValue ProcessRequestAsync(IRequest request, ICallback callback)
+        {
+            this.ProcessAsync(request, callback);
+            return CefReturnValue.ContinueAsync;
+        }
+
+        private void CopyHeaders(IRequest request, HttpClient httpClient)
+        {
+            foreach (var key in request.Headers.AllKeys)
+            {
+                if (!string.Equals(key, "content-type", StringComparison.OrdinalIgnoreCase))
+                {
+                    httpClient.DefaultRequestHeaders.Add(key, request.Headers[key]);
+                }
+            }
+        }
+
+        private async void ProcessAsync(IRequest request, ICallback callback)
+        {
+            using (callback)
+            {
+                try
+                {
+                    var uri = new Uri(request.Url);
+                    HttpResponseMessage response = null;
+
+                    if (request.Method == "GET")
+                    {
+                        if (uri.Scheme == "http" || uri.Scheme == "https")
+                        {
+                            var httpClient = this._testServer.HttpClient;
+                            this.CopyHeaders(request, httpClient);
+                            response = await httpClient.GetAsync(uri);
+                            this.StatusCode = (int)response.StatusCode;
+                            this.StatusText = response.StatusCode.ToString();
+                            this.MimeType = response.Content.Headers.ContentType == null
+                                ? string.Empty
+                                : response.Content.Headers.ContentType.MediaType;
+
+                            this.Stream = await response.Content.ReadAsStreamAsync();
+                        }
+                    }
+                    else if (request.Method == "POST")
+                    {
+                        var hasContent = false;
+                        try
+                        {
+                            if (request.PostData.Elements != null)
+                            {
+                                hasContent = true;
+                            }
+                        }
+                        catch
+                        {
+                        }
+
+                        var httpClient = this._testServer.HttpClient;
+                        this.CopyHeaders(request, httpClient);
+                        if (hasContent)
+                        {
+                            var elements = request.PostData.Elements;
+                            if (elements.Count == 1)
+                            {
+                                var content = new ByteArrayContent(elements[0].Bytes);
+                                //Temporarily only sending strings (CT headers need to be stored in CEF
+                                content = new StringContent(System.Text.Encoding.UTF8.GetString(elements[0].Bytes),
+                                    System.Text.Encoding.UTF8, "application/json");
+
+                                response = await httpClient.PostAsync(uri, content);
+                            }
+                            else if (elements.Count > 1)
+                            {
+                                HttpContent content = null;
+                                foreach (var element in elements)
+                                {
+                                    if (element.Type == PostDataElementType.File)
+                                    {
+                                        content = new StringContent(File.ReadAllText(element.File));
+                                    }
+                                }
+
+                                response = await httpClient.PostAsync(uri, content);
+                            }
+                        }
+                        else
+                        {
+                            response = await httpClient.GetAsync(uri);
+                        }
+                    }
+
+                    if (response != null)
+                    {
+                        this.StatusCode = (int)response.StatusCode;
+                        this.StatusText = response.StatusCode.ToString();
+                        this.MimeType = response.Content.Headers.ContentType == null
+                            ? string.Empty
+                            : response.Content.Headers.ContentType.MediaType;
+
+                        this.Stream = await response.Content.ReadAsStreamAsync();
+                    }
+                }
+                catch (Exception)
+                {
+                }
+                finally
+                {
+                    callback.Continue();
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,96 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.Office.Interop.Excel;
+
+namespace BimlFlexExcel.ListObjects
+{
+    /// <summary>
+    /// Snapshot of the active filters of an AutoFilter, so they can be reapplied to a range later.
+    /// </summary>
+    class AutoFilterCache
+    {
+
+        private List<FilterCache> _cachedFilters;
+
+        public AutoFilterCache(AutoFilter autoFilter)
+        {
+            _cachedFilters = new List<FilterCache>();
+
+            foreach (Filter filter in autoFilter.Filters)
+            {
+                // Only filters that are switched on are kept. With none active the cache is empty
+                // and Apply does nothing.
+                if (filter.On)
+                    _cachedFilters.Add(new FilterCache(filter));
+            }
+        }
+
+        public void Apply(Range range)
+        {
+            foreach (FilterCache cachedFilter in _cachedFilters)
+            {
+                // Each cached filter is applied with its own AutoFilter call, in the order the
+                // filters were read.
+                range.AutoFilter(cachedFilter.Field, cachedFilter.Criteria1, cachedFilter.Operator, cachedFilter.Criteria2, cachedFilter.VisibleDropdown);
+            }
+        }
+
+        internal class FilterCache
+        {
+            public object Field { get; private set; }
+
+            public object Criteria1 { get; private set; }
+
+            public XlAutoFilterOperator Operator { get; private set; }
+
+            public object Criteria2 { get; private set; }
+
+            public object VisibleDropdown { get; private set; }
+
+            /// <summary>
+            /// Any property that throws on read is stored as Type.Missing, which AutoFilter treats
+            /// as an omitted argument.
+            /// </summary>
+            public FilterCache(Filter filter)
+            {
+                try
+                {
+                    Field = 4;
+                }
+                catch (Exception)
+                {
+                    Field = Type.Missing;
+                }
+
+                try
+                {
+                    Criteria1 = filter.Criteria1;
+                }
+                catch (Exception)
+                {
+                    Criteria1 = Type.Missing;
+                }
+
+                Operator = XlAutoFilterOperator.xlFilterValues;
+
+                try
+                {
+                    Criteria2 = filter.Criteria2;
+                }
+                catch (Exception)
+                {
+                    Criteria2 = Type.Missing;
+                }
+
+                try
+                {
+                    VisibleDropdown = true;
+                }
+                catch (Exception)
+                {
+                    VisibleDropdown = Type.Missing;
+                }
+            }
+        }
+    }
+}

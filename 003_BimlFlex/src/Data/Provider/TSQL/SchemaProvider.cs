@@ -1,0 +1,334 @@
+namespace BimlFlex.Data.Provider.TSQL
+{
+    using System;
+    using System.Data.Entity;
+    using System.Data.Entity.Infrastructure.Pluralization;
+    using System.Data.SqlClient;
+    using System.Linq;
+
+    using MoreLinq;
+
+    public class SchemaProvider : ISchemaProvider
+    {
+        public Model.Schema GetSchema(DataSource dataSource)
+        {
+            var context = new DbContext(dataSource.ConnectionString);
+            var schemaName = dataSource.Schema;
+
+            // An empty string stands for no schema filter, since both queries match every row when
+            // @schema is ''. Null is mapped to '' because a null parameter would match nothing.
+            var columns = context.Database.SqlQuery<Column>(Column.Query, new SqlParameter("@schema", schemaName ?? string.Empty)).ToArray();
+            var foreignKeys = context.Database.SqlQuery<ForeignKey>(ForeignKey.Query, new SqlParameter("@schema", schemaName ?? string.Empty)).ToArray();
+
+            // With no schema filter, the name comes from whichever schema sorts first. An empty
+            // result leaves it null.
+            var name = columns.FirstOrDefault()?.TABLE_SCHEMA;
+
+            var pkeys = columns
+                .Where(c => c.PRIMARY_KEY)
+                .GroupBy(c => c.TABLE_NAME)
+                .Select(g => g)
+                .ToDictionary(g => g.Key, g => g.Select(c => c.COLUMN_NAME).ToArray());
+
+            // Replaces ':', '@' and '.' with '_'. For example, "FK:a.b@c" becomes "FK_a_b_c".
+            Func<string, string> normalize = value => value.Replace(':', '_').Replace('@', '_').Replace('.', '_');
+
+            // Composite keys arrive as one row per column, so rows are grouped by constraint name
+            // and the first row supplies the table names.
+            var associations = foreignKeys
+                .GroupBy(fk => fk.FK_CONSTRAINT_NAME)
+                .Select(g => new {g, fk = g.First()})
+                .Select(a => new {a, keys = pkeys.ContainsKey(a.fk.FK_TABLE_NAME) ? pkeys[a.fk.FK_TABLE_NAME] : new string[0]})
+                .Select(a => new {a, fkColumn = columns.First(c => c.TABLE_NAME == a.a.fk.FK_TABLE_NAME && c.COLUMN_NAME == a.a.fk.FK_COLUMN_NAME)})
+                .Select(a => new Model.Association
+                {
+                    Name = normalize(a.a.a.g.Key),
+                    Ends = new[]
+                    {
+                        new Model.End
+                        {
+                            Entity = a.a.a.fk.FK_TABLE_NAME,
+                            Properties = a.a.a.g.Select(x => x.FK_COLUMN_NAME).ToArray(),
+                            Role = a.a.a.fk.FK_TABLE_NAME,
+                            Multiplicity = a.a.keys.Length == 1 && a.a.keys.Contains(a.a.a.fk.FK_COLUMN_NAME) ? Model.Multiplicity.One : Model.Multiplicity.Many
+                        },
+                        new Model.End
+                        {
+                            Entity = a.a.a.fk.PK_TABLE_NAME,
+                            Properties = a.a.a.g.Select(x => x.PK_COLUMN_NAME).ToArray(),
+                            Role = a.a.a.fk.PK_TABLE_NAME,
+                            Multiplicity = a.fkColumn.IS_NULLABLE == "YES" ? Model.Multiplicity.One : Model.Multiplicity.ZeroOrOne
+                        }
+                    }
+                })
+                .ToAssociativeArray(x => x.Name);
+            
+            var model = new Model.Schema
+            {
+                Name = name,
+                Associations = associations,
+                Entities = columns
+                    .GroupBy(c => c.TABLE_NAME)
+                    .Select(g => new {g, tableName = g.Key})
+                    .Select(a => new Model.Entity
+                    {
+                        Name = a.tableName,
+                        Properties = a.g.Select(column => new Model.Property
+                            {
+                                Name = column.COLUMN_NAME,
+                                DataType = ConvertType(column.DATA_TYPE),
+                                DefaultValue = column.COLUMN_DEFAULT,
+                                MaxLength = column.CHARACTER_MAXIMUM_LENGTH ?? 0,
+                                Nullable = column.IS_NULLABLE == "YES",
+                                Precision = column.NUMERIC_PRECISION ?? 0,
+                                PrimaryKey = column.PRIMARY_KEY,
+                                Scale = column.NUMERIC_SCALE ?? 0,
+                                Generated = column.IS_IDENTITY || column.IS_COMPUTED
+                            })
+                            .ToAssociativeArray(x => x.Name),
+                        Navigations = associations.Values
+                            .Select(x => new { association = x, source = x.Ends.FirstOrDefault(e => e.Entity == a.tableName) })
+                            .Where(m => m.source != null)
+                            .Select(n => new { n, target = n.association.Ends.FirstOrDefault(e => e != n.source) })
+                            .Select(p => new { p, navigation = p.target.Multiplicity == Model.Multiplicity.Many ? _pluralizer.Pluralize(p.target.Role) : p.target.Role })
+                            .Select(s => new Model.Navigation
+                            {
+                                Name = normalize(s.navigation + "-" + s.p.n.association.Name),
+                                Association = s.p.n.association.Name,
+                                FromRole = s.p.n.source.Role,
+                                ToRole = s.p.target.Role
+                            })
+                            .ToAssociativeArray(x => x.Name)
+                    })
+                    .ToAssociativeArray(x => x.Name)
+            };
+
+            return model;
+        }
+        
+        /// <summary>
+        /// Shared by GetSchema for naming the Many side of navigations.
+        /// </summary>
+        private readonly IPluralizationService _pluralizer = new EnglishPluralizationService();
+
+        /// <summary>
+        /// Maps a SQL Server type name, matched without regard to case, to a model type. Types not
+        /// listed, such as xml, fall back to String.
+        /// </summary>
+        internal static Model.DataType ConvertType(string type)
+        {
+            switch (type.ToLower())
+            {
+                case "bigint":
+                    return Model.DataType.Int64;
+                case "int":
+                    return Model.DataType.Int32;
+                case "smallint":
+                    return Model.DataType.Int16;
+                case "tinyint":
+                    // tinyint is unsigned in SQL Server, but it maps to SByte here.
+                    // ConvertType(DataType) maps both Byte and SByte back to tinyint.
+                    return Model.DataType.SByte;
+                case "decimal":
+                case "money":
+                case "numeric":
+                case "smallmoney":
+                    return Model.DataType.Decimal;
+                case "float":
+                    return Model.DataType.Double;
+                case "real":
+                    return Model.DataType.Float;
+                case "char":
+                case "varchar":
+                case "text":
+                case "nchar":
+                case "nvarchar":
+                case "ntext":
+                    return Model.DataType.String;
+                case "bit":
+                    return Model.DataType.Boolean;
+                case "uniqueidentifier":
+                    return Model.DataType.Guid;
+                // date and smalldatetime widen to DateTime, so converting back yields datetime2
+                // rather than the original type.
+                case "date":
+                case "datetime":
+                case "datetime2":
+                case "smalldatetime":
+                    return Model.DataType.DateTime;
+                case "datetimeoffset":
+                    return Model.DataType.DateTimeOffset;
+                case "time":
+                    return Model.DataType.Time;
+                case "binary":
+                case "varbinary":
+                case "image":
+                    return Model.DataType.Binary;
+                default:
+                    return Model.DataType.String;
+            }
+        }
+
+        /// <summary>
+        /// Maps a model type to the SQL Server type used when writing. Types with no case here
+        /// throw ArgumentOutOfRangeException.
+        /// </summary>
+        internal static string ConvertType(Model.DataType type)
+        {
+            switch (type)
+            {
+                case Model.DataType.Binary:
+                    return "varbinary";
+
+                case Model.DataType.Boolean:
+                    return "bit";
+
+                case Model.DataType.Byte:
+                    return "tinyint";
+
+                case Model.DataType.DateTime:
+                    return "datetime2";
+
+                case Model.DataType.DateTimeOffset:
+                    return "datetimeoffset";
+
+                case Model.DataType.Decimal:
+                    return "decimal";
+
+                case Model.DataType.Double:
+                    return "float";
+
+                case Model.DataType.Float:
+                    return "real";
+
+                case Model.DataType.Guid:
+                    return "uniqueidentifier";
+
+                case Model.DataType.Int16:
+                    return "smallint";
+
+                case Model.DataType.Int32:
+                    return "int";
+
+                case Model.DataType.Int64:
+                    return "bigint";
+
+                case Model.DataType.SByte:
+                    return "tinyint";
+
+                // Every String comes back as nvarchar, whatever char, varchar or text type it was
+                // read from.
+                case Model.DataType.String:
+                    return "nvarchar";
+
+                case Model.DataType.Time:
+                    return "time";
+
+                default:
+                    throw new ArgumentOutOfRangeException();
+            }
+        }
+        
+        /// <summary>
+        /// Rows are materialized by column name, so property names must match the query's column
+        /// aliases exactly.
+        /// </summary>
+        private class Column
+        {
+            /// <summary>
+            /// The LEFT JOIN sets PRIMARY_KEY for columns in a PRIMARY KEY constraint, and COALESCE
+            /// turns the missing match into 0 for all other columns. Rows are ordered by
+            /// ORDINAL_POSITION, which keeps properties in table column order.
+            /// </summary>
+            internal const string Query = @"
+SELECT
+	COALESCE(pk.PRIMARY_KEY, CAST(0 AS bit)) AS PRIMARY_KEY
+	,CAST(COLUMNPROPERTY(OBJECT_ID(c.TABLE_SCHEMA + '.' + c.TABLE_NAME), c.COLUMN_NAME, 'IsIdentity') AS bit) AS IS_IDENTITY
+	,CAST(COLUMNPROPERTY(OBJECT_ID(c.TABLE_SCHEMA + '.' + c.TABLE_NAME), c.COLUMN_NAME, 'IsComputed') AS bit) AS IS_COMPUTED
+	,c.*
+FROM INFORMATION_SCHEMA.columns c
+LEFT OUTER JOIN (
+    SELECT
+		ku.TABLE_CATALOG,
+		ku.TABLE_SCHEMA,
+		ku.TABLE_NAME,
+		ku.COLUMN_NAME,
+		CAST(1 AS bit) AS PRIMARY_KEY
+	FROM INFORMATION_SCHEMA.TABLE_CONSTRAINTS tc
+	INNER JOIN INFORMATION_SCHEMA.CONSTRAINT_COLUMN_USAGE ku
+			ON tc.TABLE_CATALOG = ku.TABLE_CATALOG
+			AND tc.TABLE_SCHEMA = ku.TABLE_SCHEMA
+			AND tc.TABLE_NAME = ku.TABLE_NAME
+			AND	tc.CONSTRAINT_NAME = ku.CONSTRAINT_NAME
+			AND tc.CONSTRAINT_TYPE = 'PRIMARY KEY'
+	) AS pk
+	ON c.TABLE_CATALOG = pk.TABLE_CATALOG
+	AND c.TABLE_SCHEMA = pk.TABLE_SCHEMA
+	AND c.TABLE_NAME = pk.TABLE_NAME
+	AND c.COLUMN_NAME = pk.COLUMN_NAME
+WHERE c.TABLE_SCHEMA = @schema OR '' = @schema
+ORDER BY
+	c.TABLE_CATALOG,
+	c.TABLE_SCHEMA,
+	c.TABLE_NAME,
+	c.ORDINAL_POSITION
+";
+
+            public bool PRIMARY_KEY { get; set; }
+            public bool IS_IDENTITY { get; set; }
+            public bool IS_COMPUTED { get; set; }
+            public string TABLE_CATALOG { get; set; }
+            public string TABLE_SCHEMA { get; set; }
+            public string TABLE_NAME { get; set; }
+            public string COLUMN_NAME { get; set; }
+            public string COLUMN_DEFAULT { get; set; }
+            public string IS_NULLABLE { get; set; }
+            public string DATA_TYPE { get; set; }
+            public int? CHARACTER_MAXIMUM_LENGTH { get; set; }
+            public int? CHARACTER_OCTET_LENGTH { get; set; }
+            public byte? NUMERIC_PRECISION { get; set; }
+            public int? NUMERIC_SCALE { get; set; }
+        }
+
+        private class ForeignKey
+        {
+            /// <summary>
+            /// PK and FK columns are paired by ORDINAL_POSITION, so each row joins one referencing
+            /// column to the referenced column at the same key position.
+            /// </summary>
+            internal const string Query = @"
+SELECT  
+     FK.CONSTRAINT_NAME AS FK_CONSTRAINT_NAME 
+    ,FK.TABLE_NAME AS FK_TABLE_NAME 
+    ,FK.COLUMN_NAME AS FK_COLUMN_NAME 
+    ,FK.ORDINAL_POSITION AS FK_ORDINAL_POSITION 
+    ,PK.CONSTRAINT_NAME AS PK_CONSTRAINT_NAME 
+    ,PK.TABLE_NAME AS PK_TABLE_NAME 
+    ,PK.COLUMN_NAME AS PK_COLUMN_NAME 
+    ,PK.ORDINAL_POSITION AS PK_ORDINAL_POSITION 
+FROM INFORMATION_SCHEMA.REFERENTIAL_CONSTRAINTS AS RC 
+INNER JOIN INFORMATION_SCHEMA.KEY_COLUMN_USAGE AS FK 
+    ON FK.CONSTRAINT_CATALOG = RC.CONSTRAINT_CATALOG  
+    AND FK.CONSTRAINT_SCHEMA = RC.CONSTRAINT_SCHEMA 
+    AND FK.CONSTRAINT_NAME = RC.CONSTRAINT_NAME
+INNER JOIN INFORMATION_SCHEMA.KEY_COLUMN_USAGE AS PK 
+    ON PK.CONSTRAINT_CATALOG = RC.UNIQUE_CONSTRAINT_CATALOG  
+    AND PK.CONSTRAINT_SCHEMA = RC.UNIQUE_CONSTRAINT_SCHEMA 
+    AND PK.CONSTRAINT_NAME = RC.UNIQUE_CONSTRAINT_NAME 
+    AND PK.ORDINAL_POSITION = FK.ORDINAL_POSITION
+WHERE RC.CONSTRAINT_SCHEMA = @schema OR '' = @schema
+";
+
+            public string FK_CONSTRAINT_NAME { get; set; }
+            public string FK_TABLE_NAME { get; set; }
+            public string FK_COLUMN_NAME { get; set; }
+            public int FK_ORDINAL_POSITION { get; set; }
+            public string PK_CONSTRAINT_NAME { get; set; }
+            public string PK_TABLE_NAME { get; set; }
+            public string PK_COLUMN_NAME { get; set; }
+            public int PK_ORDINAL_POSITION { get; set; }
+
+        }
+
+    }
+}

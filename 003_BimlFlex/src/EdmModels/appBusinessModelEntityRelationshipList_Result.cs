@@ -1,0 +1,30 @@
+namespace BimlFlex.EdmModels
+{
+    using System;
+    
+    /// <summary>
+    /// Flat list row shape of appBusinessModelEntityRelationship without navigations.
+    /// </summary>
+    public class appBusinessModelEntityRelationshipList_Result
+    {
+        public System.Guid UID { get; set; }
+
+        public string Name { get; set; }
+
+        public System.Guid CustomerUID { get; set; }
+
+        public Nullable<System.Guid> VersionUID { get; set; }
+
+        public System.Guid BusinessModelUID { get; set; }
+
+        public System.Guid BusinessEntityRelationshipUID { get; set; }
+
+        public string RelationshipContext { get; set; }
+
+        public string Description { get; set; }
+
+        public Nullable<bool> IsDeleted { get; set; }
+
+        public Nullable<System.DateTime> RowLastModified { get; set; }
+    }
+}

@@ -1,0 +1,33 @@
+namespace BimlFlex.EdmModels
+{
+    using System;
+    
+    public partial class appEnvironment
+    {
+        public System.Guid UID { get; set; }
+        public string Name { get; set; }
+        public System.Guid CustomerUID { get; set; }
+        public Nullable<System.Guid> VersionUID { get; set; }
+        /// <summary>
+        /// ConnectionUID is a non-nullable Guid, so every environment row carries one, while
+        /// VersionUID may be null.
+        /// </summary>
+        public System.Guid ConnectionUID { get; set; }
+        public string ConnectionString { get; set; }
+        public string DataSource { get; set; }
+        public string Catalog { get; set; }
+        public Nullable<bool> SqlAuthentication { get; set; }
+        public string SqlUserName { get; set; }
+        public string SqlPassword { get; set; }
+        public string Provider { get; set; }
+        public string Description { get; set; }
+        public Nullable<bool> IsDeleted { get; set; }
+        public Nullable<System.DateTime> RowLastModified { get; set; }
+        /// <summary>
+        /// RowVersion is kept as raw bytes and compared as a whole value; its contents are not read
+        /// here.
+        /// </summary>
+        public byte[] RowVersion { get; set; }
+        public Nullable<System.Guid> ClonedFromUID { get; set; }
+    }
+}

@@ -1,0 +1,103 @@
+using BimlFlex.Data;
+using System;
+using System.Threading.Tasks;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Web.Http;
+using System.Web.OData;
+using System.Web.OData.Query;
+using System.Web.OData.Routing;
+using BimlFlex.Data.Context;
+using System.Data.Entity;
+
+namespace BimlFlex.Server.Controller
+{
+    using System.Web.Http.Filters;
+
+    public class BimlFlexSettingsController : AppODataController
+    {
+        public BimlFlexSettingsController(
+            Func<AppDbContext> factory)
+            : base(factory)
+        {
+        }
+
+        [StreamedResponse]
+        public IQueryable<BimlFlexSetting> Get()
+        {
+            // The deferred untracked query lets OData push filter, order and paging options down
+            // to the database.
+            var query = _db.BimlFlexSettings.AsNoTracking();
+            return query;
+        }
+
+        [StreamedResponse]
+        public SingleResult<BimlFlexSetting> Get(
+            [FromODataUri] short id)
+        {
+            // SingleResult makes an empty match answer 404.
+            var query = _db.BimlFlexSettings.AsNoTracking().Where(x => x.Id == id);
+            return SingleResult.Create(query);
+        }
+
+        public async Task<IHttpActionResult> Post(
+            [FromBody] BimlFlexSetting entity)
+        {
+            _db.BimlFlexSettings.Add(entity);
+            await _db.SaveChangesAsync();
+            return Created(entity);
+        }
+
+        public async Task<IHttpActionResult> Patch(
+            [FromODataUri] short id,
+            Delta<BimlFlexSetting> patch)
+        {
+            var entity = await _db.BimlFlexSettings.SingleOrDefaultAsync(x => x.Id == id);
+            if (entity == null)
+            {
+                return NotFound();
+            }
+
+            // Only the properties the client included are copied. The tracked entity then saves
+            // just the changed columns.
+            patch.Patch(entity);
+            await _db.SaveChangesAsync();
+
+            return Updated(entity);
+        }
+
+        public async Task<IHttpActionResult> Put(
+            [FromODataUri] short id,
+            [FromBody] BimlFlexSetting update)
+        {
+            // Attaching as Modified writes all properties of the body. A key with no stored row
+            // leaves zero rows affected, and Entity Framework throws on save.
+            _db.Entry(update).State = EntityState.Modified;
+            await _db.SaveChangesAsync();
+            return Updated(update);
+        }
+
+        public async Task<IHttpActionResult> Delete(
+            [FromODataUri] short id)
+        {
+            // Fetching first lets an unknown id return 404.
+            var c = await _db.BimlFlexSettings.SingleOrDefaultAsync(x => x.Id == id);
+            if (c == null)
+                return NotFound();
+
+            _db.BimlFlexSettings.Remove(c);
+            await _db.SaveChangesAsync();
+
+            return StatusCode(HttpStatusCode.NoContent);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            // The context is released before base disposal runs.
+            _db.Dispose();
+            base.Dispose(disposing);
+        }
+    }
+}

@@ -1,0 +1,102 @@
+using BimlFlex.Data;
+using System;
+using System.Threading.Tasks;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Web.Http;
+using System.Web.OData;
+using System.Web.OData.Query;
+using System.Web.OData.Routing;
+using BimlFlex.Data.Context;
+using System.Data.Entity;
+
+namespace BimlFlex.Server.Controller
+{
+    using System.Web.Http.Filters;
+
+    public class ColumnsController : AppODataController
+    {
+        public ColumnsController(
+            Func<AppDbContext> factory)
+            : base(factory)
+        {
+        }
+
+        [StreamedResponse]
+        public IQueryable<Column> Get()
+        {
+            // Untracked and deferred, so OData options such as filter and paging run as SQL.
+            var query = _db.Columns.AsNoTracking();
+            return query;
+        }
+
+        [StreamedResponse]
+        public SingleResult<Column> Get(
+            [FromODataUri] Guid uid)
+        {
+            // OData returns 404 through SingleResult when no column matches.
+            var query = _db.Columns.AsNoTracking().Where(x => x.UID == uid);
+            return SingleResult.Create(query);
+        }
+
+        public async Task<IHttpActionResult> Post(
+            [FromBody] Column entity)
+        {
+            _db.Columns.Add(entity);
+            await _db.SaveChangesAsync();
+            return Created(entity);
+        }
+
+        public async Task<IHttpActionResult> Patch(
+            [FromODataUri] Guid uid,
+            Delta<Column> patch)
+        {
+            var entity = await _db.Columns.SingleOrDefaultAsync(x => x.UID == uid);
+            if (entity == null)
+            {
+                return NotFound();
+            }
+
+            // Delta applies only the properties sent. Changes on the tracked entity decide which
+            // columns are updated.
+            patch.Patch(entity);
+            await _db.SaveChangesAsync();
+
+            return Updated(entity);
+        }
+
+        public async Task<IHttpActionResult> Put(
+            [FromODataUri] Guid uid,
+            [FromBody] Column update)
+        {
+            // All properties of the body are written. If the UID has no row, zero rows are
+            // affected and Entity Framework throws.
+            _db.Entry(update).State = EntityState.Modified;
+            await _db.SaveChangesAsync();
+            return Updated(update);
+        }
+
+        public async Task<IHttpActionResult> Delete(
+            [FromODataUri] Guid uid)
+        {
+            // Loading first turns an unknown UID into 404.
+            var c = await _db.Columns.SingleOrDefaultAsync(x => x.UID == uid);
+            if (c == null)
+                return NotFound();
+
+            _db.Columns.Remove(c);
+            await _db.SaveChangesAsync();
+
+            return StatusCode(HttpStatusCode.NoContent);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            // The context is disposed together with the controller.
+            _db.Dispose();
+            base.Dispose(disposing);
+        }
+    }
+}

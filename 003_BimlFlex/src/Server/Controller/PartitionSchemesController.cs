@@ -1,0 +1,100 @@
+using System;
+using System.Data.Entity;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Web.Http;
+using System.Web.Http.Filters;
+using System.Web.OData;
+using BimlFlex.Data.Context;
+
+namespace BimlFlex.Server.Controller
+{
+    /// <summary>
+    /// OData controller for partition schemes, keyed by a short Id; every action works through the
+    /// one context held in _db.
+    /// </summary>
+    public class PartitionSchemesController : AppODataController
+    {
+        public PartitionSchemesController(Func<AppDbContext> factory) : base(factory)
+        {
+        }
+
+
+        [StreamedResponse]
+        public IQueryable<Data.PartitionScheme> Get()
+        {
+            // AsNoTracking keeps the streamed list out of the change tracker, so read results
+            // cannot be saved back by a later SaveChanges.
+            return _db.PartitionSchemes.AsNoTracking();
+        }
+
+        [StreamedResponse]
+        public SingleResult<Data.PartitionScheme> Get([FromODataUri] short id)
+        {
+            // SingleResult wraps a query that yields zero or one row; an empty match lets Web API
+            // OData answer not found.
+            return SingleResult.Create(_db.PartitionSchemes.AsNoTracking().Where(x=> x.Id == id));
+        }
+
+
+        public async Task<IHttpActionResult> Post(Data.PartitionScheme entity)
+        {
+            _db.PartitionSchemes.Add(entity);
+            await _db.SaveChangesAsync();
+
+            return Created(entity);
+        }
+
+
+        public async Task<IHttpActionResult> Patch([FromODataUri] short id, Delta<Data.PartitionScheme> patch)
+        {
+            // The row is loaded tracked, because Patch below changes it in place and SaveChanges
+            // must see those changes.
+            var entity = await _db.PartitionSchemes.SingleOrDefaultAsync(x=> x.Id == id);
+            if (entity == null) return NotFound();
+
+            // Only the properties present in the request body are copied onto the loaded row; all
+            // others keep their stored values.
+            patch.Patch(entity);
+            await _db.SaveChangesAsync();
+
+            return Updated(entity);
+        }
+
+        public async Task<IHttpActionResult> Put([FromODataUri] short id, Data.PartitionScheme update)
+        {
+            // A missing body, or a key in the body that differs from the key in the URI, is
+            // refused before anything is written.
+            if (update == null || update.Id != id) return BadRequest();
+
+            // Marking the whole object Modified writes every mapped column, so properties left out
+            // of the body are saved as their defaults.
+            _db.Entry(update).State = System.Data.Entity.EntityState.Modified;
+            await _db.SaveChangesAsync();
+
+            return Updated(update);
+        }
+
+        public async Task<IHttpActionResult> Delete([FromODataUri] short id)
+        {
+            var c = await _db.PartitionSchemes.SingleOrDefaultAsync(x=> x.Id == id);
+            if (c == null)
+            {
+                return NotFound();
+            }
+
+            _db.PartitionSchemes.Remove(c);
+            await _db.SaveChangesAsync();
+
+            return StatusCode(System.Net.HttpStatusCode.NoContent);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            // The context is disposed here, so _db must not be used once the controller has been
+            // disposed.
+            _db.Dispose();
+            base.Dispose(disposing);
+        }
+    }
+}

@@ -1,0 +1,100 @@
+using System;
+using System.Data.Entity;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Web.Http;
+using System.Web.Http.Filters;
+using System.Web.OData;
+using BimlFlex.Data.Context;
+
+namespace BimlFlex.Server.Controller
+{
+    /// <summary>
+    /// OData controller for settings, keyed by a Guid UID; every action works through the one
+    /// context held in _db.
+    /// </summary>
+    public class SettingsController : AppODataController
+    {
+        public SettingsController(Func<AppDbContext> factory) : base(factory)
+        {
+        }
+
+
+        [StreamedResponse]
+        public IQueryable<Data.Setting> Get()
+        {
+            // AsNoTracking keeps the streamed list out of the change tracker, so read results
+            // cannot be saved back by a later SaveChanges.
+            return _db.Settings.AsNoTracking();
+        }
+
+        [StreamedResponse]
+        public SingleResult<Data.Setting> Get([FromODataUri] Guid uid)
+        {
+            // SingleResult wraps a query that yields zero or one row; an empty match lets Web API
+            // OData answer not found.
+            return SingleResult.Create(_db.Settings.AsNoTracking().Where(x=> x.UID == uid));
+        }
+
+
+        public async Task<IHttpActionResult> Post(Data.Setting entity)
+        {
+            _db.Settings.Add(entity);
+            await _db.SaveChangesAsync();
+
+            return Created(entity);
+        }
+
+
+        public async Task<IHttpActionResult> Patch([FromODataUri] Guid uid, Delta<Data.Setting> patch)
+        {
+            // The row is loaded tracked, because Patch below changes it in place and SaveChanges
+            // must see those changes.
+            var entity = await _db.Settings.SingleOrDefaultAsync(x=> x.UID == uid);
+            if (entity == null) return NotFound();
+
+            // Only the properties present in the request body are copied onto the loaded row; all
+            // others keep their stored values.
+            patch.Patch(entity);
+            await _db.SaveChangesAsync();
+
+            return Updated(entity);
+        }
+
+        public async Task<IHttpActionResult> Put([FromODataUri] Guid uid, Data.Setting update)
+        {
+            // A missing body, or a UID in the body that differs from the UID in the URI, is
+            // refused before anything is written.
+            if (update == null || update.UID != uid) return BadRequest();
+
+            // Marking the whole object Modified writes every mapped column, so properties left out
+            // of the body are saved as their defaults.
+            _db.Entry(update).State = System.Data.Entity.EntityState.Modified;
+            await _db.SaveChangesAsync();
+
+            return Updated(update);
+        }
+
+        public async Task<IHttpActionResult> Delete([FromODataUri] Guid uid)
+        {
+            var c = await _db.Settings.SingleOrDefaultAsync(x=> x.UID == uid);
+            if (c == null)
+            {
+                return NotFound();
+            }
+
+            _db.Settings.Remove(c);
+            await _db.SaveChangesAsync();
+
+            return StatusCode(System.Net.HttpStatusCode.NoContent);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            // The context is disposed here, so _db must not be used once the controller has been
+            // disposed.
+            _db.Dispose();
+            base.Dispose(disposing);
+        }
+    }
+}

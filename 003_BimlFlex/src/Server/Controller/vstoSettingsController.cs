@@ -1,0 +1,111 @@
+using System;
+using BimlFlex.Data;
+using BimlFlex.Model;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Threading.Tasks;
+using System.Web;
+using System.Web.Http;
+using System.Web.Http.Filters;
+using System.Web.OData;
+using System.Data.Entity;
+using System.Data.Entity.Infrastructure;
+using BimlFlex.Data.Context;
+using BimlFlex.Data;
+using BimlFlex.Model;
+using Microsoft.Practices.ServiceLocation;
+
+namespace BimlFlex.Server.Controller
+{
+    /// <summary>
+    /// OData controller for vstoSetting records. Reads bypass change tracking; writes go through
+    /// the shared context.
+    /// </summary>
+    public class vstoSettingsController : AppODataController
+    {
+        public vstoSettingsController(Func<AppDbContext> factory) : base(factory)
+        {
+        }
+
+        [StreamedResponse()]
+        public IQueryable<vstoSetting> Get()
+        {
+            // AsNoTracking avoids caching rows that are only serialized. OData query options are
+            // applied to this IQueryable.
+            return _db.vstoSettings.AsNoTracking();
+        }
+
+        [StreamedResponse()]
+        public SingleResult<vstoSetting> Get([FromODataUri()] Int64 id)
+        {
+            // The filter yields zero or one row. SingleResult lets OData answer 404 when it is
+            // empty.
+            var data = _db.vstoSettings.AsNoTracking().Where(x => x.id == id);
+            return SingleResult.Create(data);
+        }
+
+        public async Task<IHttpActionResult> Post([FromBody()] BimlFlex.Data.vstoSetting entity)
+        {
+            _db.vstoSettings.Add(entity);
+
+            await _db.SaveChangesAsync();
+
+            return Created(entity);
+        }
+
+        public async Task<IHttpActionResult> Patch([FromODataUri()] Int64 id, Delta<BimlFlex.Data.vstoSetting> patch)
+        {
+            // This load is tracked, so SaveChanges writes only the properties the Delta changed.
+            var entity = await _db.vstoSettings.SingleOrDefaultAsync(x => x.id == id);
+            if (entity == null)
+            {
+                return NotFound();
+            }
+
+            patch.Patch(entity);
+
+            await _db.SaveChangesAsync();
+
+            return Updated(entity);
+        }
+
+        public async Task<IHttpActionResult> Put([FromODataUri()] Int64 id, [FromBody()] BimlFlex.Data.vstoSetting update)
+        {
+            // Marking the body Modified writes every mapped column from the request. Properties
+            // left out of the body are saved as their defaults.
+            _db.Entry(update).State = EntityState.Modified;
+
+            await _db.SaveChangesAsync();
+
+            return Updated(update);
+        }
+
+        public async Task<IHttpActionResult> Delete([FromODataUri()] Int64 id)
+        {
+            var entity = await _db.vstoSettings.SingleOrDefaultAsync(x => x.id == id);
+
+            if (entity == null)
+            {
+                return NotFound();
+            }
+
+            _db.vstoSettings.Remove(entity);
+
+            await _db.SaveChangesAsync();
+
+            // Success returns 204 with no body.
+            return StatusCode(HttpStatusCode.NoContent);
+        }
+
+        /// <summary>
+        /// The context is disposed here, before the base class disposes.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            _db.Dispose();
+            base.Dispose(disposing);
+        }
+    }
+}
