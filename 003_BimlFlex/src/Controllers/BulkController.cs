@@ -12,7 +12,7 @@ using BimlFlex.Security;
 using BimlFlex.Utility;
 using LightInject;
 using Serilog;
-using Utility;
+
 
 namespace BimlFlex.Controllers
 {

@@ -55,6 +55,26 @@ namespace BimlFlex.Data.Context
         public virtual DbSet<SnapshotType> SnapshotTypes { get; set; }
         public virtual DbSet<SystemType> SystemTypes { get; set; }
         public virtual DbSet<AdfLinkedService> AdfLinkedServices { get; set; }
+        public virtual DbSet<DataSource> DataSources { get; set; }
+
+        public virtual DbSet<AppUser> AppUsers { get; set; }
+        public virtual DbSet<AppUserAuth> AppUserAuths { get; set; }
+        public virtual DbSet<AppUserClaim> AppUserClaims { get; set; }
+        public virtual DbSet<ImportRequest> ImportRequests { get; set; }
+
+        public virtual DbSet<vstoBatch> vstoBatches { get; set; }
+        public virtual DbSet<vstoColumn> vstoColumns { get; set; }
+        public virtual DbSet<vstoConfiguration> vstoConfigurations { get; set; }
+        public virtual DbSet<vstoConnection> vstoConnections { get; set; }
+        public virtual DbSet<vstoCustomAttribute> vstoCustomAttributes { get; set; }
+        public virtual DbSet<vstoCustomer> vstoCustomers { get; set; }
+        public virtual DbSet<vstoDataTypeMapping> vstoDataTypeMappings { get; set; }
+        public virtual DbSet<vstoObject> vstoObjects { get; set; }
+        public virtual DbSet<vstoParameter> vstoParameters { get; set; }
+        public virtual DbSet<vstoProject> vstoProjects { get; set; }
+        public virtual DbSet<vstoSetting> vstoSettings { get; set; }
+        public virtual DbSet<vstoTestCase> vstoTestCases { get; set; }
+        public virtual DbSet<vstoVersion> vstoVersions { get; set; }
 
         static AppDbContext()
         {
@@ -991,6 +1011,9 @@ namespace BimlFlex.Data.Context
             // Version Filter
             modelBuilder.Filter("version", (ISpecialFilter d, Guid id) => d.VersionUID == id);
 
+            // Soft-delete Filter
+            modelBuilder.Filter("IsDeleted", (ISoftDelete d) => d.IsDeleted != true);
+
             // The customer and version filters have no parameter value until the globalFilter
             // setter supplies one. Keeping them off by default means an unscoped context can still
             // query.
@@ -1037,6 +1060,12 @@ namespace BimlFlex.Data.Context
                 {
                     this.DisableFilter("version");
                 }
+
+                // Soft-deleted rows are hidden unless the filter asks for them.
+                if (_globalFilter.isDeleted)
+                    this.DisableFilter("IsDeleted");
+                else
+                    this.EnableFilter("IsDeleted");
             }
         }
 

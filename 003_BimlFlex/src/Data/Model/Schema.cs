@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace BimlFlex.Data.Model
 {
     /// <summary>

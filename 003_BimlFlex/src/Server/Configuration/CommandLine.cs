@@ -33,7 +33,7 @@ namespace BimlFlex.Server.Configuration
 
                 // When a user is present, help is shown and the method returns. Without one, the
                 // process exits with code 1, so no later step runs.
-                if (Environment.UserInteractive)
+                if (Program.UserInteractive)
                     cmd.HelpOption.ShowHelp(cmd.Options);
                 else
                     Environment.Exit(1);
@@ -43,7 +43,7 @@ namespace BimlFlex.Server.Configuration
             if (result.AdditionalOptionsFound.Count() > 0)
             {
                 Log.Logger.Error("Additional Options: " + string.Join("; ", result.AdditionalOptionsFound.Select(x => x.Key + ":" + x.Value)));
-                if (Environment.UserInteractive)
+                if (Program.UserInteractive)
                     cmd.HelpOption.ShowHelp(cmd.Options);
                 else
                     Environment.Exit(1);

@@ -1,8 +1,8 @@
 using System;
 using System.Data.Entity;
 using System.Linq;
-using System.Web.OData;
-using System.Web.OData.Extensions;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Extensions;
 using BimlFlex.Data.Context;
 
 namespace BimlFlex.Server.Controller

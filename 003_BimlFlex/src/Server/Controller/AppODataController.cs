@@ -5,7 +5,7 @@ using System;
 using System.Linq;
 using System.Net.Http;
 using System.Web.Http.Controllers;
-using System.Web.OData;
+using Microsoft.AspNet.OData;
 
 namespace BimlFlex.Server.Controller
 {

@@ -7,7 +7,7 @@ using System.Web.Http.Filters;
 using System.Net;
 using System.Data.Entity;
 using System;
-using System.Web.OData;
+using Microsoft.AspNet.OData;
 
 namespace BimlFlex.Server.Controller
 {

@@ -6,15 +6,16 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Query;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Query;
+using Microsoft.AspNet.OData.Routing;
 using BimlFlex.Data.Context;
 using System.Data.Entity;
 
 namespace BimlFlex.Server.Controller
 {
     using System.Web.Http.Filters;
+    using Configuration = BimlFlex.Data.Configuration;
 
     public class ConfigurationsController : AppODataController
     {

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Net;
 using System.Web.Http;
 using System.Web.Http.Filters;
-using System.Web.OData;
+using Microsoft.AspNet.OData;
 
 namespace BimlFlex.Server.Controller
 {

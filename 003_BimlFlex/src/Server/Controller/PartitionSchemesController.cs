@@ -4,7 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Web.Http;
 using System.Web.Http.Filters;
-using System.Web.OData;
+using Microsoft.AspNet.OData;
 using BimlFlex.Data.Context;
 
 namespace BimlFlex.Server.Controller

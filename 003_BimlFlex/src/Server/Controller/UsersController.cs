@@ -3,7 +3,7 @@ using System.Data.Entity;
 using System.Linq;
 using System.Web.Http;
 using System.Web.Http.Filters;
-using System.Web.OData;
+using Microsoft.AspNet.OData;
 using BimlFlex.Data;
 using BimlFlex.Data.Context;
 using LightInject;

@@ -5,7 +5,7 @@ using System.Net;
 using System.Threading.Tasks;
 using System.Web.Http;
 using System.Web.Http.Filters;
-using System.Web.OData;
+using Microsoft.AspNet.OData;
 using BimlFlex.Data.Context;
 using BimlFlex.Data;
 

@@ -1,6 +1,6 @@
 using System;
 using BimlFlex.Data;
-using BimlFlex.Model;
+
 using System.Data.SqlClient;
 using System.Linq;
 using System.Net;
@@ -9,13 +9,13 @@ using System.Threading.Tasks;
 using System.Web;
 using System.Web.Http;
 using System.Web.Http.Filters;
-using System.Web.OData;
+using Microsoft.AspNet.OData;
 using System.Data.Entity;
 using System.Data.Entity.Infrastructure;
 using BimlFlex.Data.Context;
 using BimlFlex.Data;
-using BimlFlex.Model;
-using Microsoft.Practices.ServiceLocation;
+
+using CommonServiceLocator;
 
 namespace BimlFlex.Server.Controller
 {

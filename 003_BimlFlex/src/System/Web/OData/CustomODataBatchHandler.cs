@@ -2,7 +2,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Web.Http;
-using System.Web.OData.Batch;
+using Microsoft.AspNet.OData.Batch;
 using Newtonsoft.Json;
 
 namespace System.Web.OData

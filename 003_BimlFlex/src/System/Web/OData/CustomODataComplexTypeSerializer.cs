@@ -1,29 +1,31 @@
-using Microsoft.OData.Core;
+using Microsoft.OData;
 using Microsoft.OData.Edm;
-using System.Web.OData.Formatter.Serialization;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Formatter.Serialization;
 using System.Linq;
 using Newtonsoft.Json;
 using BimlFlex.Data;
 
 namespace System.Web.OData
 {
-    public class CustomODataComplexTypeSerializer : ODataComplexTypeSerializer
+    public class CustomODataComplexTypeSerializer : ODataResourceSerializer
     {
         public CustomODataComplexTypeSerializer(ODataSerializerProvider serializerProvider) : base(serializerProvider)
         {
         }
 
         //This method will be executed when queying the OData endpoint for a Response complex type
-        public override ODataComplexValue CreateODataComplexValue(object graph, IEdmComplexTypeReference complexType, ODataSerializerContext writeContext)
+        public override ODataResource CreateResource(SelectExpandNode selectExpandNode, ResourceContext resourceContext)
         {
+            var graph = resourceContext.ResourceInstance;
 
             // Each entry in a Response's Properties becomes a property whose raw value is its JSON
             // text, so dynamic values need no EDM type. Other graphs use the default serializer.
             if (graph is Response response)
             {
-                return new ODataComplexValue
+                return new ODataResource
                 {
-                    TypeName = complexType.FullName(),
+                    TypeName = resourceContext.StructuredType.FullTypeName(),
                     Properties = response.Properties.Keys.Select(key => new ODataProperty
                     {
                         Name = key,
@@ -36,7 +38,7 @@ namespace System.Web.OData
                 };
             }
 
-            return base.CreateODataComplexValue(graph, complexType, writeContext);
+            return base.CreateResource(selectExpandNode, resourceContext);
         }
     }
 }

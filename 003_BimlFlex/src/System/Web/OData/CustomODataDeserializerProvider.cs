@@ -1,13 +1,18 @@
 using Microsoft.OData.Edm;
 using System.Net.Http;
-using System.Web.OData.Formatter.Deserialization;
-using System.Web.OData.Formatter.Serialization;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Formatter.Deserialization;
+using Microsoft.AspNet.OData.Formatter.Serialization;
 
 namespace System.Web.OData
 {
     public class CustomODataDeserializerProvider : DefaultODataDeserializerProvider
     {
-        public override ODataDeserializer GetODataDeserializer(IEdmModel model, Type type, HttpRequestMessage request)
+        public CustomODataDeserializerProvider(IServiceProvider rootContainer) : base(rootContainer)
+        {
+        }
+
+        public override ODataDeserializer GetODataDeserializer(Type type, HttpRequestMessage request)
         {
             // For Delta<T> the deserializer of T itself is returned; every other type, generic or
             // not, uses the default lookup.
@@ -15,9 +20,9 @@ namespace System.Web.OData
                        type.GetGenericTypeDefinition() == typeof(Delta<>))
             {
                 // change the delta to the query type so that the nested attribute do not need to have (Nullable)
-                return base.GetODataDeserializer(model, type.GenericTypeArguments[0], request);
+                return base.GetODataDeserializer(type.GenericTypeArguments[0], request);
             }
-            return base.GetODataDeserializer(model, type, request);
+            return base.GetODataDeserializer(type, request);
         }
 
     }

@@ -1,5 +1,5 @@
 using Microsoft.OData.Edm;
-using System.Web.OData.Formatter.Serialization;
+using Microsoft.AspNet.OData.Formatter.Serialization;
 using System.Net.Http;
 using BimlFlex.Data;
 
@@ -12,14 +12,14 @@ namespace System.Web.OData
         /// <summary>
         /// Initializes a new instance of the <see cref="CustomODataSerializerProvider"/> class.
         /// </summary>
-        public CustomODataSerializerProvider() : base()
+        public CustomODataSerializerProvider(IServiceProvider rootContainer) : base(rootContainer)
         {
             // This provider is passed in so nested values go through the same overrides. The one
             // instance is shared by every request.
             this._schemaSerializer = new CustomODataComplexTypeSerializer(this);
         }
 
-        public override ODataSerializer GetODataPayloadSerializer(IEdmModel model, Type type, HttpRequestMessage request)
+        public override ODataSerializer GetODataPayloadSerializer(Type type, HttpRequestMessage request)
         {
             // Only the exact Response type is matched; derived types get the default serializer.
             if (type == typeof(Response))
@@ -27,7 +27,7 @@ namespace System.Web.OData
                 return _schemaSerializer;
             }
 
-            return base.GetODataPayloadSerializer(model, type, request);
+            return base.GetODataPayloadSerializer(type, request);
         }
         
     }

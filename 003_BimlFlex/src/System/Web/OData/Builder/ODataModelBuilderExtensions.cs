@@ -5,6 +5,9 @@ using System.Net.Http;
 using System.Reflection;
 using System.Threading;
 using System.Web.Http;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Builder;
+using ProcedureConfiguration = Microsoft.AspNet.OData.Builder.OperationConfiguration;
 using Newtonsoft.Json;
 
 namespace System.Web.OData.Builder

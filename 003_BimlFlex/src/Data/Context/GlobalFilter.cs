@@ -1,0 +1,39 @@
+using System;
+
+namespace BimlFlex.Data.Context
+{
+    /// <summary>
+    /// The scope of a request, sent as JSON in the Global-Filter header: the customer and version
+    /// whose rows are seen and written, whether soft-deleted rows are seen, and the connection
+    /// options of the client.
+    /// </summary>
+    public class GlobalFilter
+    {
+        public Guid? customer { get; set; }
+
+        public Guid? version { get; set; }
+
+        public bool isDeleted { get; set; }
+
+        public string userName { get; set; }
+
+        public GlobalFilterConnection connection { get; set; }
+    }
+
+    public class GlobalFilterConnection
+    {
+        public string server { get; set; }
+
+        public string database { get; set; }
+
+        public bool useWindowsAuth { get; set; }
+
+        public bool myConnectionStrings { get; set; }
+
+        public bool myExclusions { get; set; }
+
+        public bool showDeleted { get; set; }
+
+        public bool showExcluded { get; set; }
+    }
+}
