@@ -19,7 +19,7 @@ namespace Ixvatro.WebComponentHost
                 if (windowsKeyCode == 116)
                 {
                     // reload page
-                    chromiumWebBrowser.Load("http://webcomponenthost/index.html");
+                    chromiumWebBrowser.Load(chromiumWebBrowser.Address);
                 }
                 if (windowsKeyCode == 123) 
                 {

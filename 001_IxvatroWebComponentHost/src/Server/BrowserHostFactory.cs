@@ -223,6 +223,8 @@ namespace Ixvatro.WebComponentHost.Server
             var browser = new CefSharp.WinForms.ChromiumWebBrowser(_initialHtmlFile, null)
             {
                 Dock = DockStyle.Fill,
+                KeyboardHandler = new KeyboardHandler(),
+                LifeSpanHandler = new OpenDefaultBrowserForBlankTargetLifeSpanHandler(),
                 RequestHandler = this.GetIxvatroResourceHandler()
             };
             browser.JavascriptObjectRepository.Settings.LegacyBindingEnabled = true;
@@ -256,6 +258,7 @@ namespace Ixvatro.WebComponentHost.Server
             {
                 Address = _initialHtmlFile,
                 RequestHandler = this.GetIxvatroResourceHandler(),
+                LifeSpanHandler = new OpenDefaultBrowserForBlankTargetLifeSpanHandler(),
                 BrowserSettings = new BrowserSettings(false)
             };
             browser.JavascriptObjectRepository.Settings.LegacyBindingEnabled = true;

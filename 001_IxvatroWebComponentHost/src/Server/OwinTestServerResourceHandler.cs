@@ -24,15 +24,16 @@ namespace Ixvatro.WebComponentHost.Server
             return CefReturnValue.ContinueAsync;
         }
 
-        private void CopyHeaders(IRequest request, HttpClient httpClient)
+        private HttpRequestMessage CopyHeaders(IRequest request, HttpRequestMessage message)
         {
             foreach (var key in request.Headers.AllKeys)
             {
                 if (!string.Equals(key, "content-type", StringComparison.OrdinalIgnoreCase))
                 {
-                    httpClient.DefaultRequestHeaders.Add(key, request.Headers[key]);
+                    message.Headers.TryAddWithoutValidation(key, request.Headers[key]);
                 }
             }
+            return message;
         }
 
         private async void ProcessAsync(IRequest request, ICallback callback)
@@ -49,8 +50,7 @@ namespace Ixvatro.WebComponentHost.Server
                         if (uri.Scheme == "http" || uri.Scheme == "https")
                         {
                             var httpClient = this._testServer.HttpClient;
-                            this.CopyHeaders(request, httpClient);
-                            response = await httpClient.GetAsync(uri);
+                            response = await httpClient.SendAsync(this.CopyHeaders(request, new HttpRequestMessage(HttpMethod.Get, uri)));
                             this.StatusCode = (int)response.StatusCode;
                             this.StatusText = response.StatusCode.ToString();
                             this.MimeType = response.Content.Headers.ContentType == null
@@ -75,7 +75,6 @@ namespace Ixvatro.WebComponentHost.Server
                         }
 
                         var httpClient = this._testServer.HttpClient;
-                        this.CopyHeaders(request, httpClient);
                         if (hasContent)
                         {
                             var elements = request.PostData.Elements;
@@ -86,7 +85,7 @@ namespace Ixvatro.WebComponentHost.Server
                                 content = new StringContent(System.Text.Encoding.UTF8.GetString(elements[0].Bytes),
                                     System.Text.Encoding.UTF8, "application/json");
 
-                                response = await httpClient.PostAsync(uri, content);
+                                response = await httpClient.SendAsync(this.CopyHeaders(request, new HttpRequestMessage(HttpMethod.Post, uri) { Content = content }));
                             }
                             else if (elements.Count > 1)
                             {
@@ -99,12 +98,12 @@ namespace Ixvatro.WebComponentHost.Server
                                     }
                                 }
 
-                                response = await httpClient.PostAsync(uri, content);
+                                response = await httpClient.SendAsync(this.CopyHeaders(request, new HttpRequestMessage(HttpMethod.Post, uri) { Content = content }));
                             }
                         }
                         else
                         {
-                            response = await httpClient.GetAsync(uri);
+                            response = await httpClient.SendAsync(this.CopyHeaders(request, new HttpRequestMessage(HttpMethod.Get, uri)));
                         }
                     }
 
