@@ -67,6 +67,7 @@ namespace BimlFlex.Server
             config.MapHttpAttributeRoutes();
             config.Filters.Add(new ValidationActionFilter());
             config.Count().Filter().OrderBy().Expand().Select().MaxTop(null);
+            config.AddODataQueryFilter();
 
             var builder = new ODataConventionModelBuilder();
             builder.AddEntitySetsForDbContext<AppDbContext>();

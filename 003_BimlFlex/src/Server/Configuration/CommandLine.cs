@@ -69,7 +69,7 @@ namespace BimlFlex.Server.Configuration
                 var setting = exeConfig.ConnectionStrings.ConnectionStrings["DBConnection"];
                 if (setting == null)
                 {
-                    setting = new ConnectionStringSettings("DBConnection", config.DBConnection);
+                    setting = new ConnectionStringSettings("DBConnection", config.DBConnection, "EntityFramework.PostgreSql");
                     exeConfig.ConnectionStrings.ConnectionStrings.Add(setting);
                 }
                 else
