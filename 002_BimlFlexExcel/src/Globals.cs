@@ -5,7 +5,7 @@ using Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Tools.Excel;
 
 using BimlFlexExcel.MetadataModel;
-using BimlFlexExcel.Model;
+using BimlFlexExcel.Models;
 
 using Ixvatro.Languages.Biml.Metadata;
 

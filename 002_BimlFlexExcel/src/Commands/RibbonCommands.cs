@@ -46,6 +46,8 @@ namespace BimlFlexExcel.Commands
             RetrieveBusinessAttributes = new DelegateCommand(OnRetrieveBusinessAttributes);
             RetrieveBusinessModelEntities = new DelegateCommand(OnRetrieveBusinessModelEntities);
             RetrieveBusinessRelationships = new DelegateCommand(OnRetrieveBusinessRelationships);
+            RetrieveBusinessEntityTypes = new DelegateCommand(OnRetrieveRetrieveBusinessEntityTypes);
+            RetrieveBusinessSubjects = new DelegateCommand(OnRetrieveRetrieveBusinessSubjects);
             RetrieveAllSettings = new DelegateCommand(OnRetrieveAllSettings);
             RetrieveConfigurations = new DelegateCommand(OnRetrieveConfigurations);
             RetrieveVersions = new DelegateCommand(OnRetrieveVersions);
@@ -66,6 +68,8 @@ namespace BimlFlexExcel.Commands
             PublishBusinessAttributes = new DelegateCommand(OnPublishBusinessAttributes);
             PublishBusinessModelEntities = new DelegateCommand(OnPublishBusinessModelEntities);
             PublishBusinessRelationships = new DelegateCommand(OnPublishBusinessRelationships);
+            PublishBusinessEntityTypes = new DelegateCommand(OnPublishBusinessEntityTypes);
+            PublishBusinessSubjects = new DelegateCommand(OnPublishBusinessSubjects);
             PublishAllSettings = new DelegateCommand(OnPublishAllSettings);
             PublishConfigurations = new DelegateCommand(OnPublishConfigurations);
             PublishVersions = new DelegateCommand(OnPublishVersions);

@@ -79,7 +79,7 @@ namespace BimlFlexExcel.Dialogs
             {
                 // Shown when the selection check fails. Clone is then never assigned and stays
                 // null.
-                var dialog = new ModernConfirmationDialog("An error was encountered while attempting to clone your object.", "Error Cloning Object", false, null, null, "OK", ConfirmationDialogButton.Ok)
+                var dialog = new ModernConfirmationDialog("An error was encountered while attempting to clone your object.", "Error Cloning Object", false, null, null, "OK", ConfirmationDialogButton.OK)
                 {
                     TitleImage = Application.Current.FindResource("icon32_BimlFlex") as System.Windows.Media.ImageSource
                 };
@@ -199,12 +199,12 @@ namespace BimlFlexExcel.Dialogs
         {
             if (BimlFlexRibbon.ActiveMetadataWorksheetBase == null)
             {
-                var dialog = new ModernConfirmationDialog(sheetMessage, "Select Columns Sheet", null, null, "Close", ConfirmationDialogButton.Ok);
+                var dialog = new ModernConfirmationDialog(sheetMessage, "Select Columns Sheet", null, null, "Close", ConfirmationDialogButton.OK);
                 dialog.ShowDialog();
             }
             else if (BimlFlexRibbon.ActiveMetadataWorksheetBase.EntityName != "Columns")
             {
-                var dialog = new ModernConfirmationDialog(sheetMessage, "Select Columns Sheet", null, null, "Close", ConfirmationDialogButton.Ok);
+                var dialog = new ModernConfirmationDialog(sheetMessage, "Select Columns Sheet", null, null, "Close", ConfirmationDialogButton.OK);
                 dialog.ShowDialog();
             }
             else
@@ -214,7 +214,7 @@ namespace BimlFlexExcel.Dialogs
 
                 if (!BimlFlexRibbon.ActiveMetadataWorksheetBase.ListObjectWrapper.DoesRangeIntersect(range))
                 {
-                    var dialog = new ModernConfirmationDialog(rangeMessage, "Select Range", null, null, "Close", ConfirmationDialogButton.Ok);
+                    var dialog = new ModernConfirmationDialog(rangeMessage, "Select Range", null, null, "Close", ConfirmationDialogButton.OK);
                     dialog.ShowDialog();
                 }
                 else
@@ -331,7 +331,7 @@ namespace BimlFlexExcel.Dialogs
                     Globals.Columns.ListObjectWrapper.AddRow(excelRow);
                 }
 
-                var dialog = new ModernConfirmationDialog("Your business key was succesfully created. Please review and publish the changes.", "IntegrationKey Success", false, null, null, "OK", ConfirmationDialogButton.Ok)
+                var dialog = new ModernConfirmationDialog("Your business key was succesfully created. Please review and publish the changes.", "IntegrationKey Success", false, null, null, "OK", ConfirmationDialogButton.OK)
                 {
                     TitleImage = Application.Current.FindResource("icon32_BimlFlex") as System.Windows.Media.ImageSource
                 };

@@ -23,7 +23,7 @@ namespace BimlFlexExcel.ListObjects
     /// <summary>
     /// Representation of an Excel List Object
     /// </summary>
-    public class ListObjectWrapper : IListObject
+    public partial class ListObjectWrapper : IListObject
     {
         #region Fields
         private Excel.ListObject _listObject;

@@ -15,7 +15,7 @@ namespace BimlFlexExcel.MetadataModel
     /// Wraps one Interop worksheet and adds undo, change tracking, publication and auto-freeze
     /// behaviour. Every instance adds itself to Globals.MetadataWorksheets when it is constructed.
     /// </summary>
-    public class MetadataWorksheet
+    public partial class MetadataWorksheet
     {
         public Worksheet Worksheet { get; private set; }
 

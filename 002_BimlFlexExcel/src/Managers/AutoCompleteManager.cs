@@ -1,0 +1,18 @@
+namespace BimlFlexExcel.Managers
+{
+    /// <summary>
+    /// Per sheet switch for the incremental processing of edits (drop-down lists of the values a
+    /// column permits). Retrieve and publish suspend it while they rewrite the sheet.
+    /// </summary>
+    public class AutoCompleteManager
+    {
+        private readonly MetadataWorksheet _metadataWorksheet;
+
+        public AutoCompleteManager(MetadataWorksheet metadataWorksheet)
+        {
+            _metadataWorksheet = metadataWorksheet;
+        }
+
+        public bool SuspendIncrementalProcessing { get; set; }
+    }
+}

@@ -1,0 +1,63 @@
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+
+using BimlFlexExcel.Managers;
+
+using Ixvatro.Windows.Controls.ViewModel;
+
+namespace BimlFlexExcel.TaskPanes
+{
+    /// <summary>
+    /// View model of the metadata connection task pane: the connection settings of the workbook and
+    /// the customers found in the metadata database.
+    /// </summary>
+    public class MetadataConnectionInfoViewModel : ViewModelBase
+    {
+        private readonly bool _isReadOnly;
+        private readonly bool _loadCustomers;
+
+        public MetadataConnectionInfoViewModel(SettingsManager settingsManager, BimlEngine bimlEngine, string workbookPath, bool isReadOnly, bool loadCustomers)
+        {
+            SettingsManager = settingsManager;
+            BimlEngine = bimlEngine;
+            WorkbookPath = workbookPath;
+            _isReadOnly = isReadOnly;
+            _loadCustomers = loadCustomers;
+        }
+
+        public SettingsManager SettingsManager { get; }
+
+        public BimlEngine BimlEngine { get; }
+
+        public string WorkbookPath { get; }
+
+        /// <summary>A customer of the metadata database, as the drop-downs show it.</summary>
+        public class CustomerObject
+        {
+            public System.Guid CustomerGuid { get; set; }
+
+            public string CustomerName { get; set; }
+
+            public override string ToString() => CustomerName;
+        }
+
+        /// <summary>The customers in the database; null when it cannot be reached.</summary>
+        public static IEnumerable<CustomerObject> GetCustomerList(SettingsManager settingsManager, string connectionString, bool includeDeleted)
+        {
+            try
+            {
+                BindData.ConnectionString = connectionString;
+                var customers = BindData.ExecuteStoredProcedure("app.GetCustomerList", new Dictionary<string, object> { { "IncludeDeleted", includeDeleted } });
+
+                return customers.Rows.Cast<DataRow>()
+                    .Select(i => new CustomerObject { CustomerGuid = (System.Guid)i["CustomerUID"], CustomerName = i["CustomerName"].ToString() })
+                    .ToList();
+            }
+            catch (System.Exception)
+            {
+                return null;
+            }
+        }
+    }
+}

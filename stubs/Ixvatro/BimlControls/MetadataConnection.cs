@@ -1,0 +1,27 @@
+// Part of the replacement for the maker's Biml control library: the metadata connection task pane
+// control and its settings contract (Ixvatro.Windows.Controls.Biml.MetadataConnection).
+using System.Windows.Controls;
+
+namespace Ixvatro.Windows.Controls.Biml.MetadataConnection
+{
+    public enum AadAuthentication
+    {
+        WindowsAuthentication,
+        SqlServerAuthentication,
+        AadPasswordAuthentication,
+        AadIntegratedAuthentication,
+        AadMultiFactorAuthentication,
+    }
+
+    /// <summary>Reads and writes the metadata connection settings by name.</summary>
+    public interface IMetadataConnectionSettingsProvider
+    {
+        object Get(string settingName);
+        void Set(string settingName, object value);
+    }
+
+    /// <summary>The task pane's view: bound to its view model through DataContext.</summary>
+    public class MetadataConnectionInfo : UserControl
+    {
+    }
+}
