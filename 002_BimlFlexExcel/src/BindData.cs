@@ -70,7 +70,7 @@ namespace BimlFlexExcel
                         command.Parameters.AddWithValue(GetParameterName(parameter.Key), parameter.Value ?? DBNull.Value);
                     }
 
-                    var result = new DataTable();
+                    var result = new DataTable(procedureName.Split('.').Last().Trim('[', ']'));
                     using (var reader = command.ExecuteReader())
                     {
                         result.Load(reader);

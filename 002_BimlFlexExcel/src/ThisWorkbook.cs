@@ -55,7 +55,7 @@ namespace BimlFlexExcel
             {
                 EnsureApplicationResources();
             }
-            catch (System.IO.FileNotFoundException)
+            catch (Exception e) when (e is System.IO.FileNotFoundException || e is TypeLoadException)
             {
                 // WPF is not present.
             }

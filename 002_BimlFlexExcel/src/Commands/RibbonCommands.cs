@@ -200,6 +200,19 @@ namespace BimlFlexExcel.Commands
         {
             if (hasUnpublishedChanges)
             {
+                return ConfirmOverwriteLocalChanges();
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// The overwrite prompt on its own, so that a retrieve with nothing pending runs without
+        /// loading the dialog's types.
+        /// </summary>
+        private static bool ConfirmOverwriteLocalChanges()
+        {
+            {
                 // Cancel is the default button, so pressing Enter or dismissing the dialog does
                 // not overwrite local edits.
                 var md = new ModernConfirmationDialog("This operation will overwrite your pending changes."
@@ -214,8 +227,6 @@ namespace BimlFlexExcel.Commands
                 // false.
                 return md.ConfirmationDialogResult == MessageBoxResult.Yes;
             }
-
-            return true;
         }
 
         /// <summary>

@@ -1,0 +1,47 @@
+-- Sample metadata for the example and the tests: one customer with "Version 1", two connections,
+-- one project and two objects. Apply after 003_BimlFlex/src/Database/Schema.sql and Excel.sql;
+-- it replaces this customer's rows each time.
+DELETE FROM "vsto"."Connections" WHERE "CustomerUID" = 'E0000000-0000-0000-0000-000000000001';
+DELETE FROM "app"."Objects" WHERE "CustomerUID" = 'e0000000-0000-0000-0000-000000000001';
+DELETE FROM "app"."Projects" WHERE "CustomerUID" = 'e0000000-0000-0000-0000-000000000001';
+DELETE FROM "app"."Connections" WHERE "CustomerUID" = 'e0000000-0000-0000-0000-000000000001';
+DELETE FROM "app"."Versions" WHERE "CustomerUID" = 'e0000000-0000-0000-0000-000000000001';
+DELETE FROM "app"."Customers" WHERE "UID" = 'e0000000-0000-0000-0000-000000000001';
+
+INSERT INTO "meta"."ConnectionType" ("Code", "Name", "IsEnabled")
+SELECT 'OLEDB', 'OLE DB', true WHERE NOT EXISTS (SELECT 1 FROM "meta"."ConnectionType" WHERE "Code" = 'OLEDB');
+INSERT INTO "meta"."SystemType" ("Code", "Name", "IsEnabled")
+SELECT 'MSSQL', 'SQL Server', true WHERE NOT EXISTS (SELECT 1 FROM "meta"."SystemType" WHERE "Code" = 'MSSQL');
+INSERT INTO "meta"."IntegrationStage" ("Code", "Name", "IsEnabled")
+SELECT v.c, v.n, true FROM (VALUES ('SRC', 'Source System'), ('STG', 'Staging Area')) v(c, n)
+WHERE NOT EXISTS (SELECT 1 FROM "meta"."IntegrationStage" WHERE "Code" = v.c);
+INSERT INTO "meta"."IntegrationTemplate" ("Code", "Name", "IsEnabled")
+SELECT 'SRC-STG', 'Source to Staging', true WHERE NOT EXISTS (SELECT 1 FROM "meta"."IntegrationTemplate" WHERE "Code" = 'SRC-STG');
+INSERT INTO "meta"."ObjectType" ("Code", "Name", "IsEnabled")
+SELECT 'TBL', 'Table', true WHERE NOT EXISTS (SELECT 1 FROM "meta"."ObjectType" WHERE "Code" = 'TBL');
+
+INSERT INTO "app"."Customers" ("UID", "Name", "IsActive") VALUES ('e0000000-0000-0000-0000-000000000001', 'Example Customer', true);
+INSERT INTO "app"."Versions" ("UID", "Name", "CustomerUID", "IsCurrent", "EffectiveFromDate")
+VALUES ('e0000000-0000-0000-0000-000000000002', 'Version 1', 'e0000000-0000-0000-0000-000000000001', true, current_date);
+
+INSERT INTO "app"."Connections" ("UID", "Name", "CustomerUID", "VersionUID", "SystemTypeId", "ConnectionTypeId",
+    "IntegrationStageId", "ConnectionString", "Catalog", "RecordSource", "IsDeleted", "RowLastModified")
+SELECT v.u::uuid, v.n, 'e0000000-0000-0000-0000-000000000001', 'e0000000-0000-0000-0000-000000000002',
+       (SELECT "Id" FROM "meta"."SystemType" WHERE "Code" = 'MSSQL'),
+       (SELECT "Id" FROM "meta"."ConnectionType" WHERE "Code" = 'OLEDB'),
+       (SELECT "Id" FROM "meta"."IntegrationStage" WHERE "Code" = v.s), v.cs, v.cat, v.rs, false, now()
+FROM (VALUES ('e0000000-0000-0000-0000-000000000011', 'AWLT_SRC', 'SRC', 'Data Source=.;Initial Catalog=AdventureWorksLT2012;', 'AdventureWorksLT2012', 'awlt'),
+             ('e0000000-0000-0000-0000-000000000012', 'BFX_STG', 'STG', 'Data Source=.;Initial Catalog=BFX_STG;', 'BFX_STG', NULL)) v(u, n, s, cs, cat, rs);
+
+INSERT INTO "app"."Projects" ("UID", "Name", "CustomerUID", "VersionUID", "SourceConnectionUID", "StageConnectionUID",
+    "TargetConnectionUID", "IntegrationTemplateId", "IsDeleted", "RowLastModified")
+VALUES ('e0000000-0000-0000-0000-000000000021', 'EXT_AWLT', 'e0000000-0000-0000-0000-000000000001', 'e0000000-0000-0000-0000-000000000002',
+        'e0000000-0000-0000-0000-000000000011', 'e0000000-0000-0000-0000-000000000012', 'e0000000-0000-0000-0000-000000000012',
+        (SELECT "Id" FROM "meta"."IntegrationTemplate" WHERE "Code" = 'SRC-STG'), false, now());
+
+INSERT INTO "app"."Objects" ("UID", "Name", "Schema", "CustomerUID", "VersionUID", "ProjectUID", "ObjectTypeId",
+    "ConnectionUID", "IsDeleted", "RowLastModified")
+SELECT v.u::uuid, v.n, 'SalesLT', 'e0000000-0000-0000-0000-000000000001', 'e0000000-0000-0000-0000-000000000002',
+       'e0000000-0000-0000-0000-000000000021', (SELECT "Id" FROM "meta"."ObjectType" WHERE "Code" = 'TBL'),
+       'e0000000-0000-0000-0000-000000000011', false, now()
+FROM (VALUES ('e0000000-0000-0000-0000-000000000031', 'Customer'), ('e0000000-0000-0000-0000-000000000032', 'Product')) v(u, n);
