@@ -29,6 +29,7 @@ namespace Owin
                 var context = new OwinContext(env);
                 var request = new HttpRequestMessage(new HttpMethod(context.Request.Method), context.Request.Uri);
                 request.Content = new StreamContent(context.Request.Body);
+                request.Properties["MS_IsLocal"] = new Lazy<bool>(() => env.TryGetValue("server.IsLocal", out var local) && (bool)local);
                 foreach (var header in context.Request.Headers)
                 {
                     if (!request.Headers.TryAddWithoutValidation(header.Key, header.Value))

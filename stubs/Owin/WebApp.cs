@@ -55,6 +55,7 @@ namespace Microsoft.Owin.Hosting
                 var headers = request.Headers.AllKeys.ToDictionary(k => k, k => request.Headers.GetValues(k), StringComparer.OrdinalIgnoreCase);
                 var body = new MemoryStream();
                 var env = OwinContext.CreateEnvironment(request.HttpMethod, request.Url, headers, request.InputStream, body);
+                env["server.IsLocal"] = request.IsLocal;
                 var owin = new OwinContext(env);
                 try
                 {

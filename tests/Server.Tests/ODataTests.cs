@@ -113,5 +113,17 @@ namespace Server.Tests
             Assert.AreEqual(HttpStatusCode.OK, response.StatusCode);
             Assert.AreEqual(2, Send(HttpMethod.Get, "ChangeTypes?$filter=Code eq '" + code + "'")["value"].Count());
         }
+
+        [TestMethod]
+        public void DataSourceFunctionsAnswerAndAnUnknownProviderIsRefused()
+        {
+            var known = (int)Send(HttpMethod.Post, "DataSources", new { Name = "here", Provider = "TSQL", ConnectionString = "Host=127.0.0.1", Schema = "public" }, expected: HttpStatusCode.Created)["Id"];
+            Assert.AreEqual("bimlflex", (string)Send(HttpMethod.Get, "DataSources(" + known + ")/Default.GetVersion()")["value"][0]["DatabaseName"]);
+            Assert.AreEqual("World", (string)Send(HttpMethod.Get, "DataSources(" + known + ")/Default.GetWorld()")["value"]);
+
+            var unknown = (int)Send(HttpMethod.Post, "DataSources", new { Name = "there", Provider = "Other", ConnectionString = "Host=127.0.0.1" }, expected: HttpStatusCode.Created)["Id"];
+            var error = Send(HttpMethod.Get, "DataSources(" + unknown + ")/Default.GetSchema()", expected: HttpStatusCode.InternalServerError);
+            StringAssert.Contains(error.ToString(), "No expression provider was found");
+        }
     }
 }

@@ -71,7 +71,8 @@ namespace BimlFlex.Server
 
             var builder = new ODataConventionModelBuilder();
             builder.AddEntitySetsForDbContext<AppDbContext>();
-            builder.RegisterODataProcedures(typeof(App).Assembly);
+            // The procedures are bound once the conventions have found the entity keys.
+            builder.OnModelCreating = conventions => conventions.RegisterODataProcedures(typeof(App).Assembly);
             var model = builder.GetEdmModel();
 
             var conventions = ODataRoutingConventions.CreateDefaultWithAttributeRouting("odata", config);

@@ -82,7 +82,7 @@ namespace BimlFlex.Server.Controller {
 
         #region Business logic
 
-        internal SchemaProviderFactory SchemaProviderFactory { get; set; }
+        internal SchemaProviderFactory SchemaProviderFactory { get; set; } = new SchemaProviderFactory();
 
         [HttpGet]
         public async Task<Response> GetSchema([FromODataUri] int id, System.Threading.CancellationToken token) {
