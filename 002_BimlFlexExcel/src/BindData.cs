@@ -30,6 +30,11 @@ namespace BimlFlexExcel
             string Get(string key) => source.TryGetValue(key, out var value) ? value?.ToString() : null;
 
             var dataSource = (Get("Data Source") ?? string.Empty).Split(',');
+            if (string.IsNullOrWhiteSpace(dataSource[0]))
+            {
+                throw new InvalidOperationException("The metadata connection names no server.");
+            }
+
             var target = new NpgsqlConnectionStringBuilder
             {
                 Host = dataSource[0] == "." ? "127.0.0.1" : dataSource[0],

@@ -1,0 +1,170 @@
+using System;
+using System.IO;
+using System.Linq;
+
+using BimlFlexExcel;
+using BimlFlexExcel.Commands;
+using BimlFlexExcel.Managers;
+using BimlFlexExcel.MetadataModel;
+
+using Microsoft.Office.Tools.Excel;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+
+using Npgsql;
+
+using Excel = Microsoft.Office.Interop.Excel;
+
+namespace ExcelTests
+{
+    /// <summary>
+    /// Opens the workbook once (the workbook's globals are set once per process, as in Excel) with
+    /// settings pointing at the metadata database on this machine, then works it through the ribbon.
+    /// </summary>
+    [TestClass]
+    public class WorkbookTests
+    {
+        private const string CustomerUid = "E0000000-0000-0000-0000-000000000001";
+        private static Excel.Workbook _workbook;
+        private static BimlFlexRibbon _ribbon;
+
+        [AssemblyInitialize]
+        public static void OpenWorkbook(TestContext context)
+        {
+            _workbook = new Excel.Application().OpenWorkbook(Path.Combine(Path.GetTempPath(), "BimlFlex.xlsm"));
+            _workbook.CustomDocumentProperties["MetadataSettings_Server"] = "127.0.0.1";
+            _workbook.CustomDocumentProperties["MetadataSettings_Database"] = "bimlflex";
+            _workbook.CustomDocumentProperties["MetadataSettings_Authentication"] = "SqlServerAuthentication";
+            _workbook.CustomDocumentProperties["MetadataSettings_UserId"] = "backend";
+            _workbook.CustomDocumentProperties["MetadataSettings_Password"] = "backend";
+            _workbook.CustomDocumentProperties["MetadataSettings_CustomerUID"] = CustomerUid;
+
+            var factory = new Factory();
+            var document = new ThisWorkbook(factory, _workbook);
+            factory.GetRibbonFactory().Register(document.CreateRibbonObjects().Single());
+            document.OnStartup();
+            _ribbon = Globals.Ribbons.BimlFlexRibbon;
+            _ribbon.OnLoad();
+        }
+
+        [TestInitialize]
+        public void ApplySampleMetadata()
+        {
+            SettingsManager.Instance.Server = "127.0.0.1";
+            SettingsManager.Instance.CustomerUid = CustomerUid;
+            using (var connection = new NpgsqlConnection("Host=127.0.0.1;Database=bimlflex;Username=backend;Password=backend"))
+            using (var command = new NpgsqlCommand(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "SampleMetadata.sql")), connection))
+            {
+                connection.Open();
+                command.ExecuteNonQuery();
+            }
+        }
+
+        private static object QueryScalar(string sql)
+        {
+            using (var connection = new NpgsqlConnection("Host=127.0.0.1;Database=bimlflex;Username=backend;Password=backend"))
+            using (var command = new NpgsqlCommand(sql, connection))
+            {
+                connection.Open();
+                return command.ExecuteScalar();
+            }
+        }
+
+        private static string[] Retrieve(MetadataWorksheet sheet, string nameColumn)
+        {
+            sheet.Activate();
+            _ribbon.btnRetrieveThisSheet.PerformClick();
+            return sheet.ListObjectWrapper.Rows.Select(i => i[nameColumn]).ToArray();
+        }
+
+        [TestMethod]
+        public void OpeningTheWorkbookCreatesEveryMetadataSheetAfterGettingStarted()
+        {
+            var names = _workbook.Sheets.Cast<Excel.Worksheet>().Select(i => i.Name).ToList();
+
+            Assert.AreEqual("Getting Started", names[0]);
+            CollectionAssert.IsSubsetOf(Globals.MetadataWorksheets.Select(i => i.Name).ToList(), names);
+            Assert.AreEqual(19, Globals.MetadataWorksheets.Count);
+            Assert.AreEqual(Excel.XlSheetVisibility.xlSheetHidden, _workbook.Sheets["__BimlFlex_Utility"].Visible);
+            Assert.AreEqual(Excel.XlSheetVisibility.xlSheetHidden, Globals.TestCases.Worksheet.Visible);
+        }
+
+        [TestMethod]
+        public void GetThisSheetLoadsConnectionsProjectsAndObjectsOfTheDatabase()
+        {
+            CollectionAssert.AreEqual(new[] { "AWLT_SRC", "BFX_STG" }, Retrieve(Globals.Connections, "Connection"));
+            CollectionAssert.AreEqual(new[] { "EXT_AWLT" }, Retrieve(Globals.Projects, "Project"));
+            CollectionAssert.AreEqual(new[] { "Customer", "Product" }, Retrieve(Globals.Objects, "ObjectName"));
+
+            var project = Globals.Projects.ListObjectWrapper.Rows.Single();
+            Assert.AreEqual("AWLT_SRC", project["SourceConnection"]);
+            Assert.AreEqual("SRC-STG", project["IntegrationTemplate"]);
+            Assert.IsFalse(Globals.Objects.HasUnpublishedChanges);
+            Assert.AreEqual(-1, Globals.Connections.ListObjectWrapper.GetColumnIndex("ChangeSet"), "change-tracking columns stay off the sheet");
+        }
+
+        [TestMethod]
+        public void AnEditedCellIsTrackedAsAChangeAndPublishedBack()
+        {
+            Retrieve(Globals.Connections, "Connection");
+            var row = Globals.Connections.ListObjectWrapper.Rows.First();
+            row.Range[1, row.GetColumnIndex("Description")].Value2 = "Edited in the workbook";
+
+            CollectionAssert.AreEqual(new[] { row["UID"] }, Globals.Connections.ChangeManager.ChangedUids.ToList());
+            _ribbon.btnPublishThisSheet.PerformClick();
+
+            Assert.IsFalse(Globals.Connections.HasUnpublishedChanges);
+            Assert.AreEqual("Edited in the workbook", QueryScalar($"SELECT \"Description\" FROM app.\"Connections\" WHERE \"UID\" = '{row["UID"]}'"));
+            Assert.AreEqual(0L, QueryScalar("SELECT count(*) FROM vsto.\"Connections\""), "the staged change set is applied and removed");
+        }
+
+        [TestMethod]
+        public void ARowAddedUnderTheTableIsPublishedAsANewConnection()
+        {
+            Retrieve(Globals.Connections, "Connection");
+            var wrapper = Globals.Connections.ListObjectWrapper;
+            var pending = wrapper.NewRow();
+            pending["Connection"] = "NEW_SRC";
+            pending["ConnectionType"] = "OLEDB";
+            pending["SystemType"] = "MSSQL";
+            pending["IntegrationStage"] = "SRC";
+            wrapper.AddRow(pending);
+
+            var uid = Globals.Connections.ChangeManager.AddedUids.Single();
+            Assert.AreEqual(uid, wrapper.Rows.Last()["UID"], "a pasted row without UID gets one");
+            _ribbon.btnPublishThisSheet.PerformClick();
+
+            Assert.AreEqual("NEW_SRC", QueryScalar($"SELECT \"Name\" FROM app.\"Connections\" WHERE \"UID\" = '{uid}'"));
+            CollectionAssert.Contains(wrapper.Rows.Select(i => i["Connection"]).ToList(), "NEW_SRC");
+        }
+
+        [TestMethod]
+        public void GetAllEntitiesWithoutACustomerStopsBeforeTheServerAndLeavesTheSheets()
+        {
+            Retrieve(Globals.Projects, "Project");
+            SettingsManager.Instance.CustomerUid = string.Empty;
+
+            Assert.IsFalse(new RibbonCommands().RetriveFromServer(Globals.Projects));
+            _ribbon.btnRetrieveAllEntities.PerformClick();
+            Assert.AreEqual("EXT_AWLT", Globals.Projects.ListObjectWrapper.Rows.Single()["Project"]);
+            Assert.IsFalse(Globals.Connections.AutoCompleteManager.SuspendIncrementalProcessing);
+        }
+
+        [TestMethod]
+        public void RetrieveWithoutAServerIsRefusedBeforeConnecting()
+        {
+            SettingsManager.Instance.Server = string.Empty;
+
+            var error = Assert.ThrowsException<InvalidOperationException>(() => new RibbonCommands().RetriveFromServer(Globals.Batches));
+            StringAssert.Contains(error.Message, "no server");
+            Assert.IsFalse(Globals.Batches.PublicationManager.IsInRetrieveFromServer);
+        }
+
+        [TestMethod]
+        public void RetrieveFromAServerThatIsNotThereFails()
+        {
+            SettingsManager.Instance.Server = "127.0.0.1,1";
+
+            Assert.ThrowsException<NpgsqlException>(() => new RibbonCommands().RetriveFromServer(Globals.Batches));
+        }
+    }
+}
