@@ -118,6 +118,24 @@ namespace ExcelTests
         }
 
         [TestMethod]
+        public void ARenamedObjectAndAProjectDescriptionArePublishedBack()
+        {
+            Retrieve(Globals.Objects, "ObjectName");
+            var row = Globals.Objects.ListObjectWrapper.Rows.First();
+            row.Range[1, row.GetColumnIndex("ObjectName")].Value2 = "Customers";
+            _ribbon.btnPublishThisSheet.PerformClick();
+
+            Retrieve(Globals.Projects, "Project");
+            var project = Globals.Projects.ListObjectWrapper.Rows.Single();
+            project.Range[1, project.GetColumnIndex("Description")].Value2 = "Extract";
+            _ribbon.btnPublishThisSheet.PerformClick();
+
+            Assert.AreEqual("Customers", QueryScalar($"SELECT \"Name\" FROM app.\"Objects\" WHERE \"UID\" = '{row["UID"]}'"));
+            Assert.AreEqual("Extract", QueryScalar($"SELECT \"Description\" FROM app.\"Projects\" WHERE \"UID\" = '{project["UID"]}'"));
+            CollectionAssert.AreEqual(new[] { "Customers", "Product" }, Globals.Objects.ListObjectWrapper.Rows.Select(i => i["ObjectName"]).ToArray());
+        }
+
+        [TestMethod]
         public void ARowAddedUnderTheTableIsPublishedAsANewConnection()
         {
             Retrieve(Globals.Connections, "Connection");

@@ -169,3 +169,110 @@ LANGUAGE sql STABLE AS $$
       AND (showexcluded OR NOT coalesce(o."ExcludeFromModel", false))
     ORDER BY c."Name", o."Schema", o."Name"
 $$;
+
+CREATE OR REPLACE FUNCTION "vsto"."SetProjects"(username text, rowlastmodified timestamp, isusermode boolean)
+RETURNS integer
+LANGUAGE plpgsql AS $$
+DECLARE
+    r "vsto"."Projects";
+    applied integer := 0;
+    version_uid uuid;
+BEGIN
+    FOR r IN SELECT * FROM "vsto"."Projects" ORDER BY "id" LOOP
+        version_uid := "vsto"."VersionUID"(r."CustomerUID", r."VersionName");
+        IF r."RowChangeType" = 'D' THEN
+            UPDATE "app"."Projects" SET "IsDeleted" = true, "RowLastModified" = now() WHERE "UID" = r."UID"::uuid;
+        ELSE
+            INSERT INTO "app"."Projects" ("UID", "Name", "CustomerUID", "VersionUID", "ParentProjectUID",
+                "SourceConnectionUID", "StageConnectionUID", "PersistentStageConnectionUID", "TargetStageConnectionUID",
+                "TargetConnectionUID", "BatchUID", "ExcludeFromModel", "IntegrationTemplateId", "Description",
+                "IsDeleted", "RowLastModified")
+            VALUES (r."UID"::uuid, r."Project", r."CustomerUID"::uuid, version_uid,
+                (SELECT "UID" FROM "app"."Projects" WHERE "Name" = r."ParentProject" AND "VersionUID" = version_uid),
+                (SELECT "UID" FROM "app"."Connections" WHERE "Name" = r."SourceConnection" AND "VersionUID" = version_uid),
+                (SELECT "UID" FROM "app"."Connections" WHERE "Name" = r."StageConnection" AND "VersionUID" = version_uid),
+                (SELECT "UID" FROM "app"."Connections" WHERE "Name" = r."PersistentStageConnection" AND "VersionUID" = version_uid),
+                (SELECT "UID" FROM "app"."Connections" WHERE "Name" = r."TargetStageConnection" AND "VersionUID" = version_uid),
+                (SELECT "UID" FROM "app"."Connections" WHERE "Name" = r."TargetConnection" AND "VersionUID" = version_uid),
+                (SELECT "UID" FROM "app"."Batches" WHERE "Name" = r."Batch" AND "VersionUID" = version_uid),
+                "vsto"."IsYes"(r."ExcludeFromModel"),
+                (SELECT "Id" FROM "meta"."IntegrationTemplate" WHERE "Code" = r."IntegrationTemplate"),
+                r."Description", coalesce("vsto"."IsYes"(r."IsDeleted"), false), now())
+            ON CONFLICT ("UID") DO UPDATE SET
+                "Name" = EXCLUDED."Name", "ParentProjectUID" = EXCLUDED."ParentProjectUID",
+                "SourceConnectionUID" = EXCLUDED."SourceConnectionUID", "StageConnectionUID" = EXCLUDED."StageConnectionUID",
+                "PersistentStageConnectionUID" = EXCLUDED."PersistentStageConnectionUID",
+                "TargetStageConnectionUID" = EXCLUDED."TargetStageConnectionUID",
+                "TargetConnectionUID" = EXCLUDED."TargetConnectionUID", "BatchUID" = EXCLUDED."BatchUID",
+                "ExcludeFromModel" = EXCLUDED."ExcludeFromModel", "IntegrationTemplateId" = EXCLUDED."IntegrationTemplateId",
+                "Description" = EXCLUDED."Description", "IsDeleted" = EXCLUDED."IsDeleted",
+                "RowLastModified" = EXCLUDED."RowLastModified";
+        END IF;
+        DELETE FROM "vsto"."Projects" WHERE "id" = r."id";
+        applied := applied + 1;
+    END LOOP;
+    RETURN applied;
+END
+$$;
+
+CREATE OR REPLACE FUNCTION "vsto"."SetObjects"(username text, rowlastmodified timestamp, isusermode boolean)
+RETURNS integer
+LANGUAGE plpgsql AS $$
+DECLARE
+    r "vsto"."Objects";
+    applied integer := 0;
+    version_uid uuid;
+BEGIN
+    FOR r IN SELECT * FROM "vsto"."Objects" ORDER BY "id" LOOP
+        version_uid := "vsto"."VersionUID"(r."CustomerUID", r."VersionName");
+        IF r."RowChangeType" = 'D' THEN
+            UPDATE "app"."Objects" SET "IsDeleted" = true, "RowLastModified" = now() WHERE "UID" = r."UID"::uuid;
+        ELSE
+            INSERT INTO "app"."Objects" ("UID", "Name", "Schema", "CustomerUID", "VersionUID", "ProjectUID",
+                "ConnectionUID", "ObjectTypeId", "ModelObjectTypeId", "IsNotPersistent", "ExcludeFromBuild",
+                "ExcludeFromModel", "ExcludeFromValidation", "SourceCreateSql", "CreateSql", "OverrideSql", "FromSql",
+                "JoinSql", "WhereSql", "ObjectAlias", "SelectBySql", "GroupBySql", "OrderBySql", "ModelOverrideName",
+                "ModelOverrideShortName", "ModelGrouping", "SameAsInherited", "UseInheritedName",
+                "IsColumnNamesInFirstDataRow", "FlatFileType", "DataRowsToSkip", "TextQualifer", "RowDelimiter",
+                "ColumnDelimiter", "LastColumnDelimiter", "CodePage", "IsUnicode", "FriendlyName", "Description",
+                "Comments", "UseOwnThread", "NoOfThreads", "IsDeleted", "RowLastModified")
+            VALUES (r."UID"::uuid, r."ObjectName", r."Schema", r."CustomerUID"::uuid, version_uid,
+                (SELECT "UID" FROM "app"."Projects" WHERE "Name" = r."Project" AND "VersionUID" = version_uid),
+                (SELECT "UID" FROM "app"."Connections" WHERE "Name" = r."Connection" AND "VersionUID" = version_uid),
+                (SELECT "Id" FROM "meta"."ObjectType" WHERE "Code" = r."ObjectType"),
+                (SELECT "Id" FROM "meta"."ObjectType" WHERE "Code" = r."ModelObjectType"),
+                "vsto"."IsYes"(r."IsNotPersistent"), "vsto"."IsYes"(r."ExcludeFromBuild"), "vsto"."IsYes"(r."ExcludeFromModel"),
+                "vsto"."IsYes"(r."ExcludeFromValidation"), r."SourceCreateSql", r."CreateSql", r."OverrideSql", r."FromSql",
+                r."JoinSql", r."WhereSql", r."ObjectAlias", r."SelectBySql", r."GroupBySql", r."OrderBySql",
+                r."ModelOverrideName", r."ModelOverrideShortName", r."ModelGrouping", "vsto"."IsYes"(r."SameAsInherited"),
+                "vsto"."IsYes"(r."UseInheritedName"), "vsto"."IsYes"(r."IsColumnNamesInFirstDataRow"), r."FlatFileType",
+                nullif(r."DataRowsToSkip", '')::smallint, r."TextQualifer", r."RowDelimiter", r."ColumnDelimiter",
+                r."LastColumnDelimiter", r."CodePage", "vsto"."IsYes"(r."IsUnicode"), r."FriendlyName", r."Description",
+                r."Comments", "vsto"."IsYes"(r."UseOwnThread"), nullif(r."NoOfThreads", '')::smallint,
+                coalesce("vsto"."IsYes"(r."IsDeleted"), false), now())
+            ON CONFLICT ("UID") DO UPDATE SET
+                "Name" = EXCLUDED."Name", "Schema" = EXCLUDED."Schema", "ProjectUID" = EXCLUDED."ProjectUID",
+                "ConnectionUID" = EXCLUDED."ConnectionUID", "ObjectTypeId" = EXCLUDED."ObjectTypeId",
+                "ModelObjectTypeId" = EXCLUDED."ModelObjectTypeId", "IsNotPersistent" = EXCLUDED."IsNotPersistent",
+                "ExcludeFromBuild" = EXCLUDED."ExcludeFromBuild", "ExcludeFromModel" = EXCLUDED."ExcludeFromModel",
+                "ExcludeFromValidation" = EXCLUDED."ExcludeFromValidation", "SourceCreateSql" = EXCLUDED."SourceCreateSql",
+                "CreateSql" = EXCLUDED."CreateSql", "OverrideSql" = EXCLUDED."OverrideSql", "FromSql" = EXCLUDED."FromSql",
+                "JoinSql" = EXCLUDED."JoinSql", "WhereSql" = EXCLUDED."WhereSql", "ObjectAlias" = EXCLUDED."ObjectAlias",
+                "SelectBySql" = EXCLUDED."SelectBySql", "GroupBySql" = EXCLUDED."GroupBySql", "OrderBySql" = EXCLUDED."OrderBySql",
+                "ModelOverrideName" = EXCLUDED."ModelOverrideName", "ModelOverrideShortName" = EXCLUDED."ModelOverrideShortName",
+                "ModelGrouping" = EXCLUDED."ModelGrouping", "SameAsInherited" = EXCLUDED."SameAsInherited",
+                "UseInheritedName" = EXCLUDED."UseInheritedName", "IsColumnNamesInFirstDataRow" = EXCLUDED."IsColumnNamesInFirstDataRow",
+                "FlatFileType" = EXCLUDED."FlatFileType", "DataRowsToSkip" = EXCLUDED."DataRowsToSkip",
+                "TextQualifer" = EXCLUDED."TextQualifer", "RowDelimiter" = EXCLUDED."RowDelimiter",
+                "ColumnDelimiter" = EXCLUDED."ColumnDelimiter", "LastColumnDelimiter" = EXCLUDED."LastColumnDelimiter",
+                "CodePage" = EXCLUDED."CodePage", "IsUnicode" = EXCLUDED."IsUnicode", "FriendlyName" = EXCLUDED."FriendlyName",
+                "Description" = EXCLUDED."Description", "Comments" = EXCLUDED."Comments", "UseOwnThread" = EXCLUDED."UseOwnThread",
+                "NoOfThreads" = EXCLUDED."NoOfThreads", "IsDeleted" = EXCLUDED."IsDeleted",
+                "RowLastModified" = EXCLUDED."RowLastModified";
+        END IF;
+        DELETE FROM "vsto"."Objects" WHERE "id" = r."id";
+        applied := applied + 1;
+    END LOOP;
+    RETURN applied;
+END
+$$;
