@@ -5,7 +5,8 @@
 //        The function's name keeps its exact case; named arguments pass unquoted (lower case).
 //        @ret receives the function's result when it is a single integer column, else 0.
 //        OUTPUT arguments are not passed; they are read back from the result column of that name.
-//   [x] -> "x", N'...' -> '...' everywhere else.
+//   [x] -> "x", N'...' -> '...' everywhere else; INFORMATION_SCHEMA.<view> reads the views in
+//   SQL Server's shape that SqlServer.sql adds to a database (schema "INFORMATION_SCHEMA").
 namespace EntityFramework.PostgreSql
 {
     using System;
@@ -112,7 +113,9 @@ namespace EntityFramework.PostgreSql
             yield return args.Substring(start);
         }
 
-        /// <summary>[x] becomes "x" and N'..' becomes '..', outside string literals.</summary>
+        /// <summary>[x] becomes "x", N'..' becomes '..' and INFORMATION_SCHEMA becomes "INFORMATION_SCHEMA", outside string literals.</summary>
+        const string InformationSchema = "INFORMATION_SCHEMA.";
+
         public static string Rewrite(string sql)
         {
             var sb = new StringBuilder(sql.Length);
@@ -137,6 +140,12 @@ namespace EntityFramework.PostgreSql
                     if (end < 0) { sb.Append(c); continue; }
                     sb.Append('"').Append(sql.Substring(i + 1, end - i - 1).Replace("\"", "\"\"")).Append('"');
                     i = end;
+                }
+                else if ((c == 'I' || c == 'i') && !char.IsLetterOrDigit(prev) && prev != '_' && prev != '"'
+                    && string.Compare(sql, i, InformationSchema, 0, InformationSchema.Length, StringComparison.OrdinalIgnoreCase) == 0)
+                {
+                    sb.Append("\"INFORMATION_SCHEMA\".");
+                    i += InformationSchema.Length - 1;
                 }
                 else sb.Append(c);
             }

@@ -115,11 +115,30 @@ namespace Server.Tests
         }
 
         [TestMethod]
-        public void DataSourceFunctionsAnswerAndAnUnknownProviderIsRefused()
+        public void DataSourceFunctionsAnswerReadASchemaAndAnUnknownProviderIsRefused()
         {
             var known = (int)Send(HttpMethod.Post, "DataSources", new { Name = "here", Provider = "TSQL", ConnectionString = "Host=127.0.0.1", Schema = "public" }, expected: HttpStatusCode.Created)["Id"];
             Assert.AreEqual("bimlflex", (string)Send(HttpMethod.Get, "DataSources(" + known + ")/Default.GetVersion()")["value"][0]["DatabaseName"]);
             Assert.AreEqual("World", (string)Send(HttpMethod.Get, "DataSources(" + known + ")/Default.GetWorld()")["value"]);
+
+            const string source = "Host=127.0.0.1;Database=bimlflex;Username=backend;Password=backend";
+            using (var connection = new Npgsql.NpgsqlConnection(source))
+            {
+                connection.Open();
+                new Npgsql.NpgsqlCommand(@"DROP SCHEMA IF EXISTS shop CASCADE; CREATE SCHEMA shop;
+                    CREATE TABLE shop.customer (id serial PRIMARY KEY, name varchar(50) NOT NULL);
+                    CREATE TABLE shop.orders (id int PRIMARY KEY, customer_id int NOT NULL REFERENCES shop.customer(id), amount numeric(10,2));", connection).ExecuteNonQuery();
+            }
+            var shop = (int)Send(HttpMethod.Post, "DataSources", new { Name = "shop", Provider = "TSQL", ConnectionString = source, Schema = "shop" }, expected: HttpStatusCode.Created)["Id"];
+            var schema = Send(HttpMethod.Get, "DataSources(" + shop + ")/Default.GetSchema()")["schema"];
+            Assert.AreEqual("shop", (string)schema["Name"]);
+            var id = schema["Entities"]["customer"]["Properties"]["id"];
+            Assert.IsTrue((bool)id["PrimaryKey"] && (bool)id["Generated"] && (int)id["DataType"] == (int)BimlFlex.Data.Model.DataType.Int32);
+            Assert.AreEqual(50, (int)schema["Entities"]["customer"]["Properties"]["name"]["MaxLength"]);
+            Assert.AreEqual((int)BimlFlex.Data.Model.DataType.Decimal, (int)schema["Entities"]["orders"]["Properties"]["amount"]["DataType"]);
+            var ends = schema["Associations"]["orders_customer_id_fkey"]["Ends"];
+            Assert.AreEqual("orders/customer_id customer/id", ends[0]["Entity"] + "/" + ends[0]["Properties"][0] + " " + ends[1]["Entity"] + "/" + ends[1]["Properties"][0]);
+            Assert.IsNotNull(schema["Entities"]["customer"]["Navigations"]["orders-orders_customer_id_fkey"]);
 
             var unknown = (int)Send(HttpMethod.Post, "DataSources", new { Name = "there", Provider = "Other", ConnectionString = "Host=127.0.0.1" }, expected: HttpStatusCode.Created)["Id"];
             var error = Send(HttpMethod.Get, "DataSources(" + unknown + ")/Default.GetSchema()", expected: HttpStatusCode.InternalServerError);
