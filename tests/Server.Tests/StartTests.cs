@@ -41,6 +41,42 @@ namespace Server.Tests
             Assert.AreEqual(1, exitCode);
         }
 
+        /// <summary>Does the service host's part: start and stop.</summary>
+        class HostedService : BimlFlex.Service<App>
+        {
+            public void Start() => OnStart(new string[0]);
+            public void Stop() => OnStop();
+        }
+
+        [TestMethod]
+        public void TheServiceServesTheConfiguredAddressBetweenStartAndStop()
+        {
+            var service = new HostedService();
+            service.Start();
+            Assert.IsTrue(Answers("http://127.0.0.1:8080/odata/Customers"));
+            service.Stop();
+            Assert.IsFalse(Answers("http://127.0.0.1:8080/odata/Customers"));
+        }
+
+        [TestMethod]
+        public void TheWorkerRoleServesItsEndpointWhileItRuns()
+        {
+            var role = new CT.WorkerRole();
+            Assert.IsTrue(role.OnStart());
+            var run = new System.Threading.Thread(role.Run);
+            run.Start();
+            Assert.IsTrue(Answers("http://127.0.0.1:8081/odata/Customers"));
+            role.OnStop();
+            Assert.IsTrue(run.Join(5000), "Run ends once OnStop cancels it");
+            Assert.IsFalse(Answers("http://127.0.0.1:8081/odata/Customers"));
+        }
+
+        static bool Answers(string url)
+        {
+            try { using (var client = new HttpClient()) return client.GetAsync(url).Result.IsSuccessStatusCode; }
+            catch (System.AggregateException) { return false; }
+        }
+
         /// <summary>Runs a copy of the server program with no user present and returns its config.</summary>
         static System.Configuration.Configuration Run(string arguments, out int exitCode)
         {
