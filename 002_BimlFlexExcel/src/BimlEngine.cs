@@ -1,7 +1,12 @@
 using System;
+using System.Linq;
+
+using BimlFlexExcel.Managers;
+using BimlFlexExcel.MetadataModel;
 
 using Ixvatro.Flow.FlowFramework.Engine;
 using Ixvatro.Languages.Biml;
+using Ixvatro.Utility.LicenseKeys;
 
 namespace BimlFlexExcel
 {
@@ -31,11 +36,37 @@ namespace BimlFlexExcel
             return AstEngine.RootNode;
         }
 
-        /// <summary>Records that the workbook's metadata changed, so the model is stale.</summary>
+        /// <summary>The licence of the bundle the engine loaded; unlicensed when it loaded none.</summary>
+        public BundleFeatureMode BundleFeatureMode => AstEngine.BimlFileManager.BundleFiles.FirstOrDefault()?.BundleFeatureMode ?? BundleFeatureMode.Unlicensed;
+
+        /// <summary>Records that the workbook's metadata changed, so the model is stale, and compiles it.</summary>
         public void RegisterChange()
         {
             PendingChangeCount++;
             LastChange = DateTime.Now;
+            Compile();
+        }
+
+        /// <summary>
+        /// Hands the workbook's metadata (as Biml, one entity per metadata sheet) to the engine, then
+        /// validates. Only a licensed bundle compiles; without one the validation list says the
+        /// bundle path is invalid.
+        /// </summary>
+        public void Compile()
+        {
+            var validationManager = ValidationManager.GetInstance();
+            validationManager.HasBadBundlePathError = BundleFeatureMode == BundleFeatureMode.Unlicensed;
+
+            if (!validationManager.HasBadBundlePathError)
+            {
+                var modelName = GetRootNode().MetadataModels.FirstOrDefault()?.Name;
+                AstEngine.MetadataModelHelper = new ExcelMetadataModelHelper(modelName, SettingsManager.Instance.Version);
+                PendingChangeCount = 0;
+                validationManager.HasMetadataBeenLoaded = true;
+                validationManager.HasMetadataNotLoadedError = false;
+            }
+
+            AstEngine.Validate();
         }
     }
 }

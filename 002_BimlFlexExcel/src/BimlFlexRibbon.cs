@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Windows.Input;
 
 using BimlFlexExcel.Commands;
+using BimlFlexExcel.Managers;
 
 using Microsoft.Office.Tools.Ribbon;
 
@@ -30,7 +31,7 @@ namespace BimlFlexExcel
 
         public RibbonCommands Commands { get; } = new RibbonCommands();
 
-        internal RibbonGroup grpEntities, grpSettings, grpTools, grpStatus;
+        internal RibbonGroup grpEntities, grpSettings, grpTools, grpView, grpStatus;
 
         internal RibbonButton btnRetrieveAllEntities, btnPublishAllEntities, btnRetrieveAllSettings, btnPublishAllSettings;
         internal RibbonButton btnRetrieveThisSheet, btnPublishThisSheet, btnRefreshSelection;
@@ -44,6 +45,7 @@ namespace BimlFlexExcel
             grpEntities = new RibbonGroup { Name = "grpEntities", Label = "Entities" };
             grpSettings = new RibbonGroup { Name = "grpSettings", Label = "Settings" };
             grpTools = new RibbonGroup { Name = "grpTools", Label = "Tools" };
+            grpView = new RibbonGroup { Name = "grpView", Label = "View" };
             grpStatus = new RibbonGroup { Name = "grpStatus", Label = "Status", Visible = false };
 
             btnRetrieveAllEntities = Button(grpEntities, "btnRetrieveAllEntities", "Get All Entities", Commands.RetrieveAllEntities);
@@ -65,6 +67,13 @@ namespace BimlFlexExcel
             btnRollbackMetadataSnapshot = Button(grpTools, "btnRollbackMetadataSnapshot", "Rollback Snapshot", Commands.RollbackMetadataSnapshot);
             btnArchiveMetadataSnapshot = Button(grpTools, "btnArchiveMetadataSnapshot", "Archive Snapshot", Commands.ArchiveMetadataSnapshot);
             btnCloneMetadataSnapshot = Button(grpTools, "btnCloneMetadataSnapshot", "Clone Snapshot", Commands.CloneMetadataSnapshot);
+
+            // One button per view profile: it shows or hides the profile's columns.
+            foreach (var profile in ViewProfileManager.GetInstance().ViewProfiles.Profiles)
+            {
+                Button(grpView, "btnViewProfile" + profile.ProfileName.Replace(" ", string.Empty), profile.ProfileName, null)
+                    .Click += (sender, e) => ViewProfileManager.GetInstance().ApplyViewProfile(profile.ProfileName);
+            }
 
             btnProcessingIndicator = Button(grpStatus, "btnProcessingIndicator", "Processing", null);
             btnProcessingSuspendedWarning = Button(grpStatus, "btnProcessingSuspendedWarning", "Processing Suspended", null);

@@ -125,8 +125,15 @@ namespace BimlFlexExcel
         /// </summary>
         public static bool CreateNewCustomer(Dictionary<string, string> parameters)
         {
-            var result = ExecuteStoredProcedure("app.SetCustomer", parameters.ToDictionary(i => i.Key, i => (object)i.Value), true, true);
-            return result != null && result.Rows.Count > 0;
+            try
+            {
+                var result = ExecuteStoredProcedure("app.SetCustomer", parameters.ToDictionary(i => i.Key, i => (object)i.Value), true, true);
+                return result != null && result.Rows.Count > 0;
+            }
+            catch (DbException)
+            {
+                return false;
+            }
         }
 
         private static string GetFunctionCall(string procedureName, Dictionary<string, object> parameters)

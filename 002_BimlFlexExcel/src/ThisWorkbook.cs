@@ -30,6 +30,12 @@ namespace BimlFlexExcel
             return new RibbonBase[] { new BimlFlexRibbon(Factory.GetRibbonFactory()) };
         }
 
+        /// <summary>What VBA and test automation reach as ThisWorkbook.CallVSTOAssembly.</summary>
+        protected override object GetAutomationObject()
+        {
+            return new BimlFlexAddinTestUtilities();
+        }
+
         private void ThisWorkbook_Startup(object sender, EventArgs e)
         {
             Globals.ThisWorkbook = this;

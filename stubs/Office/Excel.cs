@@ -81,6 +81,9 @@ namespace Microsoft.Office.Interop.Excel
         public Sheets Sheets => Worksheets;
         public Dictionary<string, object> CustomDocumentProperties { get; } = new Dictionary<string, object>();
         public Dictionary<string, string> CustomXmlParts { get; } = new Dictionary<string, string>();
+
+        /// <summary>What VBA reaches as ThisWorkbook.CallVSTOAssembly: the customization's automation object.</summary>
+        public object CallVSTOAssembly { get; internal set; }
     }
 
     public class Sheets : IEnumerable
@@ -128,6 +131,7 @@ namespace Microsoft.Office.Interop.Excel
     {
         internal readonly Dictionary<(int, int), object> CellValues = new Dictionary<(int, int), object>();
         internal readonly HashSet<int> HiddenColumns = new HashSet<int>();
+        internal readonly Dictionary<(int, int), Interior> Interiors = new Dictionary<(int, int), Interior>();
 
         internal Worksheet(Workbook parent, string name)
         {
@@ -252,7 +256,8 @@ namespace Microsoft.Office.Interop.Excel
         public object ColumnWidth { get; set; }
         public object NumberFormat { get; set; }
         public object WrapText { get; set; }
-        public Interior Interior { get; } = new Interior();
+        /// <summary>The fill of the range's top left cell, kept by the sheet.</summary>
+        public Interior Interior => Worksheet.Interiors.TryGetValue((First.R1, First.C1), out var i) ? i : Worksheet.Interiors[(First.R1, First.C1)] = new Interior();
         public void AutoFit() { }
         public void Activate() => Worksheet.Application.ActiveCell = this;
         public void Select() => Worksheet.SelectRange(this);

@@ -58,7 +58,15 @@ namespace Microsoft.Office.Tools.Excel
         public event EventHandler Startup;
         public event EventHandler Shutdown;
 
-        public void OnStartup() => Startup?.Invoke(this, EventArgs.Empty);
+        /// <summary>The object the document offers to VBA (ThisWorkbook.CallVSTOAssembly); none unless overridden.</summary>
+        protected virtual object GetAutomationObject() => null;
+
+        /// <summary>Loads the document as VSTO does: hands its automation object to the workbook, then raises Startup.</summary>
+        public void OnStartup()
+        {
+            InnerObject.CallVSTOAssembly = GetAutomationObject();
+            Startup?.Invoke(this, EventArgs.Empty);
+        }
         public void OnShutdown() => Shutdown?.Invoke(this, EventArgs.Empty);
     }
 }

@@ -124,7 +124,7 @@ namespace BimlFlexExcel.Managers
         {
             lock (this.ValidationItems)
             {
-                Globals.Dispatcher.Invoke(DispatcherPriority.Render, new ThreadStart(() =>
+                InvokeOnWorkbookThread(new ThreadStart(() =>
                 {
                     _hasErrors = new Dictionary<MetadataWorksheet, bool>();
 
@@ -193,6 +193,9 @@ namespace BimlFlexExcel.Managers
                             {
                                 SetCellColorForValidationItem(validationItem);
                             }
+
+                            var worksheet = GetWorksheet(validationItem);
+                            if (worksheet != null) _hasErrors[worksheet] = true;
                         }
 
                         var plural = this.ValidationItems.Count == 1 ? " Error" : " Errors";
@@ -205,6 +208,22 @@ namespace BimlFlexExcel.Managers
                     }
 
                 }));
+            }
+        }
+
+        /// <summary>
+        /// On the workbook's own thread the work runs at once, as Invoke does there; Mono's
+        /// Dispatcher.Invoke never returns.
+        /// </summary>
+        private static void InvokeOnWorkbookThread(ThreadStart work)
+        {
+            if (Globals.Dispatcher.CheckAccess())
+            {
+                work();
+            }
+            else
+            {
+                Globals.Dispatcher.Invoke(DispatcherPriority.Render, work);
             }
         }
 
@@ -224,7 +243,16 @@ namespace BimlFlexExcel.Managers
 
         private static void SetCellColorForValidationItem(ValidationItem validationItem)
         {
+            try
+            {
+                var rangeToColor = GetRange(validationItem);
 
+                if (rangeToColor != null)
+                {
+                    rangeToColor.Interior.ColorIndex = 3;
+                }
+            }
+            catch (Exception) { }
         }
 
         public static string GetUid(ValidationItem validationItem)

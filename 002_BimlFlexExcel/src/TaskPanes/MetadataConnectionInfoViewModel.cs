@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Windows.Forms;
 
+using BimlFlexExcel.Dialogs;
 using BimlFlexExcel.Managers;
 
 using Ixvatro.Windows.Controls.ViewModel;
@@ -40,6 +42,31 @@ namespace BimlFlexExcel.TaskPanes
             public string CustomerName { get; set; }
 
             public override string ToString() => CustomerName;
+        }
+
+        /// <summary>
+        /// Shows the create customer form over the pane. The customer created there (the form
+        /// records its name as NewCustomer) becomes the workbook's customer.
+        /// </summary>
+        public void CreateCustomer()
+        {
+            SettingsManager.NewCustomer = null;
+            BindData.ConnectionString = SettingsManager.GetConnectionString(false);
+
+            using (var form = new Form { Text = "Create Customer", AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink,
+                FormBorderStyle = FormBorderStyle.FixedDialog, MaximizeBox = false, MinimizeBox = false, StartPosition = FormStartPosition.CenterScreen })
+            {
+                form.Controls.Add(new CreateCustomer());
+                form.ShowDialog();
+            }
+
+            var customer = SettingsManager.NewCustomer == null ? null
+                : GetCustomerList(SettingsManager, BindData.ConnectionString, false)?.FirstOrDefault(i => i.CustomerName == SettingsManager.NewCustomer);
+            if (customer != null)
+            {
+                SettingsManager.CustomerUid = customer.CustomerGuid.ToString().ToUpperInvariant();
+                SettingsManager.CustomerName = customer.CustomerName;
+            }
         }
 
         /// <summary>The customers in the database; null when it cannot be reached.</summary>

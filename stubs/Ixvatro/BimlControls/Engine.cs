@@ -54,9 +54,12 @@ namespace Ixvatro.Flow.FlowFramework.Engine
         public List<BundleFile> BundleFiles { get; } = new List<BundleFile>();
     }
 
-    /// <summary>Stand-in for the compiler engine: keeps the root node and the validation list.</summary>
+    /// <summary>Stand-in for the compiler engine: keeps the root node, the metadata it is given and the validation list.</summary>
     public class AstEngine
     {
+        /// <summary>The workbook's metadata, read as Biml when the engine compiles.</summary>
+        public Ixvatro.Utility.Excel.IExcelMetadataModelHelper MetadataModelHelper { get; set; }
+
         public BimlFileManager BimlFileManager { get; } = new BimlFileManager();
         public AstRootNode RootNode { get; set; } = new AstRootNode();
         public List<ValidationItem> ValidationItems { get; } = new List<ValidationItem>();
