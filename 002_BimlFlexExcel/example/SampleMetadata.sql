@@ -1,6 +1,8 @@
 -- Sample metadata for the example and the tests: one customer with "Version 1", two connections,
--- one project and two objects. Apply after 003_BimlFlex/src/Database/Schema.sql and Excel.sql;
--- it replaces this customer's rows each time.
+-- one project and two objects. Apply after 003_BimlFlex/src/Database/Schema.sql, Excel.sql and
+-- Wcf.sql; it replaces this customer's rows (of every version, and its snapshots) each time.
+SELECT "archive"."DeleteRows"("CustomerUID", "UID") FROM "app"."Versions" WHERE "CustomerUID" = 'e0000000-0000-0000-0000-000000000001';
+DELETE FROM "archive"."Snapshots" WHERE "CustomerUID" = 'e0000000-0000-0000-0000-000000000001';
 DELETE FROM "vsto"."Connections" WHERE "CustomerUID" = 'E0000000-0000-0000-0000-000000000001';
 DELETE FROM "app"."Objects" WHERE "CustomerUID" = 'e0000000-0000-0000-0000-000000000001';
 DELETE FROM "app"."Projects" WHERE "CustomerUID" = 'e0000000-0000-0000-0000-000000000001';

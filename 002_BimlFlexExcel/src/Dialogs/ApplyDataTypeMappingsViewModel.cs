@@ -1,14 +1,9 @@
-using System;
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
-using System.Data;
 using System.Windows.Input;
 
 using BimlFlexExcel.Managers;
 
 using Ixvatro.Windows.Controls.Command;
-using Ixvatro.Windows.Controls.Dialogs;
-using Ixvatro.Windows.Controls.ViewModel;
 
 namespace BimlFlexExcel.Dialogs
 {
@@ -17,15 +12,14 @@ namespace BimlFlexExcel.Dialogs
     /// to the columns of one record source by [wcf].[SetApplyDataTypeMappings], and the Columns
     /// sheet is retrieved again.
     /// </summary>
-    public class ApplyDataTypeMappingsViewModel : ViewModelBase
+    public class ApplyDataTypeMappingsViewModel : ProcedureDialogViewModel
     {
-        private readonly ApplyDataTypeMappingsDialog _applyDataTypeMappingsDialog;
         private string _recordSource;
         private bool _override;
 
-        public ApplyDataTypeMappingsViewModel(ApplyDataTypeMappingsDialog applyDataTypeMappingsDialog)
+        public ApplyDataTypeMappingsViewModel(object dialog)
+            : base(dialog)
         {
-            _applyDataTypeMappingsDialog = applyDataTypeMappingsDialog;
             Apply = new DelegateCommand(OnApply);
 
             // The wording and button label change when the Columns worksheet has unpublished
@@ -76,37 +70,24 @@ namespace BimlFlexExcel.Dialogs
 
         internal void OnApply()
         {
-            if (!DialogHelper.IsConnectionConfigured())
+            var parameters = new Dictionary<string, object>
             {
-                DialogHelper.ShowConnectionError();
-                return;
-            }
+                { "CustomerUID", SettingsManager.Instance.CustomerUid },
+                { "VersionName", SettingsManager.Instance.Version },
+                { "RecordSource", RecordSource },
+                { "Override", Override },
+                { "UserName", Utilities.GetUserName() },
+                { "IsUserMode", SettingsManager.Instance.IsUserMode },
+                { "ApplyDataTypeMapping", true },
+                { "ApplySqlSourceExpression", false },
+                { "ApplySsisDataflowExpression", false },
+                { "ApplyColumnAlias", false },
+                { "ApplyConvertSourceType", false },
+            };
 
-            try
-            {
-                var parameters = new Dictionary<string, object>
-                {
-                    { "CustomerUID", SettingsManager.Instance.CustomerUid },
-                    { "VersionName", SettingsManager.Instance.Version },
-                    { "RecordSource", RecordSource },
-                    { "Override", Override },
-                    { "UserName", Utilities.GetUserName() },
-                    { "IsUserMode", SettingsManager.Instance.IsUserMode },
-                    { "ApplyDataTypeMapping", true },
-                    { "ApplySqlSourceExpression", false },
-                    { "ApplySsisDataflowExpression", false },
-                    { "ApplyColumnAlias", false },
-                    { "ApplyConvertSourceType", false },
-                };
-
-                BindData.ExecuteStoredProcedure("[wcf].[SetApplyDataTypeMappings]", parameters, true, false);
-                new Commands.RibbonCommands().RetriveFromServer(Globals.Columns);
-                _applyDataTypeMappingsDialog?.Close();
-            }
-            catch (Exception)
-            {
-                DialogHelper.ShowMessage("An error was encountered while attempting to apply data type mappings. This usually means that you lack permissions to execute the wcf.SetApplyDataTypeMappings stored procedure in the metadata database.", "Error Applying Data Type Mappings");
-            }
+            // The Columns sheet is retrieved again, so it shows the mapped types.
+            RunProcedure("[wcf].[SetApplyDataTypeMappings]", parameters, "apply data type mappings", "Error Applying Data Type Mappings",
+                () => new Commands.RibbonCommands().RetriveFromServer(Globals.Columns));
         }
     }
 }

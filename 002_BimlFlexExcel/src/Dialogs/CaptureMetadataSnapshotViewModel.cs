@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data;
@@ -7,8 +6,6 @@ using System.Windows.Input;
 using BimlFlexExcel.Managers;
 
 using Ixvatro.Windows.Controls.Command;
-using Ixvatro.Windows.Controls.Dialogs;
-using Ixvatro.Windows.Controls.ViewModel;
 
 namespace BimlFlexExcel.Dialogs
 {
@@ -17,16 +14,15 @@ namespace BimlFlexExcel.Dialogs
     /// snapshot of a type read from [wcf].[GetArchiveSnapshotTypes], through
     /// [archive].[SetCaptureSnapshot].
     /// </summary>
-    public class CaptureMetadataSnapshotViewModel : ViewModelBase
+    public class CaptureMetadataSnapshotViewModel : ProcedureDialogViewModel
     {
-        private readonly CaptureMetadataSnapshotDialog _captureMetadataSnapshotDialog;
         private string _snapshotName;
         private string _snapshotType;
         private string _snapshotDescription;
 
-        public CaptureMetadataSnapshotViewModel(CaptureMetadataSnapshotDialog captureMetadataSnapshotDialog)
+        public CaptureMetadataSnapshotViewModel(object dialog)
+            : base(dialog)
         {
-            _captureMetadataSnapshotDialog = captureMetadataSnapshotDialog;
             Capture = new DelegateCommand(OnCapture);
             SnapshotTypes = new ObservableCollection<KeyValuePair<string, string>>();
 
@@ -85,31 +81,17 @@ namespace BimlFlexExcel.Dialogs
 
         internal void OnCapture()
         {
-            if (!DialogHelper.IsConnectionConfigured())
+            var parameters = new Dictionary<string, object>
             {
-                DialogHelper.ShowConnectionError();
-                return;
-            }
+                { "CustomerUID", SettingsManager.Instance.CustomerUid },
+                { "VersionName", SettingsManager.Instance.Version },
+                { "SnapshotName", SnapshotName },
+                { "SnapshotType", SnapshotType },
+                { "SnapshotDescription", SnapshotDescription },
+                { "UserName", Utilities.GetUserName() },
+            };
 
-            try
-            {
-                var parameters = new Dictionary<string, object>
-                {
-                    { "CustomerUID", SettingsManager.Instance.CustomerUid },
-                    { "VersionName", SettingsManager.Instance.Version },
-                    { "SnapshotName", SnapshotName },
-                    { "SnapshotType", SnapshotType },
-                    { "SnapshotDescription", SnapshotDescription },
-                    { "UserName", Utilities.GetUserName() },
-                };
-
-                BindData.ExecuteStoredProcedure("[archive].[SetCaptureSnapshot]", parameters, true, false);
-                _captureMetadataSnapshotDialog?.Close();
-            }
-            catch (Exception)
-            {
-                DialogHelper.ShowMessage("An error was encountered while attempting to capture your metadata snapshot. This usually means that you lack permissions to execute the archive.SetCaptureSnapshot stored procedure in the metadata database.", "Error Capturing Snapshot");
-            }
+            RunProcedure("[archive].[SetCaptureSnapshot]", parameters, "capture your metadata snapshot", "Error Capturing Snapshot");
         }
     }
 }

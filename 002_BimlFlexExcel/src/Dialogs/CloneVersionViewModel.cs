@@ -1,14 +1,9 @@
-using System;
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
-using System.Data;
 using System.Windows.Input;
 
 using BimlFlexExcel.Managers;
 
 using Ixvatro.Windows.Controls.Command;
-using Ixvatro.Windows.Controls.Dialogs;
-using Ixvatro.Windows.Controls.ViewModel;
 
 namespace BimlFlexExcel.Dialogs
 {
@@ -16,13 +11,11 @@ namespace BimlFlexExcel.Dialogs
     /// View model for the clone version dialog: copies a customer's version to a new version name,
     /// possibly of another customer, through [wcf].[SetCloneVersion].
     /// </summary>
-    public class CloneVersionViewModel : ViewModelBase
+    public class CloneVersionViewModel : ProcedureDialogViewModel
     {
-        private readonly CloneVersionDialog _cloneVersionDialog;
-
-        public CloneVersionViewModel(CloneVersionDialog cloneVersionDialog)
+        public CloneVersionViewModel(object dialog)
+            : base(dialog)
         {
-            _cloneVersionDialog = cloneVersionDialog;
             Clone = new DelegateCommand(OnClone);
             SourceCustomerUID = SettingsManager.Instance.CustomerUid;
             SourceVersionName = SettingsManager.Instance.Version;
@@ -47,30 +40,16 @@ namespace BimlFlexExcel.Dialogs
                 return;
             }
 
-            if (!DialogHelper.IsConnectionConfigured())
+            var parameters = new Dictionary<string, object>
             {
-                DialogHelper.ShowConnectionError();
-                return;
-            }
+                { "FromCustomerUID", SourceCustomerUID },
+                { "FromVersion", SourceVersionName },
+                { "ToVersion", TargetVersionName },
+                { "ToCustomerUID", TargetCustomerUID },
+                { "FromDatabase", null },
+            };
 
-            try
-            {
-                var parameters = new Dictionary<string, object>
-                {
-                    { "FromCustomerUID", SourceCustomerUID },
-                    { "FromVersion", SourceVersionName },
-                    { "ToVersion", TargetVersionName },
-                    { "ToCustomerUID", TargetCustomerUID },
-                    { "FromDatabase", null },
-                };
-
-                BindData.ExecuteStoredProcedure("[wcf].[SetCloneVersion]", parameters, true, false);
-                _cloneVersionDialog?.Close();
-            }
-            catch (Exception)
-            {
-                DialogHelper.ShowMessage("An error was encountered while attempting to clone a metadata version. This usually means that you lack permissions to execute the wcf.SetCloneVersion stored procedure in the metadata database.", "Error Cloning Version");
-            }
+            RunProcedure("[wcf].[SetCloneVersion]", parameters, "clone a metadata version", "Error Cloning Version");
         }
     }
 }

@@ -27,6 +27,12 @@ namespace BimlFlexExcel.Dialogs
             ShowMessage("An error was encountered while attempting to create a connection string for your metadata database. Please click the Metadata Connection button in the BimlFlex ribbon to configure your connection information.", "Error Connecting");
         }
 
+        /// <summary>Closes the dialog (kept apart so that a view model runs without loading WPF).</summary>
+        public static void Close(object dialog)
+        {
+            ((ModernDialog)dialog).Close();
+        }
+
         public static void ShowMessage(string message, string title)
         {
             var dialog = new ModernConfirmationDialog(message, title, false, null, null, "OK", ConfirmationDialogButton.OK)

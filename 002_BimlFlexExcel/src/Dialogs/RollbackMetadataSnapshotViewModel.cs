@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data;
@@ -7,24 +6,21 @@ using System.Windows.Input;
 using BimlFlexExcel.Managers;
 
 using Ixvatro.Windows.Controls.Command;
-using Ixvatro.Windows.Controls.Dialogs;
-using Ixvatro.Windows.Controls.ViewModel;
 
 namespace BimlFlexExcel.Dialogs
 {
     /// <summary>
     /// View model for the rollback dialog: restores the current version's metadata from a snapshot
     /// listed by [wcf].[GetArchiveSnapshots], through [archive].[SetRollbackSnapshot], then
-    /// retrieves all entities again.
+    /// retrieves the active sheet again.
     /// </summary>
-    public class RollbackMetadataSnapshotViewModel : ViewModelBase
+    public class RollbackMetadataSnapshotViewModel : ProcedureDialogViewModel
     {
-        private readonly RollbackMetadataSnapshotDialog _rollbackMetadataSnapshotDialog;
         private string _snapshotUid;
 
-        public RollbackMetadataSnapshotViewModel(RollbackMetadataSnapshotDialog rollbackMetadataSnapshotDialog)
+        public RollbackMetadataSnapshotViewModel(object dialog)
+            : base(dialog)
         {
-            _rollbackMetadataSnapshotDialog = rollbackMetadataSnapshotDialog;
             Rollback = new DelegateCommand(OnRollback);
             Snapshots = new ObservableCollection<KeyValuePair<string, string>>();
             Message = "This operation will replace the metadata of the current version with the selected snapshot. Pending changes will be overwritten.";
@@ -67,29 +63,25 @@ namespace BimlFlexExcel.Dialogs
 
         internal void OnRollback()
         {
-            if (!DialogHelper.IsConnectionConfigured())
+            var parameters = new Dictionary<string, object>
             {
-                DialogHelper.ShowConnectionError();
-                return;
-            }
+                { "CustomerUID", SettingsManager.Instance.CustomerUid },
+                { "VersionName", SettingsManager.Instance.Version },
+                { "SnapshotUID", SnapshotUID },
+                { "SnapshotName", null },
+                { "UserName", Utilities.GetUserName() },
+            };
 
-            try
-            {
-                var parameters = new Dictionary<string, object>
-                {
-                    { "CustomerUID", SettingsManager.Instance.CustomerUid },
-                    { "VersionName", SettingsManager.Instance.Version },
-                    { "SnapshotUID", SnapshotUID },
-                    { "SnapshotName", null },
-                    { "UserName", Utilities.GetUserName() },
-                };
+            // As after archiving a selection, the active sheet is retrieved again.
+            RunProcedure("[archive].[SetRollbackSnapshot]", parameters, "roll back your metadata snapshot", "Error Rolling Back Snapshot",
+                RetrieveActiveSheet);
+        }
 
-                BindData.ExecuteStoredProcedure("[archive].[SetRollbackSnapshot]", parameters, true, false);
-                _rollbackMetadataSnapshotDialog?.Close();
-            }
-            catch (Exception)
+        private static void RetrieveActiveSheet()
+        {
+            if (BimlFlexRibbon.ActiveMetadataWorksheetBase != null)
             {
-                DialogHelper.ShowMessage("An error was encountered while attempting to roll back your metadata snapshot. This usually means that you lack permissions to execute the archive.SetRollbackSnapshot stored procedure in the metadata database.", "Error Rolling Back Snapshot");
+                new Commands.RibbonCommands().RetriveFromServer(BimlFlexRibbon.ActiveMetadataWorksheetBase);
             }
         }
     }
