@@ -1,10 +1,17 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Linq;
 
 using BimlFlexExcel;
+using BimlFlexExcel.Dialogs;
+using BimlFlexExcel.Managers;
+using BimlFlexExcel.MetadataModel;
+using BimlFlexExcel.TaskPanes;
 
 using Microsoft.Office.Tools.Excel;
+using Microsoft.Office.Tools.Ribbon;
 
 using Excel = Microsoft.Office.Interop.Excel;
 
@@ -56,6 +63,69 @@ internal static class Program
         Console.WriteLine("Pending changes: " + Globals.Connections.HasUnpublishedChanges);
         ribbon.btnPublishThisSheet.PerformClick();
         Console.WriteLine("After publish: pending " + Globals.Connections.HasUnpublishedChanges + ", Description '" + Globals.Connections.ListObjectWrapper.Rows.First()["Description"] + "'");
+        RunValidationViewBimlAutomationAndCreateCustomer(workbook, ribbon);
         return 0;
+    }
+
+    // --- Validation, view profiles, Biml generation, test automation, create customer ------------
+    private static void RunValidationViewBimlAutomationAndCreateCustomer(Excel.Workbook workbook, BimlFlexRibbon ribbon)
+    {
+        // Each retrieve and edit compiled the metadata: the engine loaded no licensed bundle, so
+        // it compiled nothing and the validation list says so.
+        Console.WriteLine("Engine " + BimlEngine.Instance.BundleFeatureMode + "; ribbon '" + ribbon.btnMetadataError.Label + "': "
+            + string.Join(" ", ValidationManager.GetInstance().ValidationItems.Select(i => i.Recommendation)));
+
+        // The user clicks the view profile "Hide Audit Columns", then "Show All".
+        var audit = Globals.Connections.Cells[1, Globals.Connections.ListObjectWrapper.GetColumnIndex("RowLastModified")].EntireColumn;
+        ribbon.grpView.Items.OfType<RibbonButton>().Single(i => i.Label == "Hide Audit Columns").PerformClick();
+        Console.Write("Hide Audit Columns: Connections' RowLastModified hidden " + audit.Hidden);
+        ribbon.grpView.Items.OfType<RibbonButton>().Single(i => i.Label == "Show All").PerformClick();
+        Console.WriteLine(", after Show All " + audit.Hidden);
+
+        // Biml generation, run from behind the licence check: what the engine would be given.
+        XNamespace ns = "http://schemas.ixvatro.com/biml.xsd";
+        var biml = XDocument.Parse(new ExcelMetadataModelHelper("BimlFlex", SettingsManager.Instance.Version).GetBiml());
+        var connections = biml.Descendants(ns + "Entity").Single(i => (string)i.Attribute("Name") == "Connections");
+        Console.WriteLine("Biml: " + biml.Descendants(ns + "Entity").Count() + " entities; Connections: " + string.Join(", ",
+            connections.Descendants(ns + "Value").Where(i => (string)i.Attribute("PropertyName") == "Connection").Select(i => i.Value)));
+
+        // Test automation reaches the workbook as VBA does (ThisWorkbook.CallVSTOAssembly).
+        var automation = (IBimlFlexAddinTestUtilities)workbook.CallVSTOAssembly;
+        var row = Globals.Connections.ListObjectWrapper.Rows.First();
+        row.Range[1, row.GetColumnIndex("Description")].Value2 = "Set by automation";
+        automation.SetAllEntities();
+        Console.WriteLine("SetAllEntities: pending " + Globals.Connections.HasUnpublishedChanges + ", Description '" + Globals.Connections.ListObjectWrapper.Rows.First()["Description"] + "'");
+        try
+        {
+            automation.GetAllEntities();
+        }
+        catch (Exception e)
+        {
+            Console.WriteLine("GetAllEntities stopped: " + e.Message);
+        }
+
+        // Create customer, opened from the metadata connection pane: the user clicks Create with no
+        // name (refused), then types a name and clicks Create.
+        var name = "Customer " + DateTime.Now.ToString("HHmmss");
+        var clicks = 0;
+        var timer = new Timer { Interval = 200 };
+        timer.Tick += (sender, e) =>
+        {
+            var form = Application.OpenForms.Cast<Form>().LastOrDefault();
+            if (form == null) return;
+            if (form.Controls.Count == 0 || !(form.Controls[0] is CreateCustomer))
+            {
+                Console.WriteLine("Message box shown; closed");
+                form.Close();
+                return;
+            }
+
+            form.Controls.Find("tbCustomer", true)[0].Text = clicks++ == 0 ? string.Empty : name;
+            form.BeginInvoke((Action)((Button)form.Controls.Find("btnCreate", true)[0]).PerformClick);
+        };
+        timer.Start();
+        new MetadataConnectionInfoViewModel(SettingsManager.Instance, BimlEngine.Instance, workbook.Path, false, true).CreateCustomer();
+        timer.Stop();
+        Console.WriteLine("Created: '" + SettingsManager.Instance.CustomerName + "' " + SettingsManager.Instance.CustomerUid + " is now the workbook's customer");
     }
 }

@@ -661,13 +661,7 @@ namespace BimlFlexExcel.Commands
             // Otherwise every listed sheet is attempted.
             if (ValidationManager.GetInstance().HasEntityErrors)
             {
-                var md = new ModernConfirmationDialog("There are errors preventing publication. Please consult the validation list."
-                    , "Errors Prevent Publication", false, null, null, "OK", ConfirmationDialogButton.OK)
-                {
-                    TitleImage = Application.Current.FindResource("icon32_BimlFlex") as ImageSource,
-                };
-
-                md.ShowDialog();
+                ShowErrorsPreventPublication();
             }
             else
             {
@@ -811,6 +805,21 @@ namespace BimlFlexExcel.Commands
         }
         #endregion
 
+        /// <summary>
+        /// The errors dialog on its own, so that publishing without errors runs without loading the
+        /// dialog's types.
+        /// </summary>
+        private static void ShowErrorsPreventPublication()
+        {
+            var md = new ModernConfirmationDialog("There are errors preventing publication. Please consult the validation list."
+                , "Errors Prevent Publication", false, null, null, "OK", ConfirmationDialogButton.OK)
+            {
+                TitleImage = Application.Current.FindResource("icon32_BimlFlex") as ImageSource,
+            };
+
+            md.ShowDialog();
+        }
+
         #region Publish All Settings
         public ICommand PublishAllSettings { get; private set; }
         private void OnPublishAllSettings()
@@ -818,13 +827,7 @@ namespace BimlFlexExcel.Commands
             // Same all-or-nothing validation gate as for entities, but based on setting errors.
             if (ValidationManager.GetInstance().HasSettingErrors)
             {
-                var md = new ModernConfirmationDialog("There are errors preventing publication. Please consult the validation list."
-                    , "Errors Prevent Publication", false, null, null, "OK", ConfirmationDialogButton.OK)
-                {
-                    TitleImage = Application.Current.FindResource("icon32_BimlFlex") as ImageSource,
-                };
-
-                md.ShowDialog();
+                ShowErrorsPreventPublication();
             }
             else
             {
