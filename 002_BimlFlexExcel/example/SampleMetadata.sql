@@ -1,5 +1,6 @@
 -- Sample metadata for the example and the tests: one customer with "Version 1", two connections,
--- one project and two objects. Apply after 003_BimlFlex/src/Database/Schema.sql, Excel.sql and
+-- one project, two objects, two columns and a parameter of Customer, and two data type mappings
+-- (AnsiString to String(100)). Apply after 003_BimlFlex/src/Database/Schema.sql, Excel.sql and
 -- Wcf.sql; it replaces this customer's rows (of every version, and its snapshots) each time.
 SELECT "archive"."DeleteRows"("CustomerUID", "UID") FROM "app"."Versions" WHERE "CustomerUID" = 'e0000000-0000-0000-0000-000000000001';
 DELETE FROM "archive"."Snapshots" WHERE "CustomerUID" = 'e0000000-0000-0000-0000-000000000001';
@@ -21,6 +22,11 @@ INSERT INTO "meta"."IntegrationTemplate" ("Code", "Name", "IsEnabled")
 SELECT 'SRC-STG', 'Source to Staging', true WHERE NOT EXISTS (SELECT 1 FROM "meta"."IntegrationTemplate" WHERE "Code" = 'SRC-STG');
 INSERT INTO "meta"."ObjectType" ("Code", "Name", "IsEnabled")
 SELECT 'TBL', 'Table', true WHERE NOT EXISTS (SELECT 1 FROM "meta"."ObjectType" WHERE "Code" = 'TBL');
+INSERT INTO "meta"."DataType" ("Code", "Name", "IsEnabled")
+SELECT v.c, v.c, true FROM (VALUES ('AnsiString'), ('String'), ('Int32')) v(c)
+WHERE NOT EXISTS (SELECT 1 FROM "meta"."DataType" WHERE "Code" = v.c);
+INSERT INTO "meta"."ChangeType" ("Code", "Name", "IsEnabled")
+SELECT 'T1', 'Type 1', true WHERE NOT EXISTS (SELECT 1 FROM "meta"."ChangeType" WHERE "Code" = 'T1');
 
 INSERT INTO "app"."Customers" ("UID", "Name", "IsActive") VALUES ('e0000000-0000-0000-0000-000000000001', 'Example Customer', true);
 INSERT INTO "app"."Versions" ("UID", "Name", "CustomerUID", "IsCurrent", "EffectiveFromDate")
@@ -47,3 +53,19 @@ SELECT v.u::uuid, v.n, 'SalesLT', 'e0000000-0000-0000-0000-000000000001', 'e0000
        'e0000000-0000-0000-0000-000000000021', (SELECT "Id" FROM "meta"."ObjectType" WHERE "Code" = 'TBL'),
        'e0000000-0000-0000-0000-000000000011', false, now()
 FROM (VALUES ('e0000000-0000-0000-0000-000000000031', 'Customer'), ('e0000000-0000-0000-0000-000000000032', 'Product')) v(u, n);
+
+INSERT INTO "app"."Columns" ("Name", "CustomerUID", "VersionUID", "ObjectUID", "DataTypeId", "Length", "Ordinal",
+    "ChangeTypeId", "IsPrimaryKey", "IsIntegrationKey", "IsIdentity", "IsNullable", "IsDerived")
+SELECT v.n, 'e0000000-0000-0000-0000-000000000001', 'e0000000-0000-0000-0000-000000000002', 'e0000000-0000-0000-0000-000000000031',
+       (SELECT "Id" FROM "meta"."DataType" WHERE "Code" = v.t), 50, v.o, (SELECT "Id" FROM "meta"."ChangeType" WHERE "Code" = 'T1'),
+       v.o = 1, false, false, true, false
+FROM (VALUES ('CustomerID', 'Int32', 1), ('FirstName', 'AnsiString', 2)) v(n, t, o);
+
+INSERT INTO "app"."Parameters" ("CustomerUID", "VersionUID", "ObjectUID", "ParameterName")
+VALUES ('e0000000-0000-0000-0000-000000000001', 'e0000000-0000-0000-0000-000000000002', 'e0000000-0000-0000-0000-000000000031', 'LastLoad');
+
+INSERT INTO "app"."DataTypeMappings" ("UID", "Name", "CustomerUID", "VersionUID", "DataTypeId", "Length", "MappedToDataTypeUID")
+SELECT v.u::uuid, v.n, 'e0000000-0000-0000-0000-000000000001', 'e0000000-0000-0000-0000-000000000002',
+       (SELECT "Id" FROM "meta"."DataType" WHERE "Code" = v.t), v.l, v.m::uuid
+FROM (VALUES ('e0000000-0000-0000-0000-000000000052', 'String100', 'String', 100, NULL),
+             ('e0000000-0000-0000-0000-000000000051', 'AnsiToString', 'AnsiString', NULL, 'e0000000-0000-0000-0000-000000000052')) v(u, n, t, l, m);
