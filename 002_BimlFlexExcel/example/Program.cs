@@ -64,6 +64,7 @@ internal static class Program
         ribbon.btnPublishThisSheet.PerformClick();
         Console.WriteLine("After publish: pending " + Globals.Connections.HasUnpublishedChanges + ", Description '" + Globals.Connections.ListObjectWrapper.Rows.First()["Description"] + "'");
         RunValidationViewBimlAutomationAndCreateCustomer(workbook, ribbon);
+        RunMappingsSnapshotsArchiveAndClone(ribbon);
         return 0;
     }
 
@@ -127,5 +128,46 @@ internal static class Program
         new MetadataConnectionInfoViewModel(SettingsManager.Instance, BimlEngine.Instance, workbook.Path, false, true).CreateCustomer();
         timer.Stop();
         Console.WriteLine("Created: '" + SettingsManager.Instance.CustomerName + "' " + SettingsManager.Instance.CustomerUid + " is now the workbook's customer");
+    }
+
+    // --- Data type mappings, snapshots, archive selected, clone version ---------------------------
+    // Their dialogs are WPF windows, which do not run here: their view models run without them.
+    private static void RunMappingsSnapshotsArchiveAndClone(BimlFlexRibbon ribbon)
+    {
+        SettingsManager.Instance.CustomerUid = "E0000000-0000-0000-0000-000000000001";
+
+        // Apply Data Type Mappings to record source "awlt"; the Columns sheet is retrieved again.
+        new ApplyDataTypeMappingsViewModel(null) { RecordSource = "awlt" }.OnApply();
+        Console.WriteLine("Columns after mappings: " + string.Join(", ", Globals.Columns.ListObjectWrapper.Rows.Select(i => i["ColumnName"] + " " + i["DataType"] + "(" + i["Length"] + ")")));
+
+        var capture = new CaptureMetadataSnapshotViewModel(null) { SnapshotName = "Before archive" };
+        capture.SnapshotType = capture.SnapshotTypes.First().Key;
+        capture.OnCapture();
+
+        // Archive Selected on the Product row, after the user confirms (the confirmation is WPF).
+        Globals.Objects.Activate();
+        ribbon.btnRetrieveThisSheet.PerformClick();
+        Globals.Objects.ListObjectWrapper.Rows.Last().Range.Select();
+        BindData.ExecuteStoredProcedure("wcf.SetDeleteEntities", new System.Collections.Generic.Dictionary<string, object>
+        {
+            { "CustomerUID", SettingsManager.Instance.CustomerUid }, { "VersionName", SettingsManager.Instance.Version },
+            { "UserName", Utilities.GetUserName() }, { "DeleteConnections", false }, { "DeleteBatches", false },
+            { "DeleteProjects", false }, { "DeleteObjects", false },
+            { "DeleteListUID", string.Join(",", Globals.Objects.ListObjectWrapper.GetGuids(Globals.ThisWorkbook.Application.Selection)) },
+        }, true, false);
+        ribbon.btnRetrieveThisSheet.PerformClick();
+        Console.WriteLine("Objects after archiving Product: " + string.Join(", ", Globals.Objects.ListObjectWrapper.Rows.Select(i => i["ObjectName"])));
+
+        var rollback = new RollbackMetadataSnapshotViewModel(null);
+        Console.WriteLine("Snapshots: " + string.Join(", ", rollback.Snapshots.Select(i => i.Value)));
+        rollback.SnapshotUID = rollback.Snapshots.First().Key;
+        rollback.OnRollback();
+        Console.WriteLine("Objects after rollback: " + string.Join(", ", Globals.Objects.ListObjectWrapper.Rows.Select(i => i["ObjectName"])));
+
+        var clone = new CloneVersionViewModel(null) { TargetVersionName = "Clone " + DateTime.Now.ToString("HHmmss") };
+        clone.OnClone();
+        SettingsManager.Instance.Version = clone.TargetVersionName;
+        ribbon.btnRetrieveThisSheet.PerformClick();
+        Console.WriteLine("Objects of " + clone.TargetVersionName + ": " + string.Join(", ", Globals.Objects.ListObjectWrapper.Rows.Select(i => i["ObjectName"] + " " + i["UID"])));
     }
 }

@@ -1,7 +1,9 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Input;
 
 using BimlFlexExcel.Managers;
+using BimlFlexExcel.TaskPanes;
 
 using Ixvatro.Windows.Controls.Command;
 
@@ -20,7 +22,15 @@ namespace BimlFlexExcel.Dialogs
             SourceCustomerUID = SettingsManager.Instance.CustomerUid;
             SourceVersionName = SettingsManager.Instance.Version;
             TargetCustomerUID = SettingsManager.Instance.CustomerUid;
+
+            // The customers offered as source and target: upper-case UID (as the settings hold it)
+            // and name.
+            Customers = (MetadataConnectionInfoViewModel.GetCustomerList(SettingsManager.Instance, SettingsManager.Instance.GetConnectionString(false), false)
+                ?? Enumerable.Empty<MetadataConnectionInfoViewModel.CustomerObject>())
+                .Select(i => new KeyValuePair<string, string>(i.CustomerGuid.ToString().ToUpperInvariant(), i.CustomerName)).ToList();
         }
+
+        public List<KeyValuePair<string, string>> Customers { get; private set; }
 
         public string SourceCustomerUID { get; set; }
 
