@@ -85,7 +85,7 @@ internal static class Program
 
         // Biml generation, run from behind the licence check: what the engine would be given.
         XNamespace ns = "http://schemas.ixvatro.com/biml.xsd";
-        var biml = XDocument.Parse(new ExcelMetadataModelHelper("BimlFlex", SettingsManager.Instance.Version).GetBiml());
+        var biml = XDocument.Parse(new ExcelMetadataModelHelper("Metadata", SettingsManager.Instance.Version).GetBiml());
         var connections = biml.Descendants(ns + "Entity").Single(i => (string)i.Attribute("Name") == "Connections");
         Console.WriteLine("Biml: " + biml.Descendants(ns + "Entity").Count() + " entities; Connections: " + string.Join(", ",
             connections.Descendants(ns + "Value").Where(i => (string)i.Attribute("PropertyName") == "Connection").Select(i => i.Value)));

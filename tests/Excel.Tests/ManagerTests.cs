@@ -90,7 +90,7 @@ namespace ExcelTests
         public void BimlHoldsOneEntityPerSheetAndOneItemPerRow()
         {
             XNamespace ns = "http://schemas.ixvatro.com/biml.xsd";
-            var biml = XDocument.Parse(new ExcelMetadataModelHelper("BimlFlex", "Version 1").GetBiml());
+            var biml = XDocument.Parse(new ExcelMetadataModelHelper("Metadata", "Version 1").GetBiml());
             var connections = biml.Descendants(ns + "Entity").Single(i => (string)i.Attribute("Name") == "Connections");
 
             Assert.AreEqual(Globals.MetadataWorksheets.Count, biml.Descendants(ns + "Entity").Count());
