@@ -69,3 +69,43 @@ SELECT v.u::uuid, v.n, 'e0000000-0000-0000-0000-000000000001', 'e0000000-0000-00
        (SELECT "Id" FROM "meta"."DataType" WHERE "Code" = v.t), v.l, v.m::uuid
 FROM (VALUES ('e0000000-0000-0000-0000-000000000052', 'String100', 'String', 100, NULL),
              ('e0000000-0000-0000-0000-000000000051', 'AnsiToString', 'AnsiString', NULL, 'e0000000-0000-0000-0000-000000000052')) v(u, n, t, l, m);
+
+-- Business sheets (003_BimlFlex/src/Database/BusinessSheets.sql): a subject, an entity type, a model,
+-- two entities with a relationship, an attribute and the model's entity. ------------------------
+DELETE FROM "vsto"."BusinessSubjects" WHERE "CustomerUID" = 'E0000000-0000-0000-0000-000000000001';
+DELETE FROM "app"."BusinessSubjects" WHERE "CustomerUID" = 'e0000000-0000-0000-0000-000000000001';
+DELETE FROM "app"."BusinessEntityTypes" WHERE "CustomerUID" = 'e0000000-0000-0000-0000-000000000001';
+DELETE FROM "app"."BusinessModels" WHERE "CustomerUID" = 'e0000000-0000-0000-0000-000000000001';
+DELETE FROM "app"."BusinessEntities" WHERE "CustomerUID" = 'e0000000-0000-0000-0000-000000000001';
+DELETE FROM "app"."BusinessAttributes" WHERE "CustomerUID" = 'e0000000-0000-0000-0000-000000000001';
+DELETE FROM "app"."BusinessModelEntities" WHERE "CustomerUID" = 'e0000000-0000-0000-0000-000000000001';
+DELETE FROM "app"."BusinessEntityRelationships" WHERE "CustomerUID" = 'e0000000-0000-0000-0000-000000000001';
+INSERT INTO "meta"."BusinessModelType" ("Code", "Name", "IsEnabled")
+SELECT 'CDM', 'Conceptual', true WHERE NOT EXISTS (SELECT 1 FROM "meta"."BusinessModelType" WHERE "Code" = 'CDM');
+
+INSERT INTO "app"."BusinessSubjects" ("UID", "Name", "CustomerUID", "VersionUID", "IsDeleted", "RowLastModified")
+VALUES ('e0000000-0000-0000-0000-000000000101', 'Sales', 'e0000000-0000-0000-0000-000000000001', 'e0000000-0000-0000-0000-000000000002', false, now());
+INSERT INTO "app"."BusinessEntityTypes" ("UID", "Name", "CustomerUID", "VersionUID", "DisplayRow", "DisplayColumn",
+    "IsMatrixEnabled", "IsDeleted", "RowLastModified")
+VALUES ('e0000000-0000-0000-0000-000000000102', 'Core', 'e0000000-0000-0000-0000-000000000001', 'e0000000-0000-0000-0000-000000000002', 1, 1, true, false, now());
+INSERT INTO "app"."BusinessModels" ("UID", "Name", "CustomerUID", "VersionUID", "BusinessSubjectUID", "BusinessModelTypeId",
+    "IsDeleted", "RowLastModified")
+VALUES ('e0000000-0000-0000-0000-000000000103', 'Sales Model', 'e0000000-0000-0000-0000-000000000001', 'e0000000-0000-0000-0000-000000000002',
+        'e0000000-0000-0000-0000-000000000101', (SELECT "Id" FROM "meta"."BusinessModelType" WHERE "Code" = 'CDM'), false, now());
+INSERT INTO "app"."BusinessEntities" ("UID", "Name", "CustomerUID", "VersionUID", "BusinessEntityTypeUID", "IsDeleted", "RowLastModified")
+SELECT v.u::uuid, v.n, 'e0000000-0000-0000-0000-000000000001', 'e0000000-0000-0000-0000-000000000002',
+       'e0000000-0000-0000-0000-000000000102', false, now()
+FROM (VALUES ('e0000000-0000-0000-0000-000000000104', 'Customer'), ('e0000000-0000-0000-0000-000000000105', 'Order')) v(u, n);
+INSERT INTO "app"."BusinessAttributes" ("UID", "Name", "CustomerUID", "VersionUID", "BusinessEntityUID", "DataTypeId",
+    "Length", "Ordinal", "IsDeleted", "RowLastModified")
+VALUES ('e0000000-0000-0000-0000-000000000106', 'CustomerName', 'e0000000-0000-0000-0000-000000000001', 'e0000000-0000-0000-0000-000000000002',
+        'e0000000-0000-0000-0000-000000000104', (SELECT "Id" FROM "meta"."DataType" WHERE "Code" = 'String'), 100, 1, false, now());
+INSERT INTO "app"."BusinessModelEntities" ("UID", "Name", "CustomerUID", "VersionUID", "BusinessModelUID", "BusinessEntityUID",
+    "EntitySortOrder", "IsDeleted", "RowLastModified")
+VALUES ('e0000000-0000-0000-0000-000000000107', 'Sales Model.Customer', 'e0000000-0000-0000-0000-000000000001', 'e0000000-0000-0000-0000-000000000002',
+        'e0000000-0000-0000-0000-000000000103', 'e0000000-0000-0000-0000-000000000104', 1, false, now());
+INSERT INTO "app"."BusinessEntityRelationships" ("UID", "Name", "CustomerUID", "VersionUID", "RelationshipType",
+    "BusinessEntityUID", "RelatedBusinessEntityUID", "IsDeleted", "RowLastModified")
+VALUES ('e0000000-0000-0000-0000-000000000108', 'Order-Customer', 'e0000000-0000-0000-0000-000000000001', 'e0000000-0000-0000-0000-000000000002',
+        'ManyToOne', 'e0000000-0000-0000-0000-000000000105', 'e0000000-0000-0000-0000-000000000104', false, now());
+-- End of business sheets ------------------------------------------------------------------------

@@ -59,7 +59,7 @@ namespace ExcelTests
             }
         }
 
-        private static object QueryScalar(string sql)
+        internal static object QueryScalar(string sql)
         {
             using (var connection = new NpgsqlConnection("Host=127.0.0.1;Database=bimlflex;Username=backend;Password=backend"))
             using (var command = new NpgsqlCommand(sql, connection))

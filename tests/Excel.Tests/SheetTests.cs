@@ -1,0 +1,62 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+using BimlFlexExcel;
+using BimlFlexExcel.MetadataModel;
+
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+
+namespace ExcelTests
+{
+    /// <summary>Retrieve and publish of the remaining metadata sheets through the ribbon.</summary>
+    [TestClass]
+    public class SheetTests
+    {
+        private static BimlFlexRibbon Ribbon => Globals.Ribbons.BimlFlexRibbon;
+
+        [TestInitialize]
+        public void ApplySampleMetadata()
+        {
+            new WorkbookTests().ApplySampleMetadata();
+        }
+
+        [TestMethod]
+        public void EachBusinessSheetRetrievesItsRowAndPublishesAnEditedAndAnAddedRow()
+        {
+            var sheets = new (MetadataWorksheet Sheet, string Table, string Edited, Dictionary<string, string> Added)[]
+            {
+                (Globals.BusinessSubjects, "BusinessSubjects", "Description", new Dictionary<string, string> { ["Name"] = "Finance" }),
+                (Globals.BusinessEntityTypes, "BusinessEntityTypes", "Description", new Dictionary<string, string> { ["Name"] = "Link" }),
+                (Globals.BusinessModels, "BusinessModels", "Description", new Dictionary<string, string> { ["Name"] = "Finance", ["BusinessSubject"] = "Sales", ["BusinessModelType"] = "CDM" }),
+                (Globals.BusinessEntities, "BusinessEntities", "Description", new Dictionary<string, string> { ["Name"] = "Invoice", ["BusinessEntityType"] = "Core" }),
+                (Globals.BusinessAttributes, "BusinessAttributes", "Description", new Dictionary<string, string> { ["Name"] = "OrderDate", ["BusinessEntity"] = "Order" }),
+                (Globals.BusinessModelEntities, "BusinessModelEntities", "Description", new Dictionary<string, string> { ["BusinessModel"] = "Sales Model", ["BusinessEntity"] = "Order" }),
+                (Globals.BusinessRelationships, "BusinessEntityRelationships", "RelationshipType", new Dictionary<string, string> { ["BusinessEntity"] = "Customer", ["RelatedBusinessEntity"] = "Order" }),
+            };
+
+            foreach (var (sheet, table, edited, added) in sheets)
+            {
+                sheet.Activate();
+                Ribbon.btnRetrieveThisSheet.PerformClick();
+                var wrapper = sheet.ListObjectWrapper;
+                var row = wrapper.Rows.First();
+                var editedUid = row["UID"];
+                row.Range[1, row.GetColumnIndex(edited)].Value2 = "Edited";
+                var pending = wrapper.NewRow();
+                foreach (var cell in added)
+                {
+                    pending[cell.Key] = cell.Value;
+                }
+                wrapper.AddRow(pending);
+                var uid = sheet.ChangeManager.AddedUids.Single();
+                Ribbon.btnPublishThisSheet.PerformClick();
+
+                Assert.AreEqual("Edited", WorkbookTests.QueryScalar($"SELECT \"{edited}\" FROM app.\"{table}\" WHERE \"UID\" = '{editedUid}'"), table);
+                var published = wrapper.Rows.Single(i => string.Equals(i["UID"], uid, StringComparison.OrdinalIgnoreCase));
+                Assert.AreEqual(added.Values.First(), published[added.Keys.First()], table);
+                Assert.IsFalse(sheet.HasUnpublishedChanges, table);
+            }
+        }
+    }
+}
