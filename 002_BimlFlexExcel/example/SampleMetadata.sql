@@ -109,3 +109,23 @@ INSERT INTO "app"."BusinessEntityRelationships" ("UID", "Name", "CustomerUID", "
 VALUES ('e0000000-0000-0000-0000-000000000108', 'Order-Customer', 'e0000000-0000-0000-0000-000000000001', 'e0000000-0000-0000-0000-000000000002',
         'ManyToOne', 'e0000000-0000-0000-0000-000000000105', 'e0000000-0000-0000-0000-000000000104', false, now());
 -- End of business sheets ------------------------------------------------------------------------
+
+-- Settings sheets (003_BimlFlex/src/Database/SettingSheets.sql): a configuration and a setting of
+-- "Version 1" (the version and the two data type mappings above fill the other two sheets). ----
+DELETE FROM "vsto"."Configurations" WHERE "CustomerUID" = 'E0000000-0000-0000-0000-000000000001';
+DELETE FROM "vsto"."Settings" WHERE "CustomerUID" = 'E0000000-0000-0000-0000-000000000001';
+DELETE FROM "vsto"."DataTypeMappings" WHERE "CustomerUID" = 'E0000000-0000-0000-0000-000000000001';
+DELETE FROM "vsto"."Versions" WHERE "CustomerUID" = 'E0000000-0000-0000-0000-000000000001';
+INSERT INTO "meta"."ConfigurationAttribute" ("Code", "Name", "IsEnabled")
+SELECT 'DER', 'Derived', true WHERE NOT EXISTS (SELECT 1 FROM "meta"."ConfigurationAttribute" WHERE "Code" = 'DER');
+
+INSERT INTO "app"."Configurations" ("UID", "CustomerUID", "VersionUID", "ConfigurationKey", "ConfigurationValue",
+    "ConfigurationDataType", "ConfigurationOrder", "StagingAttributeId", "IsNullable", "IsDeleted", "RowLastModified")
+VALUES ('e0000000-0000-0000-0000-000000000061', 'e0000000-0000-0000-0000-000000000001', 'e0000000-0000-0000-0000-000000000002',
+        'RowEffectiveFromDate', 'FlexRowEffectiveFromDate', 'DateTime2', 1,
+        (SELECT "Id" FROM "meta"."ConfigurationAttribute" WHERE "Code" = 'DER'), false, false, now());
+INSERT INTO "app"."Settings" ("UID", "CustomerUID", "VersionUID", "SettingKey", "SettingValue", "SettingDataType",
+    "SettingDisplayGrouping", "SettingDisplayOrder", "IsDeleted", "RowLastModified")
+VALUES ('e0000000-0000-0000-0000-000000000071', 'e0000000-0000-0000-0000-000000000001', 'e0000000-0000-0000-0000-000000000002',
+        'AppendSchema', 'Y', 'Boolean', 'Naming', 1, false, now());
+-- End of settings sheets ------------------------------------------------------------------------

@@ -107,7 +107,11 @@ namespace BimlFlexExcel
                             for (var n = 0; n < columns.Count; n++)
                             {
                                 var value = row[n];
-                                command.Parameters.AddWithValue("p" + n, value is DateTime || value is DBNull ? value : value.ToString());
+                                var asText = !(value is DateTime || value is DBNull);
+                                var parameter = command.Parameters.AddWithValue("p" + n, asText ? value.ToString() : value);
+
+                                // Text goes untyped, so the server reads it as the column's type (a number, a flag).
+                                if (asText) parameter.NpgsqlDbType = NpgsqlTypes.NpgsqlDbType.Unknown;
                             }
 
                             command.ExecuteNonQuery();

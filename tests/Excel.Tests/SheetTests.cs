@@ -58,5 +58,43 @@ namespace ExcelTests
                 Assert.IsFalse(sheet.HasUnpublishedChanges, table);
             }
         }
+
+        [TestMethod]
+        public void GetAllSettingsRetrievesEachSettingsSheetAndPublishAllSettingsSendsAnEditedAndAnAddedRow()
+        {
+            var sheets = new (MetadataWorksheet Sheet, string Edited, Dictionary<string, string> Added)[]
+            {
+                (Globals.Configurations, "ConfigurationValue", new Dictionary<string, string> { ["ConfigurationKey"] = "RowEffectiveToDate", ["ConfigurationValue"] = "FlexRowEffectiveToDate", ["StagingAttribute"] = "DER" }),
+                (Globals.Settings, "SettingValue", new Dictionary<string, string> { ["SettingKey"] = "AppendBatch", ["SettingValue"] = "N" }),
+                (Globals.DataTypeMappings, "Description", new Dictionary<string, string> { ["Mapping"] = "Int32ToString", ["DataType"] = "Int32", ["DataTypeMapping"] = "String100", ["Ordinal"] = "2" }),
+                (Globals.Versions, "Comments", new Dictionary<string, string> { ["Version"] = "Version 2", ["EffectiveFromDate"] = "2026-01-01", ["IsCurrent"] = "N" }),
+            };
+            var automation = (IBimlFlexAddinTestUtilities)Globals.ThisWorkbook.InnerObject.CallVSTOAssembly;
+            automation.GetAllSettings();
+
+            var uids = sheets.Select(i =>
+            {
+                var row = i.Sheet.ListObjectWrapper.Rows.First();
+                row.Range[1, row.GetColumnIndex(i.Edited)].Value2 = "Edited";
+                var pending = i.Sheet.ListObjectWrapper.NewRow();
+                foreach (var cell in i.Added)
+                {
+                    pending[cell.Key] = cell.Value;
+                }
+                i.Sheet.ListObjectWrapper.AddRow(pending);
+                return (Edited: row["UID"], Added: i.Sheet.ChangeManager.AddedUids.Single());
+            }).ToList();
+            automation.SetAllSettings();
+
+            for (var n = 0; n < sheets.Length; n++)
+            {
+                var (sheet, edited, added) = sheets[n];
+                var table = sheet.EntityName;
+                Assert.AreEqual("Edited", WorkbookTests.QueryScalar($"SELECT \"{edited}\" FROM app.\"{table}\" WHERE \"UID\" = '{uids[n].Edited}'"), table);
+                Assert.AreEqual(1L, WorkbookTests.QueryScalar($"SELECT count(*) FROM app.\"{table}\" WHERE \"UID\" = '{uids[n].Added}'"), table);
+                Assert.AreEqual(added.Values.First(), sheet.ListObjectWrapper.Rows.Single(i => string.Equals(i["UID"], uids[n].Added, StringComparison.OrdinalIgnoreCase))[added.Keys.First()], table);
+                Assert.IsFalse(sheet.HasUnpublishedChanges, table);
+            }
+        }
     }
 }
