@@ -129,3 +129,25 @@ INSERT INTO "app"."Settings" ("UID", "CustomerUID", "VersionUID", "SettingKey", 
 VALUES ('e0000000-0000-0000-0000-000000000071', 'e0000000-0000-0000-0000-000000000001', 'e0000000-0000-0000-0000-000000000002',
         'AppendSchema', 'Y', 'Boolean', 'Naming', 1, false, now());
 -- End of settings sheets ------------------------------------------------------------------------
+
+-- Batches, attributes and test cases (003_BimlFlex/src/Database/Sheets.sql): a batch, an attribute of
+-- Customer and a test case of Customer. -----------------------------------------------------------
+DELETE FROM "vsto"."Batches" WHERE "CustomerUID" = 'E0000000-0000-0000-0000-000000000001';
+DELETE FROM "vsto"."Columns" WHERE "CustomerUID" = 'E0000000-0000-0000-0000-000000000001';
+DELETE FROM "vsto"."Parameters" WHERE "CustomerUID" = 'E0000000-0000-0000-0000-000000000001';
+DELETE FROM "vsto"."CustomAttributes" WHERE "CustomerUID" = 'E0000000-0000-0000-0000-000000000001';
+DELETE FROM "vsto"."TestCases" WHERE "CustomerUID" = 'E0000000-0000-0000-0000-000000000001';
+
+INSERT INTO "app"."Batches" ("UID", "Name", "CustomerUID", "VersionUID", "NoOfThreads", "UseOrchestration", "IsDeleted", "RowLastModified")
+VALUES ('e0000000-0000-0000-0000-000000000041', 'LOAD_BFX_STG', 'e0000000-0000-0000-0000-000000000001',
+        'e0000000-0000-0000-0000-000000000002', 4, true, false, now());
+INSERT INTO "app"."CustomAttributes" ("UID", "CustomerUID", "VersionUID", "ConnectionUID", "ObjectUID", "AttributeKey",
+    "AttributeValue", "IsDeleted", "RowLastModified")
+VALUES ('e0000000-0000-0000-0000-000000000042', 'e0000000-0000-0000-0000-000000000001', 'e0000000-0000-0000-0000-000000000002',
+        'e0000000-0000-0000-0000-000000000011', 'e0000000-0000-0000-0000-000000000031', 'Owner', 'Sales', false, now());
+INSERT INTO "app"."TestCases" ("UID", "Name", "CustomerUID", "VersionUID", "ConnectionUID", "ObjectUID", "TestAssert",
+    "TestExpectedResult", "TestOperator", "TestOrdinal", "TestLogResult", "IsDeleted", "RowLastModified")
+VALUES ('e0000000-0000-0000-0000-000000000043', 'CustomerRowCount', 'e0000000-0000-0000-0000-000000000001',
+        'e0000000-0000-0000-0000-000000000002', 'e0000000-0000-0000-0000-000000000011', 'e0000000-0000-0000-0000-000000000031',
+        'SELECT COUNT(*) FROM SalesLT.Customer', '0', '>', 1, true, false, now());
+-- End of batches, attributes and test cases -----------------------------------------------------

@@ -82,7 +82,7 @@ namespace ExcelTests
 
             CollectionAssert.AreEqual(new[] { "Product" }, Globals.Objects.ListObjectWrapper.Rows.Select(i => i["ObjectName"]).ToArray());
             Assert.AreEqual(0L, Count("Columns") + Count("Parameters"));
-            Assert.AreEqual("Columns:2,Objects:1,Parameters:1", Query("SELECT string_agg(\"TableName\" || ':' || n, ',' ORDER BY \"TableName\") FROM "
+            Assert.AreEqual("Columns:2,CustomAttributes:1,Objects:1,Parameters:1,TestCases:1", Query("SELECT string_agg(\"TableName\" || ':' || n, ',' ORDER BY \"TableName\") FROM "
                 + $"(SELECT \"TableName\", count(*) n FROM archive.\"ArchivedRows\" WHERE \"Data\"->>'CustomerUID' = '{CustomerUid.ToLowerInvariant()}' GROUP BY 1) a"));
         }
 

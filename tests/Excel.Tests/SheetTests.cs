@@ -35,6 +35,31 @@ namespace ExcelTests
                 (Globals.BusinessRelationships, "BusinessEntityRelationships", "RelationshipType", new Dictionary<string, string> { ["BusinessEntity"] = "Customer", ["RelatedBusinessEntity"] = "Order" }),
             };
 
+            RetrieveEditAddAndPublish(sheets);
+        }
+
+        [TestMethod]
+        public void BatchesColumnsParametersAttributesAndTestCasesRetrieveTheirRowAndPublishAnEditedAndAnAddedRow()
+        {
+            RetrieveEditAddAndPublish(new (MetadataWorksheet Sheet, string Table, string Edited, Dictionary<string, string> Added)[]
+            {
+                (Globals.Batches, "Batches", "Description", new Dictionary<string, string> { ["Batch"] = "LOAD_BFX_DV", ["NoOfThreads"] = "2" }),
+                (Globals.Columns, "Columns", "Description", new Dictionary<string, string> { ["ColumnName"] = "LastName", ["Connection"] = "AWLT_SRC", ["Object"] = "SalesLT.Customer", ["DataType"] = "AnsiString", ["Ordinal"] = "3", ["ChangeType"] = "T1" }),
+                (Globals.Parameters, "Parameters", "Description", new Dictionary<string, string> { ["ParameterName"] = "NextLoad", ["Connection"] = "AWLT_SRC", ["Object"] = "SalesLT.Customer", ["ColumnName"] = "CustomerID" }),
+                (Globals.Attributes, "CustomAttributes", "AttributeValue", new Dictionary<string, string> { ["AttributeKey"] = "Steward", ["Batch"] = "LOAD_BFX_STG" }),
+                (Globals.TestCases, "TestCases", "TestMessage", new Dictionary<string, string> { ["TestName"] = "ProductRowCount", ["Connection"] = "AWLT_SRC", ["Object"] = "SalesLT.Product", ["TestOrdinal"] = "2" }),
+            });
+
+            Assert.AreEqual("e0000000-0000-0000-0000-000000000032", WorkbookTests.QueryScalar("SELECT \"ObjectUID\"::text FROM app.\"TestCases\" WHERE \"Name\" = 'ProductRowCount'"));
+            Assert.AreEqual("CustomerID", WorkbookTests.QueryScalar("SELECT c.\"Name\" FROM app.\"Parameters\" p JOIN app.\"Columns\" c ON c.\"UID\" = p.\"ColumnUID\" WHERE \"ParameterName\" = 'NextLoad'"));
+        }
+
+        /// <summary>
+        /// Per sheet: retrieves it, edits a cell of its first row, adds a row, publishes, and reads the
+        /// edited cell in the database and the added row back in the sheet.
+        /// </summary>
+        private static void RetrieveEditAddAndPublish((MetadataWorksheet Sheet, string Table, string Edited, Dictionary<string, string> Added)[] sheets)
+        {
             foreach (var (sheet, table, edited, added) in sheets)
             {
                 sheet.Activate();

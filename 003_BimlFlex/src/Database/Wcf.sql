@@ -138,8 +138,8 @@ $$;
 -- Archive selected / archive deleted ----------------------------------------------------------
 
 -- Archives the version's rows marked deleted of each flagged entity type, and the rows whose UIDs
--- are listed (comma-separated), with the Columns of archived Objects and the Parameters and
--- CustomAttributes of every archived row.
+-- are listed (comma-separated), with the Columns of archived Objects and the Parameters,
+-- CustomAttributes and TestCases of every archived row.
 CREATE OR REPLACE FUNCTION "wcf"."SetDeleteEntities"(customeruid text, versionname text, username text,
     deleteconnections boolean, deletebatches boolean, deleteprojects boolean, deleteobjects boolean,
     deletelistuid text DEFAULT NULL)
@@ -165,7 +165,7 @@ BEGIN
 
     FOR t IN SELECT "TableSchema", "TableName" FROM "meta"."SnapshotTables" WHERE coalesce("IsEnabled", true) ORDER BY "SolveOrder" DESC LOOP
         EXECUTE format('WITH d AS (DELETE FROM %I.%I x WHERE x."CustomerUID" = $1 AND x."VersionUID" = $2 AND (x."UID"::text = ANY($3)'
-                || CASE WHEN t."TableName" IN ('Parameters', 'CustomAttributes')
+                || CASE WHEN t."TableName" IN ('Parameters', 'CustomAttributes', 'TestCases')
                         THEN ' OR EXISTS (SELECT 1 FROM jsonb_each_text(to_jsonb(x)) r WHERE r.key LIKE ''%%UID'' AND r.value = ANY($3))'
                         ELSE '' END
                 || ') RETURNING x.*) '
