@@ -99,6 +99,7 @@ internal static class Program
         try
         {
             automation.GetAllEntities();
+            Console.WriteLine("GetAllEntities, rows per sheet: " + string.Join(", ", Globals.MetadataWorksheets.Select(i => i.Name + " " + i.ListObjectWrapper.Rows.Count())));
         }
         catch (Exception e)
         {

@@ -155,5 +155,19 @@ namespace ExcelTests
             Assert.IsFalse(Globals.Connections.HasUnpublishedChanges);
             Assert.AreEqual("Set by automation", Query($"SELECT \"Description\" FROM app.\"Connections\" WHERE \"UID\" = '{row["UID"]}'"));
         }
+
+        [TestMethod]
+        public void TestAutomationGetsAllEntitiesIntoEachEntitySheet()
+        {
+            var automation = (IBimlFlexAddinTestUtilities)Globals.ThisWorkbook.InnerObject.CallVSTOAssembly;
+            Query("UPDATE app.\"BusinessSubjects\" SET \"Description\" = 'Got' WHERE \"CustomerUID\" = 'e0000000-0000-0000-0000-000000000001'");
+
+            automation.GetAllEntities();
+
+            var sheets = new[] { Globals.Batches, Globals.Projects, Globals.Objects, Globals.Columns, Globals.Parameters, Globals.Attributes, Globals.BusinessModels,
+                Globals.BusinessEntities, Globals.BusinessAttributes, Globals.BusinessModelEntities, Globals.BusinessRelationships, Globals.BusinessEntityTypes };
+            CollectionAssert.AreEqual(new[] { 1, 1, 2, 2, 1, 1, 1, 2, 1, 1, 1, 1 }, sheets.Select(i => i.ListObjectWrapper.Rows.Count()).ToArray());
+            Assert.AreEqual("Got", Globals.BusinessSubjects.ListObjectWrapper.Rows.Single()["Description"], "the chain reaches its last sheet");
+        }
     }
 }
