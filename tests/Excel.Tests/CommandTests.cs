@@ -34,15 +34,7 @@ namespace ExcelTests
                 + $"DELETE FROM archive.\"ArchivedRows\" WHERE \"Data\"->>'CustomerUID' = '{CustomerUid.ToLowerInvariant()}'");
         }
 
-        private static object Query(string sql)
-        {
-            using (var connection = new NpgsqlConnection("Host=127.0.0.1;Database=bimlflex;Username=backend;Password=backend"))
-            using (var command = new NpgsqlCommand(sql, connection))
-            {
-                connection.Open();
-                return command.ExecuteScalar();
-            }
-        }
+        private static object Query(string sql) => WorkbookTests.QueryScalar(sql);
 
         private static long Count(string table, string version = "Version 1") => (long)Query(
             $"SELECT count(*) FROM app.\"{table}\" x JOIN app.\"Versions\" v ON v.\"UID\" = x.\"VersionUID\" WHERE v.\"Name\" = '{version}' AND v.\"CustomerUID\" = '{CustomerUid}'");
