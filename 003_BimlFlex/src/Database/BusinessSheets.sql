@@ -142,14 +142,6 @@ $$;
 
 -- Retrieve ----------------------------------------------------------------------------------
 
--- True for a row of the customer's version, archived rows only when showdeleted.
-CREATE OR REPLACE FUNCTION "vsto"."IsListed"(rowcustomeruid uuid, rowversionuid uuid, isdeleted boolean,
-    customeruid text, versionname text, showdeleted boolean)
-RETURNS boolean LANGUAGE sql STABLE AS $$
-    SELECT rowcustomeruid = customeruid::uuid AND rowversionuid = "vsto"."VersionUID"(customeruid, versionname)
-       AND (showdeleted OR NOT coalesce(isdeleted, false))
-$$;
-
 CREATE OR REPLACE FUNCTION "vsto"."GetVstoBusinessModels"(customeruid text, versionname text, showdeleted boolean,
     showexcluded boolean, username text, isusermode boolean)
 RETURNS TABLE ("UID" text, "Name" text, "Parent" text, "BusinessSubject" text, "BusinessModelType" text,

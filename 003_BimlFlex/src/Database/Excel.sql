@@ -26,6 +26,14 @@ LANGUAGE sql STABLE AS $$
     SELECT "UID" FROM "app"."Versions" WHERE "CustomerUID" = customeruid::uuid AND "Name" = versionname
 $$;
 
+-- True for a row of the customer's version, archived rows only when showdeleted.
+CREATE OR REPLACE FUNCTION "vsto"."IsListed"(rowcustomeruid uuid, rowversionuid uuid, isdeleted boolean,
+    customeruid text, versionname text, showdeleted boolean)
+RETURNS boolean LANGUAGE sql STABLE AS $$
+    SELECT rowcustomeruid = customeruid::uuid AND rowversionuid = "vsto"."VersionUID"(customeruid, versionname)
+       AND (showdeleted OR NOT coalesce(isdeleted, false))
+$$;
+
 -- Connections -------------------------------------------------------------------------------
 
 CREATE OR REPLACE FUNCTION "vsto"."GetVstoConnections"(customeruid text, versionname text, showdeleted boolean,
@@ -47,9 +55,7 @@ LANGUAGE sql STABLE AS $$
     JOIN "meta"."IntegrationStage" i ON i."Id" = c."IntegrationStageId"
     LEFT JOIN "app"."Connections" o ON o."UID" = c."OleDbConnectionUID"
     LEFT JOIN "app"."Connections" a ON a."UID" = c."AdoNetConnectionUID"
-    WHERE c."CustomerUID" = customeruid::uuid
-      AND c."VersionUID" = "vsto"."VersionUID"(customeruid, versionname)
-      AND (showdeleted OR NOT coalesce(c."IsDeleted", false))
+    WHERE "vsto"."IsListed"(c."CustomerUID", c."VersionUID", c."IsDeleted", customeruid, versionname, showdeleted)
       AND (showexcluded OR NOT coalesce(c."ExcludeFromModel", false))
     ORDER BY c."Name"
 $$;
@@ -121,9 +127,7 @@ LANGUAGE sql STABLE AS $$
     LEFT JOIN "app"."Connections" tsc ON tsc."UID" = p."TargetStageConnectionUID"
     LEFT JOIN "app"."Connections" tc ON tc."UID" = p."TargetConnectionUID"
     LEFT JOIN "app"."Batches" b ON b."UID" = p."BatchUID"
-    WHERE p."CustomerUID" = customeruid::uuid
-      AND p."VersionUID" = "vsto"."VersionUID"(customeruid, versionname)
-      AND (showdeleted OR NOT coalesce(p."IsDeleted", false))
+    WHERE "vsto"."IsListed"(p."CustomerUID", p."VersionUID", p."IsDeleted", customeruid, versionname, showdeleted)
       AND (showexcluded OR NOT coalesce(p."ExcludeFromModel", false))
     ORDER BY p."Name"
 $$;
@@ -163,9 +167,7 @@ LANGUAGE sql STABLE AS $$
     LEFT JOIN "meta"."ObjectType" mot ON mot."Id" = o."ModelObjectTypeId"
     LEFT JOIN "app"."Objects" io ON io."UID" = o."InheritFromObjectUID"
     LEFT JOIN "app"."Objects" d ON d."UID" = o."DependOnObjectUID"
-    WHERE o."CustomerUID" = customeruid::uuid
-      AND o."VersionUID" = "vsto"."VersionUID"(customeruid, versionname)
-      AND (showdeleted OR NOT coalesce(o."IsDeleted", false))
+    WHERE "vsto"."IsListed"(o."CustomerUID", o."VersionUID", o."IsDeleted", customeruid, versionname, showdeleted)
       AND (showexcluded OR NOT coalesce(o."ExcludeFromModel", false))
     ORDER BY c."Name", o."Schema", o."Name"
 $$;

@@ -32,9 +32,7 @@ LANGUAGE sql STABLE AS $$
     LEFT JOIN "meta"."ConfigurationAttribute" lnk ON lnk."Id" = c."LinkAttributeId"
     LEFT JOIN "meta"."ConfigurationAttribute" dim ON dim."Id" = c."DimAttributeId"
     LEFT JOIN "meta"."ConfigurationAttribute" fct ON fct."Id" = c."FactAttributeId"
-    WHERE c."CustomerUID" = customeruid::uuid
-      AND c."VersionUID" = "vsto"."VersionUID"(customeruid, versionname)
-      AND (showdeleted OR NOT coalesce(c."IsDeleted", false))
+    WHERE "vsto"."IsListed"(c."CustomerUID", c."VersionUID", c."IsDeleted", customeruid, versionname, showdeleted)
     ORDER BY c."ConfigurationGrouping", c."ConfigurationOrder", c."ConfigurationKey"
 $$;
 
@@ -101,9 +99,7 @@ LANGUAGE sql STABLE AS $$
            s."SettingDisplayGrouping", s."SettingDisplayOrder"::text, s."Description", "vsto"."YesNo"(s."IsDeleted"),
            s."RowLastModified", NULL, NULL, NULL, NULL, NULL::timestamp, NULL
     FROM "app"."Settings" s
-    WHERE s."CustomerUID" = customeruid::uuid
-      AND s."VersionUID" = "vsto"."VersionUID"(customeruid, versionname)
-      AND (showdeleted OR NOT coalesce(s."IsDeleted", false))
+    WHERE "vsto"."IsListed"(s."CustomerUID", s."VersionUID", s."IsDeleted", customeruid, versionname, showdeleted)
     ORDER BY s."SettingDisplayGrouping", s."SettingDisplayOrder", s."SettingKey"
 $$;
 
@@ -160,9 +156,7 @@ LANGUAGE sql STABLE AS $$
     LEFT JOIN "meta"."SystemType" st ON st."Id" = d."SystemTypeId"
     LEFT JOIN "app"."Connections" c ON c."UID" = d."ConnectionUID"
     LEFT JOIN "app"."DataTypeMappings" m ON m."UID" = d."MappedToDataTypeUID"
-    WHERE d."CustomerUID" = customeruid::uuid
-      AND d."VersionUID" = "vsto"."VersionUID"(customeruid, versionname)
-      AND (showdeleted OR NOT coalesce(d."IsDeleted", false))
+    WHERE "vsto"."IsListed"(d."CustomerUID", d."VersionUID", d."IsDeleted", customeruid, versionname, showdeleted)
     ORDER BY d."Name", d."Ordinal"
 $$;
 

@@ -55,9 +55,7 @@ LANGUAGE sql STABLE AS $$
            "vsto"."YesNo"(b."UseSsisExpress"), b."PrecedenceConstraint", b."NoOfContainers"::text, b."Description",
            "vsto"."YesNo"(b."IsDeleted"), NULL, b."RowLastModified", NULL, NULL, NULL, NULL::timestamp, NULL
     FROM "app"."Batches" b
-    WHERE b."CustomerUID" = customeruid::uuid
-      AND b."VersionUID" = "vsto"."VersionUID"(customeruid, versionname)
-      AND (showdeleted OR NOT coalesce(b."IsDeleted", false))
+    WHERE "vsto"."IsListed"(b."CustomerUID", b."VersionUID", b."IsDeleted", customeruid, versionname, showdeleted)
     ORDER BY b."Name"
 $$;
 
@@ -177,9 +175,7 @@ LANGUAGE sql STABLE AS $$
     LEFT JOIN "app"."Connections" c ON c."UID" = p."ConnectionUID"
     LEFT JOIN "app"."Objects" o ON o."UID" = p."ObjectUID"
     LEFT JOIN "app"."Columns" col ON col."UID" = p."ColumnUID"
-    WHERE p."CustomerUID" = customeruid::uuid
-      AND p."VersionUID" = "vsto"."VersionUID"(customeruid, versionname)
-      AND (showdeleted OR NOT coalesce(p."IsDeleted", false))
+    WHERE "vsto"."IsListed"(p."CustomerUID", p."VersionUID", p."IsDeleted", customeruid, versionname, showdeleted)
     ORDER BY o."Schema", o."Name", p."ParameterOrdinal", p."ParameterName"
 $$;
 
@@ -246,9 +242,7 @@ LANGUAGE sql STABLE AS $$
     LEFT JOIN "app"."Connections" c ON c."UID" = a."ConnectionUID"
     LEFT JOIN "app"."Objects" o ON o."UID" = a."ObjectUID"
     LEFT JOIN "app"."Columns" col ON col."UID" = a."ColumnUID"
-    WHERE a."CustomerUID" = customeruid::uuid
-      AND a."VersionUID" = "vsto"."VersionUID"(customeruid, versionname)
-      AND (showdeleted OR NOT coalesce(a."IsDeleted", false))
+    WHERE "vsto"."IsListed"(a."CustomerUID", a."VersionUID", a."IsDeleted", customeruid, versionname, showdeleted)
     ORDER BY a."AttributeKey", p."Name", b."Name", c."Name", o."Schema", o."Name", col."Name"
 $$;
 
@@ -311,9 +305,7 @@ LANGUAGE sql STABLE AS $$
     LEFT JOIN "app"."Objects" o ON o."UID" = t."ObjectUID"
     LEFT JOIN "app"."Connections" tc ON tc."UID" = t."TestConnectionUID"
     LEFT JOIN "app"."Connections" trc ON trc."UID" = t."TestResultConnectionUID"
-    WHERE t."CustomerUID" = customeruid::uuid
-      AND t."VersionUID" = "vsto"."VersionUID"(customeruid, versionname)
-      AND (showdeleted OR NOT coalesce(t."IsDeleted", false))
+    WHERE "vsto"."IsListed"(t."CustomerUID", t."VersionUID", t."IsDeleted", customeruid, versionname, showdeleted)
     ORDER BY t."TestOrdinal", t."Name"
 $$;
 

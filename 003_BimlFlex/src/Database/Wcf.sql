@@ -387,9 +387,7 @@ LANGUAGE sql STABLE AS $$
     LEFT JOIN "app"."Columns" t ON t."UID" = c."TargetColumnUID"
     LEFT JOIN "app"."Objects" tobj ON tobj."UID" = t."ObjectUID"
     LEFT JOIN "app"."Connections" tcn ON tcn."UID" = tobj."ConnectionUID"
-    WHERE c."CustomerUID" = customeruid::uuid
-      AND c."VersionUID" = "vsto"."VersionUID"(customeruid, versionname)
-      AND (showdeleted OR NOT coalesce(c."IsDeleted", false))
+    WHERE "vsto"."IsListed"(c."CustomerUID", c."VersionUID", c."IsDeleted", customeruid, versionname, showdeleted)
       AND (showexcluded OR NOT coalesce(c."ExcludeFromModel", false))
     ORDER BY cn."Name", o."Schema", o."Name", c."Ordinal"
 $$;
