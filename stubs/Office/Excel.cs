@@ -163,6 +163,8 @@ namespace Microsoft.Office.Interop.Excel
         /// <summary>Cell1 and Cell2 are A1 addresses or ranges; the result spans both.</summary>
         public Range get_Range(object Cell1, object Cell2 = null)
         {
+            // "A2:C2,A4:C4" names a range of several areas, as a selection of rows apart is.
+            if (Cell1 is string text && text.Contains(",")) return new Range(this, text.Split(',').Select(ToArea));
             var a = ToArea(Cell1);
             var b = Cell2 == null || Cell2 == System.Type.Missing ? a : ToArea(Cell2);
             return new Range(this, new[] { new Area(Math.Min(a.R1, b.R1), Math.Min(a.C1, b.C1), Math.Max(a.R2, b.R2), Math.Max(a.C2, b.C2)) });

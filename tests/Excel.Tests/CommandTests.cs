@@ -79,6 +79,27 @@ namespace ExcelTests
         }
 
         [TestMethod]
+        public void RefreshSelectionRewritesEachReturnedRowOnItsOwnRowAndLeavesARowTheServerNoLongerHas()
+        {
+            Query("INSERT INTO app.\"Objects\" (\"UID\", \"Name\", \"Schema\", \"CustomerUID\", \"VersionUID\", \"ProjectUID\", \"ObjectTypeId\", \"ConnectionUID\", \"IsDeleted\", \"RowLastModified\") "
+                + "SELECT 'e0000000-0000-0000-0000-000000000033', 'SalesOrder', \"Schema\", \"CustomerUID\", \"VersionUID\", \"ProjectUID\", \"ObjectTypeId\", \"ConnectionUID\", false, now() FROM app.\"Objects\" WHERE \"Name\" = 'Product'");
+            Globals.Objects.Activate();
+            Globals.Ribbons.BimlFlexRibbon.btnRetrieveThisSheet.PerformClick();
+            var wrapper = Globals.Objects.ListObjectWrapper;
+            var uids = wrapper.Rows.Select(i => i["UID"]).ToArray();
+
+            // Rows Customer and SalesOrder selected; on the server Customer is archived and SalesOrder changed.
+            Globals.Objects.Range["A2:E2,A4:E4"].Select();
+            Run("wcf.SetDeleteEntities", "CustomerUID", CustomerUid, "VersionName", "Version 1", "UserName", Utilities.GetUserName(),
+                "DeleteConnections", false, "DeleteBatches", false, "DeleteProjects", false, "DeleteObjects", false, "DeleteListUID", uids[0]);
+            Query("UPDATE app.\"Objects\" SET \"Schema\" = 'Sales' WHERE \"Name\" IN ('SalesOrder', 'Product')");
+            Globals.Ribbons.BimlFlexRibbon.btnRefreshSelection.PerformClick();
+
+            CollectionAssert.AreEqual(uids, wrapper.Rows.Select(i => i["UID"]).ToArray());
+            CollectionAssert.AreEqual(new[] { "SalesLT", "SalesLT", "Sales" }, wrapper.Rows.Select(i => i["Schema"]).ToArray());
+        }
+
+        [TestMethod]
         public void ArchiveDeletedArchivesOnlyTheCheckedTypesMarkedDeleted()
         {
             Query("UPDATE app.\"Objects\" SET \"IsDeleted\" = true WHERE \"Name\" = 'Product'; UPDATE app.\"Connections\" SET \"IsDeleted\" = true WHERE \"Name\" = 'BFX_STG'");

@@ -212,21 +212,19 @@ namespace BimlFlexExcel.Commands
         /// </summary>
         private static bool ConfirmOverwriteLocalChanges()
         {
+            // Cancel is the default button, so pressing Enter or dismissing the dialog does
+            // not overwrite local edits.
+            var md = new ModernConfirmationDialog("This operation will overwrite your pending changes."
+                , "Overwrite Local Changes?", false, "Overwrite", null, "Cancel", ConfirmationDialogButton.Cancel)
             {
-                // Cancel is the default button, so pressing Enter or dismissing the dialog does
-                // not overwrite local edits.
-                var md = new ModernConfirmationDialog("This operation will overwrite your pending changes."
-                    , "Overwrite Local Changes?", false, "Overwrite", null, "Cancel", ConfirmationDialogButton.Cancel)
-                {
-                    TitleImage = Application.Current.FindResource("icon32_BimlFlex") as ImageSource,
-                };
+                TitleImage = Application.Current.FindResource("icon32_BimlFlex") as ImageSource,
+            };
 
-                md.ShowDialog();
+            md.ShowDialog();
 
-                // Only an explicit "Overwrite" (Yes) allows the retrieve; any other result returns
-                // false.
-                return md.ConfirmationDialogResult == MessageBoxResult.Yes;
-            }
+            // Only an explicit "Overwrite" (Yes) allows the retrieve; any other result returns
+            // false.
+            return md.ConfirmationDialogResult == MessageBoxResult.Yes;
         }
 
         /// <summary>
@@ -400,10 +398,7 @@ namespace BimlFlexExcel.Commands
         {
             if (BimlFlexRibbon.ActiveMetadataWorksheetBase == null)
             {
-                var md = new ModernConfirmationDialog(sheetMessage, "Select Sheet"
-                    , null, null, "Close", ConfirmationDialogButton.OK);
-
-                md.ShowDialog();
+                ShowSelectionMessage(sheetMessage, "Select Sheet");
             }
             else
             {
@@ -417,10 +412,7 @@ namespace BimlFlexExcel.Commands
                 
                 if (!BimlFlexRibbon.ActiveMetadataWorksheetBase.ListObjectWrapper.DoesRangeIntersect(visibleSelection))
                 {
-                    var md = new ModernConfirmationDialog(rangeMessage, "Select Range"
-                        , null, null, "Close", ConfirmationDialogButton.OK);
-
-                    md.ShowDialog();
+                    ShowSelectionMessage(rangeMessage, "Select Range");
                 }
                 else
                 {
@@ -429,6 +421,18 @@ namespace BimlFlexExcel.Commands
             }
 
             return false;
+        }
+
+        /// <summary>
+        /// The selection message on its own, so that a valid selection runs without loading the
+        /// dialog's types.
+        /// </summary>
+        private static void ShowSelectionMessage(string message, string title)
+        {
+            var md = new ModernConfirmationDialog(message, title
+                , null, null, "Close", ConfirmationDialogButton.OK);
+
+            md.ShowDialog();
         }
 
         /// <summary>

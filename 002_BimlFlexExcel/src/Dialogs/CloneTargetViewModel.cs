@@ -389,8 +389,8 @@ namespace BimlFlexExcel.Dialogs
             try
             {
                 // Remove filtering
-                Globals.Objects.Worksheet.AutoFilter.ShowAllData();
-                Globals.Columns.Worksheet.AutoFilter.ShowAllData();
+                Globals.Objects.Worksheet.AutoFilter?.ShowAllData();
+                Globals.Columns.Worksheet.AutoFilter?.ShowAllData();
 
                 // Increase performance
                 Globals.Objects.ListObjectWrapper.SuspendRawDataCaching = true;

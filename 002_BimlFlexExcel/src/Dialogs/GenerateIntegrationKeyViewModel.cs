@@ -234,7 +234,7 @@ namespace BimlFlexExcel.Dialogs
             {
                 // Clears the Columns filter before existing rows are matched and the key row is
                 // written.
-                Globals.Columns.Worksheet.AutoFilter.ShowAllData();
+                Globals.Columns.Worksheet.AutoFilter?.ShowAllData();
 
                 // Both flags are reset in the finally block, so caching resumes even when an
                 // exception escapes.

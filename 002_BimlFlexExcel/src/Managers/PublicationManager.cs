@@ -99,8 +99,9 @@ namespace BimlFlexExcel.Managers
         }
 
         /// <summary>
-        /// Refreshes only the selected rows: retrieves the sheet's rows and writes back those whose
-        /// UID is in the selection, in the order of the selection.
+        /// Refreshes only the selected rows: retrieves the sheet's rows and writes each one whose
+        /// UID is in the selection onto the sheet row that holds that UID. A selected row that the
+        /// server does not return is left as it is.
         /// </summary>
         public bool RetrieveSelectionFromServer(string customerUid, string versionName, bool isUserConnectionMode, bool isUserMode, bool showDeleted, bool showExcluded, ref long lastModified, bool isStandalone, Range selection, IEnumerable<string> uids)
         {
@@ -110,24 +111,24 @@ namespace BimlFlexExcel.Managers
             }
 
             var entityDataTable = BindData.ExecuteStoredProcedure(RetrieveProcedureName, GetRetrieveParameters(customerUid, versionName, isUserConnectionMode, isUserMode, showDeleted, showExcluded));
-            var selectedRows = entityDataTable.Clone();
-
-            foreach (var uid in uids)
-            {
-                var row = entityDataTable.Rows.Cast<DataRow>().FirstOrDefault(i => string.Equals(i["UID"]?.ToString(), uid, StringComparison.OrdinalIgnoreCase));
-                if (row != null)
-                {
-                    selectedRows.ImportRow(row);
-                }
-            }
-
             var wrapper = _metadataWorksheet.ListObjectWrapper;
-            var rowsRange = _metadataWorksheet.Range[wrapper.Range[selection.Row, 1], wrapper.Range[selection.Row + selectedRows.Rows.Count - 1, wrapper.ListColumns.Count]];
 
             IsInRetrieveFromServer = true;
             try
             {
-                wrapper.LoadRange(rowsRange, selectedRows, string.Empty, new string[0]);
+                foreach (var uid in uids.ToList())
+                {
+                    var row = entityDataTable.Rows.Cast<DataRow>().FirstOrDefault(i => string.Equals(i["UID"]?.ToString(), uid, StringComparison.OrdinalIgnoreCase));
+                    var sheetRow = row == null ? null : wrapper[uid];
+                    if (sheetRow == null)
+                    {
+                        continue;
+                    }
+
+                    var selectedRow = entityDataTable.Clone();
+                    selectedRow.ImportRow(row);
+                    wrapper.LoadRange(sheetRow.Range, selectedRow, string.Empty, new string[0]);
+                }
             }
             finally
             {
