@@ -1,12 +1,16 @@
 // Part of the replacement for the maker's Biml libraries: the database object model the engine
 // imports into (Ixvatro.Languages.Biml.Connection / .Table), the table import of the Biml controls
-// (Ixvatro.Windows.Controls.Biml*) and the schema helpers (Ixvatro.Biml.*). The import engine is a
-// plain stand-in: its manager returns the tables it was given in ImportResults.
+// (Ixvatro.Windows.Controls.Biml*) and the schema helpers (Ixvatro.Biml.*). The table import reads
+// the tables and views of a PostgreSQL source database (PostgreSQL stands in for SQL Server) from
+// its catalog, with their columns, keys, unique indexes and foreign keys.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Data;
 using System.Linq;
 using System.Windows;
+
+using Npgsql;
 
 using Ixvatro.Languages.Biml;
 using Ixvatro.Languages.Biml.Connection;
@@ -216,20 +220,159 @@ namespace Ixvatro.Windows.Controls.Biml.Managers
     }
 
     /// <summary>
-    /// Reads the tables of a source database in the background. The engine that reads a source's
-    /// schema is a plain stand-in: it returns the tables put in <see cref="SourceTables"/>.
+    /// Reads the tables of a source database in the background: the tables, and the views unless
+    /// excluded, of every schema that the connection string's user can see.
     /// </summary>
     public class BackgroundTableImportManager
     {
-        public List<AstTableNode> SourceTables { get; } = new List<AstTableNode>();
+        private const string ColumnsSql = @"SELECT c.table_schema::text, c.table_name::text, c.column_name::text, c.data_type::text,
+    c.character_maximum_length::int, c.numeric_precision::int, c.numeric_scale::int, c.is_nullable::text, c.is_identity::text, c.column_default::text
+FROM information_schema.columns c JOIN information_schema.tables t ON t.table_schema = c.table_schema AND t.table_name = c.table_name
+WHERE c.table_schema NOT IN ('pg_catalog', 'information_schema', 'INFORMATION_SCHEMA') AND (t.table_type = 'BASE TABLE' OR (@views AND t.table_type = 'VIEW'))
+ORDER BY c.table_schema, c.table_name, c.ordinal_position";
+
+        // Primary keys (p), unique keys (u), foreign keys (f) with the referenced column, and the
+        // unique indexes (i) that back no key; one row per column, in the key's column order.
+        private const string KeysSql = @"SELECT c.contype::text, n.nspname::text, t.relname::text, c.conname::text, a.attname::text, fn.nspname::text, ft.relname::text, fa.attname::text, k.ord
+FROM pg_constraint c JOIN pg_class t ON t.oid = c.conrelid JOIN pg_namespace n ON n.oid = t.relnamespace
+CROSS JOIN LATERAL unnest(c.conkey, c.confkey) WITH ORDINALITY k(attnum, fattnum, ord)
+JOIN pg_attribute a ON a.attrelid = c.conrelid AND a.attnum = k.attnum
+LEFT JOIN pg_class ft ON ft.oid = c.confrelid LEFT JOIN pg_namespace fn ON fn.oid = ft.relnamespace
+LEFT JOIN pg_attribute fa ON fa.attrelid = c.confrelid AND fa.attnum = k.fattnum
+WHERE c.contype IN ('p', 'u', 'f')
+UNION ALL
+SELECT 'i', n.nspname::text, t.relname::text, i.relname::text, a.attname::text, NULL, NULL, NULL, k.ord
+FROM pg_index x JOIN pg_class i ON i.oid = x.indexrelid JOIN pg_class t ON t.oid = x.indrelid JOIN pg_namespace n ON n.oid = t.relnamespace
+CROSS JOIN LATERAL unnest(x.indkey::int2[]) WITH ORDINALITY k(attnum, ord)
+JOIN pg_attribute a ON a.attrelid = t.oid AND a.attnum = k.attnum
+WHERE x.indisunique AND NOT EXISTS (SELECT 1 FROM pg_constraint c WHERE c.conindid = x.indexrelid)
+ORDER BY 2, 3, 4, 9";
+
+        private static readonly Dictionary<string, DbType> DataTypes = new Dictionary<string, DbType>
+        {
+            { "smallint", DbType.Int16 }, { "integer", DbType.Int32 }, { "bigint", DbType.Int64 }, { "boolean", DbType.Boolean },
+            { "numeric", DbType.Decimal }, { "real", DbType.Single }, { "double precision", DbType.Double }, { "money", DbType.Currency },
+            { "character varying", DbType.String }, { "character", DbType.StringFixedLength }, { "text", DbType.String },
+            { "date", DbType.Date }, { "time without time zone", DbType.Time }, { "timestamp without time zone", DbType.DateTime2 },
+            { "timestamp with time zone", DbType.DateTimeOffset }, { "uuid", DbType.Guid }, { "bytea", DbType.Binary }, { "xml", DbType.Xml },
+        };
 
         public List<ImportDatabaseViewModel> ImportDatabaseViewModels { get; } = new List<ImportDatabaseViewModel>();
 
         public ImportResults Import(AstDbConnectionNode connection, AstDatabaseNode database, ViewImportOption viewImportOption, ImportOptions importOptions)
         {
             var results = new ImportResults();
-            results.TableNodes.AddRange(SourceTables);
+            var schemas = new Dictionary<string, AstSchemaNode>();
+            var tables = new Dictionary<string, AstTableNode>();
+            var columns = new Dictionary<string, AstTableColumnBaseNode>();
+
+            using (var source = new NpgsqlConnection(connection.ConnectionString))
+            {
+                source.Open();
+                var views = viewImportOption == ViewImportOption.TablesAndViews && !importOptions.HasFlag(ImportOptions.ExcludeViews);
+                var keys = Read(source, KeysSql, views).GroupBy(r => $"{r[1]}.{r[2]}.{r[3]}").ToList();
+
+                // A column of a foreign key is a reference to the other table: of one column, or
+                // of several grouped by the key's name. A column in two foreign keys takes the first.
+                var references = keys.Where(g => (string)g.First()[0] == "f").SelectMany(g => g.Select(r => (Row: r, Multiple: g.Count() > 1)))
+                    .GroupBy(i => $"{i.Row[1]}.{i.Row[2]}.{i.Row[4]}").ToDictionary(g => g.Key, g => g.First());
+
+                foreach (var row in Read(source, ColumnsSql, views))
+                {
+                    var schemaName = (string)row[0];
+                    var tableName = $"{schemaName}.{row[1]}";
+                    if (!schemas.TryGetValue(schemaName, out var schema))
+                    {
+                        schemas.Add(schemaName, schema = new AstSchemaNode(database) { Name = schemaName });
+                    }
+
+                    if (!tables.TryGetValue(tableName, out var table))
+                    {
+                        tables.Add(tableName, table = new AstTableNode(schema) { Name = (string)row[1], Schema = schema });
+                        results.TableNodes.Add(table);
+                    }
+
+                    var columnName = $"{tableName}.{row[2]}";
+                    var column = !references.TryGetValue(columnName, out var reference) ? new AstTableColumnBaseNode(table)
+                        : reference.Multiple ? new AstMultipleColumnTableReferenceNode(table) { MultipleColumnTableReferenceGroupName = (string)reference.Row[3] }
+                        : new AstTableColumnTableReferenceNode(table);
+                    var isIdentity = (string)row[8] == "YES" || (row[9] as string)?.StartsWith("nextval(") == true;
+
+                    column.Name = (string)row[2];
+                    column.DataType = DataTypes.TryGetValue((string)row[3], out var dataType) ? dataType : DbType.Object;
+                    column.Length = column.DataType == DbType.String || column.DataType == DbType.StringFixedLength ? row[4] as int? ?? -1 : 0;
+                    column.Precision = column.DataType == DbType.Decimal ? row[5] as int? ?? 0 : 0;
+                    column.Scale = column.DataType == DbType.Decimal ? row[6] as int? ?? 0 : 0;
+                    column.IsNullable = (string)row[7] == "YES";
+                    column.IdentityIncrement = isIdentity ? 1 : 0;
+                    column.Default = isIdentity ? null : row[9] as string;
+                    table.Columns.Add(column);
+                    columns.Add(columnName, column);
+                }
+
+                foreach (var reference in references)
+                {
+                    tables.TryGetValue($"{reference.Value.Row[5]}.{reference.Value.Row[6]}", out var foreignTable);
+                    columns.TryGetValue(reference.Key, out var column);
+                    if (column is AstTableColumnTableReferenceNode single)
+                    {
+                        single.ForeignTable = foreignTable;
+                    }
+                    else if (column is AstMultipleColumnTableReferenceNode multiple)
+                    {
+                        multiple.ForeignTable = foreignTable;
+                        columns.TryGetValue($"{reference.Value.Row[5]}.{reference.Value.Row[6]}.{reference.Value.Row[7]}", out var foreignColumn);
+                        multiple.ForeignColumn = foreignColumn;
+                    }
+                }
+
+                foreach (var key in keys.Where(g => tables.ContainsKey($"{g.First()[1]}.{g.First()[2]}")))
+                {
+                    var table = tables[$"{key.First()[1]}.{key.First()[2]}"];
+                    var type = (string)key.First()[0];
+                    List<AstNode> keyColumns;
+                    if (type == "i")
+                    {
+                        var index = new AstTableIndexNode(table) { Name = (string)key.First()[3], Unique = true };
+                        table.Indexes.Add(index);
+                        keyColumns = index.Columns;
+                    }
+                    else if (type != "f")
+                    {
+                        var tableKey = new AstTableKeyBaseNode(table) { Name = (string)key.First()[3], FriendlyTypeName = type == "p" ? "PrimaryKey" : "UniqueKey" };
+                        table.Keys.Add(tableKey);
+                        keyColumns = tableKey.Columns;
+                    }
+                    else
+                    {
+                        continue;
+                    }
+
+                    keyColumns.AddRange(key.Select(r => new AstTableColumnReferenceNode(table) { Column = columns[$"{r[1]}.{r[2]}.{r[4]}"] }));
+                }
+            }
+
             return results;
+        }
+
+        private static List<object[]> Read(NpgsqlConnection source, string sql, bool views)
+        {
+            using (var command = new NpgsqlCommand(sql, source))
+            {
+                command.Parameters.AddWithValue("views", views);
+                using (var reader = command.ExecuteReader())
+                {
+                    var rows = new List<object[]>();
+                    while (reader.Read())
+                    {
+                        var row = new object[reader.FieldCount];
+                        reader.GetValues(row);
+                        rows.Add(row.Select(i => i is DBNull ? null : i).ToArray());
+                    }
+
+                    return rows;
+                }
+            }
         }
 
         public void OnDoWork(object sender, DoWorkEventArgs e)
