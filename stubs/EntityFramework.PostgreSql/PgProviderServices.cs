@@ -26,9 +26,6 @@ namespace EntityFramework.PostgreSql
         protected override void SetDbParameterValue(DbParameter parameter, TypeUsage parameterType, object value) =>
             parameter.Value = PgTypes.ToStore(value);
 
-        protected override string DbCreateDatabaseScript(string providerManifestToken, StoreItemCollection storeItemCollection) =>
-            DdlBuilder.Build(storeItemCollection);
-
         /// <summary>The database itself must exist; this creates the model's schemas and tables in it.</summary>
         protected override void DbCreateDatabase(DbConnection connection, int? commandTimeout, StoreItemCollection storeItemCollection) =>
             Execute(connection, commandTimeout, DdlBuilder.Build(storeItemCollection));
@@ -38,18 +35,14 @@ namespace EntityFramework.PostgreSql
         {
             var set = Sets(storeItemCollection).FirstOrDefault();
             if (set == null) return true;
-            var name = SqlGenerator.Table(set).Replace("'", "''");
-            return Execute(connection, commandTimeout, "SELECT to_regclass('" + name + "') IS NOT NULL", scalar: true) is true;
+            return Execute(connection, commandTimeout, "SELECT to_regclass(@name) IS NOT NULL", SqlGenerator.Table(set)) is true;
         }
-
-        /// <summary>Drops the model's tables (the database stays).</summary>
-        protected override void DbDeleteDatabase(DbConnection connection, int? commandTimeout, StoreItemCollection storeItemCollection) =>
-            Execute(connection, commandTimeout, string.Concat(Sets(storeItemCollection).Select(s => "DROP TABLE IF EXISTS " + SqlGenerator.Table(s) + " CASCADE;\n")));
 
         static System.Collections.Generic.IEnumerable<EntitySet> Sets(StoreItemCollection items) =>
             items.GetItems<EntityContainer>().SelectMany(c => c.BaseEntitySets.OfType<EntitySet>()).Where(s => s.DefiningQuery == null);
 
-        static object Execute(DbConnection connection, int? timeout, string sql, bool scalar = false)
+        /// <summary>With a name, the scalar of the query that takes it as parameter @name.</summary>
+        static object Execute(DbConnection connection, int? timeout, string sql, string name = null)
         {
             var pg = connection as PgConnection ?? new PgConnection(connection.ConnectionString);
             bool open = pg.State != System.Data.ConnectionState.Open;
@@ -59,7 +52,9 @@ namespace EntityFramework.PostgreSql
                 using (var cmd = new Npgsql.NpgsqlCommand(sql, pg.Inner))
                 {
                     if (timeout.HasValue) cmd.CommandTimeout = timeout.Value;
-                    return scalar ? cmd.ExecuteScalar() : cmd.ExecuteNonQuery();
+                    if (name == null) return cmd.ExecuteNonQuery();
+                    cmd.Parameters.AddWithValue("name", name);
+                    return cmd.ExecuteScalar();
                 }
             }
             finally

@@ -31,13 +31,13 @@ namespace ExcelTests
             SettingsManager.Instance.CustomerUid = CustomerUid;
             SettingsManager.Instance.Version = "Version 1";
             Query(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "SampleMetadata.sql"))
-                + $"DELETE FROM archive.\"ArchivedRows\" WHERE \"Data\"->>'CustomerUID' = '{CustomerUid.ToLowerInvariant()}'");
+                + "DELETE FROM archive.\"ArchivedRows\" WHERE \"Data\"->>'CustomerUID' = @p0", CustomerUid.ToLowerInvariant());
         }
 
-        private static object Query(string sql) => WorkbookTests.QueryScalar(sql);
+        private static object Query(string sql, params object[] values) => WorkbookTests.QueryScalar(sql, values);
 
         private static long Count(string table, string version = "Version 1") => (long)Query(
-            $"SELECT count(*) FROM app.\"{table}\" x JOIN app.\"Versions\" v ON v.\"UID\" = x.\"VersionUID\" WHERE v.\"Name\" = '{version}' AND v.\"CustomerUID\" = '{CustomerUid}'");
+            $"SELECT count(*) FROM app.\"{table}\" x JOIN app.\"Versions\" v ON v.\"UID\" = x.\"VersionUID\" WHERE v.\"Name\" = @p0 AND v.\"CustomerUID\" = @p1::uuid", version, CustomerUid);
 
         private static void Run(string procedure, params object[] namesAndValues)
         {
@@ -56,7 +56,7 @@ namespace ExcelTests
         {
             var capture = new CaptureMetadataSnapshotViewModel(null) { SnapshotName = name, SnapshotType = "MANUAL" };
             capture.OnCapture();
-            return Query($"SELECT \"SnapshotUID\"::text FROM archive.\"Snapshots\" WHERE \"SnapshotName\" = '{name}'")?.ToString();
+            return Query("SELECT \"SnapshotUID\"::text FROM archive.\"Snapshots\" WHERE \"SnapshotName\" = @p0", name)?.ToString();
         }
 
         [TestMethod]
@@ -75,7 +75,7 @@ namespace ExcelTests
             CollectionAssert.AreEqual(new[] { "Product" }, Globals.Objects.ListObjectWrapper.Rows.Select(i => i["ObjectName"]).ToArray());
             Assert.AreEqual(0L, Count("Columns") + Count("Parameters"));
             Assert.AreEqual("Columns:2,CustomAttributes:1,Objects:1,Parameters:1,TestCases:1", Query("SELECT string_agg(\"TableName\" || ':' || n, ',' ORDER BY \"TableName\") FROM "
-                + $"(SELECT \"TableName\", count(*) n FROM archive.\"ArchivedRows\" WHERE \"Data\"->>'CustomerUID' = '{CustomerUid.ToLowerInvariant()}' GROUP BY 1) a"));
+                + "(SELECT \"TableName\", count(*) n FROM archive.\"ArchivedRows\" WHERE \"Data\"->>'CustomerUID' = @p0 GROUP BY 1) a", CustomerUid.ToLowerInvariant()));
         }
 
         [TestMethod]
@@ -145,7 +145,7 @@ namespace ExcelTests
             var snapshotUid = Capture("Before");
 
             StringAssert.StartsWith(new RollbackMetadataSnapshotViewModel(null).Snapshots.Single(i => i.Key == snapshotUid).Value, "Before (Manual Snapshot, ");
-            Assert.AreEqual(2, Query($"SELECT jsonb_array_length(s->'rows') FROM archive.\"Snapshots\", jsonb_array_elements(\"Data\") s WHERE \"SnapshotUID\" = '{snapshotUid}' AND s->>'t' = 'Columns'"));
+            Assert.AreEqual(2, Query("SELECT jsonb_array_length(s->'rows') FROM archive.\"Snapshots\", jsonb_array_elements(\"Data\") s WHERE \"SnapshotUID\" = @p0::uuid AND s->>'t' = 'Columns'", snapshotUid));
             Assert.ThrowsException<PostgresException>(() => Run("[archive].[SetCaptureSnapshot]", "CustomerUID", CustomerUid, "VersionName", "Version 1",
                 "SnapshotName", null, "SnapshotType", "MANUAL", "SnapshotDescription", null, "UserName", "test"), "a snapshot needs a name");
         }

@@ -14,8 +14,6 @@ using Ixvatro.Languages.Biml.Metadata;
 using Microsoft.Office.Tools.Ribbon;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 
-using Npgsql;
-
 namespace ExcelTests
 {
     /// <summary>Validation, view profiles, Biml generation, create customer and the test utilities.</summary>
@@ -32,15 +30,7 @@ namespace ExcelTests
             Ribbon.btnRetrieveThisSheet.PerformClick();
         }
 
-        private static object Query(string sql)
-        {
-            using (var connection = new NpgsqlConnection("Host=127.0.0.1;Database=bimlflex;Username=backend;Password=backend"))
-            using (var command = new NpgsqlCommand(sql, connection))
-            {
-                connection.Open();
-                return command.ExecuteScalar();
-            }
-        }
+        private static object Query(string sql, params object[] values) => WorkbookTests.QueryScalar(sql, values);
 
         [TestMethod]
         public void TheUnlicensedEngineIsReportedAndAnEngineErrorColoursItsCellAndBlocksEntities()
@@ -139,7 +129,7 @@ namespace ExcelTests
 
             Assert.AreEqual(2, messages);
             Assert.AreEqual(name, SettingsManager.Instance.CustomerName);
-            Assert.AreEqual(name, Query($"SELECT \"Name\" FROM app.\"Customers\" WHERE \"UID\" = '{SettingsManager.Instance.CustomerUid}' AND \"IsActive\""));
+            Assert.AreEqual(name, Query("SELECT \"Name\" FROM app.\"Customers\" WHERE \"UID\" = @p0::uuid AND \"IsActive\"", SettingsManager.Instance.CustomerUid));
             Assert.AreEqual(0L, Query("SELECT count(*) FROM app.\"Customers\" WHERE trim(\"Name\") = ''"));
         }
 
@@ -153,7 +143,7 @@ namespace ExcelTests
             automation.SetAllEntities();
 
             Assert.IsFalse(Globals.Connections.HasUnpublishedChanges);
-            Assert.AreEqual("Set by automation", Query($"SELECT \"Description\" FROM app.\"Connections\" WHERE \"UID\" = '{row["UID"]}'"));
+            Assert.AreEqual("Set by automation", Query("SELECT \"Description\" FROM app.\"Connections\" WHERE \"UID\" = @p0::uuid", row["UID"]));
         }
 
         [TestMethod]

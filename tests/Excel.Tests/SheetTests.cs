@@ -77,7 +77,7 @@ namespace ExcelTests
                 var uid = sheet.ChangeManager.AddedUids.Single();
                 Ribbon.btnPublishThisSheet.PerformClick();
 
-                Assert.AreEqual("Edited", WorkbookTests.QueryScalar($"SELECT \"{edited}\" FROM app.\"{table}\" WHERE \"UID\" = '{editedUid}'"), table);
+                Assert.AreEqual("Edited", WorkbookTests.QueryScalar($"SELECT \"{edited}\" FROM app.\"{table}\" WHERE \"UID\" = @p0::uuid", editedUid), table);
                 var published = wrapper.Rows.Single(i => string.Equals(i["UID"], uid, StringComparison.OrdinalIgnoreCase));
                 Assert.AreEqual(added.Values.First(), published[added.Keys.First()], table);
                 Assert.IsFalse(sheet.HasUnpublishedChanges, table);
@@ -115,8 +115,8 @@ namespace ExcelTests
             {
                 var (sheet, edited, added) = sheets[n];
                 var table = sheet.EntityName;
-                Assert.AreEqual("Edited", WorkbookTests.QueryScalar($"SELECT \"{edited}\" FROM app.\"{table}\" WHERE \"UID\" = '{uids[n].Edited}'"), table);
-                Assert.AreEqual(1L, WorkbookTests.QueryScalar($"SELECT count(*) FROM app.\"{table}\" WHERE \"UID\" = '{uids[n].Added}'"), table);
+                Assert.AreEqual("Edited", WorkbookTests.QueryScalar($"SELECT \"{edited}\" FROM app.\"{table}\" WHERE \"UID\" = @p0::uuid", uids[n].Edited), table);
+                Assert.AreEqual(1L, WorkbookTests.QueryScalar($"SELECT count(*) FROM app.\"{table}\" WHERE \"UID\" = @p0::uuid", uids[n].Added), table);
                 Assert.AreEqual(added.Values.First(), sheet.ListObjectWrapper.Rows.Single(i => string.Equals(i["UID"], uids[n].Added, StringComparison.OrdinalIgnoreCase))[added.Keys.First()], table);
                 Assert.IsFalse(sheet.HasUnpublishedChanges, table);
             }

@@ -59,12 +59,18 @@ namespace ExcelTests
             }
         }
 
-        internal static object QueryScalar(string sql)
+        /// <summary>The first value of the query; the values are its parameters @p0, @p1, ...</summary>
+        internal static object QueryScalar(string sql, params object[] values)
         {
             using (var connection = new NpgsqlConnection("Host=127.0.0.1;Database=bimlflex;Username=backend;Password=backend"))
             using (var command = new NpgsqlCommand(sql, connection))
             {
                 connection.Open();
+                for (var i = 0; i < values.Length; i++)
+                {
+                    command.Parameters.AddWithValue("p" + i, values[i]);
+                }
+
                 return command.ExecuteScalar();
             }
         }
@@ -113,7 +119,7 @@ namespace ExcelTests
             _ribbon.btnPublishThisSheet.PerformClick();
 
             Assert.IsFalse(Globals.Connections.HasUnpublishedChanges);
-            Assert.AreEqual("Edited in the workbook", QueryScalar($"SELECT \"Description\" FROM app.\"Connections\" WHERE \"UID\" = '{row["UID"]}'"));
+            Assert.AreEqual("Edited in the workbook", QueryScalar("SELECT \"Description\" FROM app.\"Connections\" WHERE \"UID\" = @p0::uuid", row["UID"]));
             Assert.AreEqual(0L, QueryScalar("SELECT count(*) FROM vsto.\"Connections\""), "the staged change set is applied and removed");
         }
 
@@ -130,8 +136,8 @@ namespace ExcelTests
             project.Range[1, project.GetColumnIndex("Description")].Value2 = "Extract";
             _ribbon.btnPublishThisSheet.PerformClick();
 
-            Assert.AreEqual("Customers", QueryScalar($"SELECT \"Name\" FROM app.\"Objects\" WHERE \"UID\" = '{row["UID"]}'"));
-            Assert.AreEqual("Extract", QueryScalar($"SELECT \"Description\" FROM app.\"Projects\" WHERE \"UID\" = '{project["UID"]}'"));
+            Assert.AreEqual("Customers", QueryScalar("SELECT \"Name\" FROM app.\"Objects\" WHERE \"UID\" = @p0::uuid", row["UID"]));
+            Assert.AreEqual("Extract", QueryScalar("SELECT \"Description\" FROM app.\"Projects\" WHERE \"UID\" = @p0::uuid", project["UID"]));
             CollectionAssert.AreEqual(new[] { "Customers", "Product" }, Globals.Objects.ListObjectWrapper.Rows.Select(i => i["ObjectName"]).ToArray());
         }
 
@@ -151,7 +157,7 @@ namespace ExcelTests
             Assert.AreEqual(uid, wrapper.Rows.Last()["UID"], "a pasted row without UID gets one");
             _ribbon.btnPublishThisSheet.PerformClick();
 
-            Assert.AreEqual("NEW_SRC", QueryScalar($"SELECT \"Name\" FROM app.\"Connections\" WHERE \"UID\" = '{uid}'"));
+            Assert.AreEqual("NEW_SRC", QueryScalar("SELECT \"Name\" FROM app.\"Connections\" WHERE \"UID\" = @p0::uuid", uid));
             CollectionAssert.Contains(wrapper.Rows.Select(i => i["Connection"]).ToList(), "NEW_SRC");
         }
 
