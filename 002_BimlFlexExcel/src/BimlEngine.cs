@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 
 using BimlFlexExcel.Managers;
@@ -27,10 +26,6 @@ namespace BimlFlexExcel
 
         public AstEngine AstEngine { get; }
 
-        public int PendingChangeCount { get; private set; }
-
-        public DateTime? LastChange { get; private set; }
-
         public AstRootNode GetRootNode()
         {
             return AstEngine.RootNode;
@@ -39,11 +34,9 @@ namespace BimlFlexExcel
         /// <summary>The licence of the bundle the engine loaded; unlicensed when it loaded none.</summary>
         public BundleFeatureMode BundleFeatureMode => AstEngine.BimlFileManager.BundleFiles.FirstOrDefault()?.BundleFeatureMode ?? BundleFeatureMode.Unlicensed;
 
-        /// <summary>Records that the workbook's metadata changed, so the model is stale, and compiles it.</summary>
+        /// <summary>The workbook's metadata changed: compiles it again.</summary>
         public void RegisterChange()
         {
-            PendingChangeCount++;
-            LastChange = DateTime.Now;
             Compile();
         }
 
@@ -61,7 +54,6 @@ namespace BimlFlexExcel
             {
                 var modelName = GetRootNode().MetadataModels.FirstOrDefault()?.Name;
                 AstEngine.MetadataModelHelper = new ExcelMetadataModelHelper(modelName, SettingsManager.Instance.Version);
-                PendingChangeCount = 0;
                 validationManager.HasMetadataBeenLoaded = true;
                 validationManager.HasMetadataNotLoadedError = false;
             }

@@ -6,11 +6,8 @@ namespace BimlFlexExcel.Managers
     /// </summary>
     public class AutoCompleteManager
     {
-        private readonly MetadataWorksheet _metadataWorksheet;
-
         public AutoCompleteManager(MetadataWorksheet metadataWorksheet)
         {
-            _metadataWorksheet = metadataWorksheet;
         }
 
         public bool SuspendIncrementalProcessing { get; set; }

@@ -26,8 +26,6 @@ namespace BimlFlexExcel.Managers
 
         public IEnumerable<string> ChangedUids => _changedUids.ToList();
 
-        public IEnumerable<string> DeletedUids => _deletedUids.ToList();
-
         public bool HasUnpublishedChanges => _addedUids.Count > 0 || _changedUids.Count > 0 || _deletedUids.Count > 0;
 
         public void RegisterAddedUid(string uid)

@@ -20,19 +20,9 @@ namespace BimlFlexExcel.Managers
         /// <summary>True while the history is being cleared; edits seen then are not the user's.</summary>
         public bool ClearingUndoHistory { get; private set; }
 
-        public MetadataWorksheet LastEditedWorksheet { get; private set; }
-
+        /// <summary>Excel, the host, keeps the undo history; its stand-in keeps none to clear.</summary>
         public void ClearUndoHistory(MetadataWorksheet metadataWorksheet)
         {
-            ClearingUndoHistory = true;
-            try
-            {
-                LastEditedWorksheet = metadataWorksheet;
-            }
-            finally
-            {
-                ClearingUndoHistory = false;
-            }
         }
     }
 }

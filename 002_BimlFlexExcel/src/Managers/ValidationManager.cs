@@ -195,7 +195,10 @@ namespace BimlFlexExcel.Managers
                             }
 
                             var worksheet = GetWorksheet(validationItem);
-                            if (worksheet != null) _hasErrors[worksheet] = true;
+                            if (worksheet != null)
+                            {
+                                _hasErrors[worksheet] = true;
+                            }
                         }
 
                         var plural = this.ValidationItems.Count == 1 ? " Error" : " Errors";

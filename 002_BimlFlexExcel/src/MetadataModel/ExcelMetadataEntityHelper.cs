@@ -6,11 +6,8 @@ namespace BimlFlexExcel.MetadataModel
     /// <summary>Writes the rows of one metadata sheet as the Biml of its entity.</summary>
     public class ExcelMetadataEntityHelper
     {
-        private readonly string _modelName;
-
         public ExcelMetadataEntityHelper(string modelName, MetadataWorksheet worksheet)
         {
-            _modelName = modelName;
             Worksheet = worksheet;
         }
 

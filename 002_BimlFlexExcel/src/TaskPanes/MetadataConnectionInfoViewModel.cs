@@ -16,23 +16,12 @@ namespace BimlFlexExcel.TaskPanes
     /// </summary>
     public class MetadataConnectionInfoViewModel : ViewModelBase
     {
-        private readonly bool _isReadOnly;
-        private readonly bool _loadCustomers;
-
         public MetadataConnectionInfoViewModel(SettingsManager settingsManager, BimlEngine bimlEngine, string workbookPath, bool isReadOnly, bool loadCustomers)
         {
             SettingsManager = settingsManager;
-            BimlEngine = bimlEngine;
-            WorkbookPath = workbookPath;
-            _isReadOnly = isReadOnly;
-            _loadCustomers = loadCustomers;
         }
 
         public SettingsManager SettingsManager { get; }
-
-        public BimlEngine BimlEngine { get; }
-
-        public string WorkbookPath { get; }
 
         /// <summary>A customer of the metadata database, as the drop-downs show it.</summary>
         public class CustomerObject

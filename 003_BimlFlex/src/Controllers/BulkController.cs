@@ -13,7 +13,6 @@ using BimlFlex.Utility;
 using LightInject;
 using Serilog;
 
-
 namespace BimlFlex.Controllers
 {
     /// <summary>

@@ -1063,9 +1063,13 @@ namespace BimlFlex.Data.Context
 
                 // Soft-deleted rows are hidden unless the filter asks for them.
                 if (_globalFilter.isDeleted)
+                {
                     this.DisableFilter("IsDeleted");
+                }
                 else
+                {
                     this.EnableFilter("IsDeleted");
+                }
             }
         }
 

@@ -1,6 +1,5 @@
 using System;
 using BimlFlex.Data;
-
 using System.Data.SqlClient;
 using System.Linq;
 using System.Net;
@@ -14,7 +13,6 @@ using System.Data.Entity;
 using System.Data.Entity.Infrastructure;
 using BimlFlex.Data.Context;
 using BimlFlex.Data;
-
 using CommonServiceLocator;
 
 namespace BimlFlex.Server.Controller
