@@ -9,24 +9,18 @@ namespace ActiproSoftware.Windows.Themes
 
     public static class ThemeManager
     {
-        private static int _updateDepth;
-
         public static bool AreNativeThemesEnabled { get; set; }
 
         public static string CurrentTheme { get; set; }
 
-        public static bool IsUpdating => _updateDepth > 0;
+        public static void BeginUpdate() { }
 
-        public static void BeginUpdate() => _updateDepth++;
-
-        public static void EndUpdate() => _updateDepth--;
+        public static void EndUpdate() { }
     }
 
     public static class ThemesMetroThemeCatalog
     {
-        public static bool IsRegistered { get; private set; }
-
-        public static void Register() => IsRegistered = true;
+        public static void Register() { }
     }
 }
 

@@ -56,9 +56,9 @@ namespace CefSharp
     public class Request : IRequest
     {
         public string Url { get; set; }
-        public string Method { get; set; } = "GET";
-        public NameValueCollection Headers { get; set; } = new NameValueCollection();
-        public IPostData PostData { get; set; }
+        public string Method { get; } = "GET";
+        public NameValueCollection Headers { get; } = new NameValueCollection();
+        public IPostData PostData { get; }
     }
 
     public interface ICallback : IDisposable
@@ -70,7 +70,6 @@ namespace CefSharp
     {
         CefReturnValue ProcessRequestAsync(IRequest request, ICallback callback);
         int StatusCode { get; }
-        string MimeType { get; }
         Stream Stream { get; }
     }
 
@@ -132,9 +131,7 @@ namespace CefSharp
 
     public interface ILifeSpanHandler
     {
-        bool OnBeforePopup(IWebBrowser chromiumWebBrowser, IBrowser browser, IFrame frame, string targetUrl, string targetFrameName, WindowOpenDisposition targetDisposition, bool userGesture, IPopupFeatures popupFeatures, IWindowInfo windowInfo, IBrowserSettings browserSettings, ref bool noJavascriptAccess, out IWebBrowser newBrowser);
         void OnAfterCreated(IWebBrowser chromiumWebBrowser, IBrowser browser);
-        bool DoClose(IWebBrowser chromiumWebBrowser, IBrowser browser);
         void OnBeforeClose(IWebBrowser chromiumWebBrowser, IBrowser browser);
     }
 }

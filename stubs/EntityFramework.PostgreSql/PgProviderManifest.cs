@@ -142,8 +142,5 @@ namespace EntityFramework.PostgreSql
             if (type.Facets.TryGetValue(facet, false, out var f) && f.Value is bool b) return b;
             return null;
         }
-
-        internal static bool IsUnbounded(TypeUsage type, string facet) =>
-            type.Facets.TryGetValue(facet, false, out var f) && f.IsUnbounded;
     }
 }

@@ -8,15 +8,13 @@ namespace EntityFrameworkExtras.EF6
     [AttributeUsage(AttributeTargets.Class)]
     public class StoredProcedureAttribute : Attribute
     {
-        public StoredProcedureAttribute(string name) { Name = name; }
-        public string Name { get; }
+        public StoredProcedureAttribute(string name) { }
     }
 
     [AttributeUsage(AttributeTargets.Property)]
     public class StoredProcedureParameterAttribute : Attribute
     {
-        public StoredProcedureParameterAttribute(SqlDbType dataType) { DataType = dataType; }
-        public SqlDbType DataType { get; }
+        public StoredProcedureParameterAttribute(SqlDbType dataType) { }
         public string ParameterName { get; set; }
         public ParameterDirection Direction { get; set; } = ParameterDirection.Input;
     }
@@ -24,14 +22,12 @@ namespace EntityFrameworkExtras.EF6
     [AttributeUsage(AttributeTargets.Class)]
     public class UserDefinedTableTypeAttribute : Attribute
     {
-        public UserDefinedTableTypeAttribute(string name) { Name = name; }
-        public string Name { get; }
+        public UserDefinedTableTypeAttribute(string name) { }
     }
 
     [AttributeUsage(AttributeTargets.Property)]
     public class UserDefinedTableTypeColumnAttribute : Attribute
     {
-        public UserDefinedTableTypeColumnAttribute(int order) { Order = order; }
-        public int Order { get; }
+        public UserDefinedTableTypeColumnAttribute(int order) { }
     }
 }

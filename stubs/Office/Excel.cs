@@ -27,20 +27,16 @@ namespace Microsoft.Office.Interop.Excel
 
     public class Application
     {
-        public Application() { Workbooks = new List<Workbook>(); ActiveWindow = new Window(); }
-        public List<Workbook> Workbooks { get; }
+        public Application() { ActiveWindow = new Window(); }
         public bool EnableEvents { get; set; } = true;
         public bool DisplayAlerts { get; set; } = true;
-        public bool ScreenUpdating { get; set; } = true;
         public Window ActiveWindow { get; }
         public Worksheet ActiveSheet { get; internal set; }
         public dynamic Selection { get; set; }
-        public Range ActiveCell { get; internal set; }
 
         public Workbook OpenWorkbook(string path)
         {
             var wb = new Workbook(this, path);
-            Workbooks.Add(wb);
             return wb;
         }
 
@@ -76,7 +72,6 @@ namespace Microsoft.Office.Interop.Excel
         public Application Application { get; }
         public string FullName { get; }
         public string Path => System.IO.Path.GetDirectoryName(FullName);
-        public string Name => System.IO.Path.GetFileName(FullName);
         public Sheets Worksheets { get; }
         public Sheets Sheets => Worksheets;
         public Dictionary<string, object> CustomDocumentProperties { get; } = new Dictionary<string, object>();
@@ -91,7 +86,6 @@ namespace Microsoft.Office.Interop.Excel
         private readonly Workbook _workbook;
         private readonly List<Worksheet> _sheets = new List<Worksheet>();
         internal Sheets(Workbook workbook) { _workbook = workbook; }
-        public int Count => _sheets.Count;
 
         /// <summary>By 1-based position or by name; an unknown one throws, as in Excel.</summary>
         public Worksheet this[object index]
@@ -148,7 +142,7 @@ namespace Microsoft.Office.Interop.Excel
         public ListObjects ListObjects { get; }
 
         /// <summary>The sheet's own filter; null when the sheet has none (tables keep their own).</summary>
-        public AutoFilter AutoFilter { get; set; }
+        public AutoFilter AutoFilter { get; }
         public Range Cells => new Range(this, new[] { new Area(1, 1, 1048576, 16384) });
 
         public Range UsedRange
@@ -261,7 +255,7 @@ namespace Microsoft.Office.Interop.Excel
         /// <summary>The fill of the range's top left cell, kept by the sheet.</summary>
         public Interior Interior => Worksheet.Interiors.TryGetValue((First.R1, First.C1), out var i) ? i : Worksheet.Interiors[(First.R1, First.C1)] = new Interior();
         public void AutoFit() { }
-        public void Activate() => Worksheet.Application.ActiveCell = this;
+        public void Activate() { }
         public void Select() => Worksheet.SelectRange(this);
 
         private char _by;
@@ -323,23 +317,12 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
-        public dynamic Value { get => Value2; set => Value2 = value; }
-        public dynamic Text => Value2?.ToString() ?? string.Empty;
-
         private object Get(int r, int c) => Worksheet.CellValues.TryGetValue((r, c), out var v) ? v : null;
 
         private void Set(int r, int c, object v)
         {
             if (v == null || (v is string s && s.Length == 0)) Worksheet.CellValues.Remove((r, c));
             else Worksheet.CellValues[(r, c)] = v;
-        }
-
-        internal void SetQuietly(object[,] data)
-        {
-            var a = First;
-            for (var r = a.R1; r <= a.R2; r++)
-                for (var c = a.C1; c <= a.C2; c++)
-                    Set(r, c, data[r - a.R1 + 1, c - a.C1 + 1]);
         }
 
         /// <summary>Visible cells: the range less rows hidden by nothing here (no row hiding).</summary>
@@ -385,15 +368,12 @@ namespace Microsoft.Office.Interop.Excel
     public class Interior
     {
         public object ColorIndex { get; set; }
-        public object Color { get; set; }
     }
 
     public class Areas : IEnumerable
     {
         private readonly List<Range> _areas;
         internal Areas(List<Range> areas) { _areas = areas; }
-        public int Count => _areas.Count;
-        public Range this[int index] => _areas[index - 1];
         public IEnumerator GetEnumerator() => _areas.GetEnumerator();
     }
 }

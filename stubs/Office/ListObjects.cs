@@ -99,7 +99,6 @@ namespace Microsoft.Office.Interop.Excel
         private readonly ListObject _table;
         internal ListRows(ListObject table) { _table = table; }
         public int Count => _table.RowCount;
-        public ListRow this[int index] => new ListRow(_table, index);
 
         public ListRow Add(object Position = null, object AlwaysInsert = null)
         {
@@ -170,8 +169,8 @@ namespace Microsoft.Office.Interop.Excel
 
     public class Filter
     {
-        public bool On { get; set; }
-        public object Criteria1 { get; set; }
-        public object Criteria2 { get; set; }
+        public bool On { get; }
+        public object Criteria1 { get; }
+        public object Criteria2 { get; }
     }
 }

@@ -13,14 +13,6 @@ namespace Microsoft.Office.Core
     }
 }
 
-namespace Microsoft.Office.Tools
-{
-    /// <summary>Namespace holder: the ribbon collection imports it.</summary>
-    internal static class ToolsPlaceholder
-    {
-    }
-}
-
 namespace Microsoft.Office.Tools.Excel
 {
     using Microsoft.Office.Tools.Ribbon;
@@ -52,11 +44,9 @@ namespace Microsoft.Office.Tools.Excel
         public Excel.Sheets Worksheets => InnerObject.Worksheets;
         public Excel.Sheets Sheets => InnerObject.Sheets;
         public string Path => InnerObject.Path;
-        public string Name => InnerObject.Name;
         public Dictionary<string, object> CustomDocumentProperties => InnerObject.CustomDocumentProperties;
 
         public event EventHandler Startup;
-        public event EventHandler Shutdown;
 
         /// <summary>The object the document offers to VBA (ThisWorkbook.CallVSTOAssembly); none unless overridden.</summary>
         protected virtual object GetAutomationObject() => null;
@@ -67,7 +57,6 @@ namespace Microsoft.Office.Tools.Excel
             InnerObject.CallVSTOAssembly = GetAutomationObject();
             Startup?.Invoke(this, EventArgs.Empty);
         }
-        public void OnShutdown() => Shutdown?.Invoke(this, EventArgs.Empty);
     }
 }
 
@@ -89,8 +78,7 @@ namespace Microsoft.Office.Tools.Ribbon
 
     public abstract class RibbonBase
     {
-        protected RibbonBase(RibbonFactory factory) { Factory = factory; }
-        public RibbonFactory Factory { get; }
+        protected RibbonBase(RibbonFactory factory) { }
         public event EventHandler<RibbonUIEventArgs> Load;
         public void OnLoad() => Load?.Invoke(this, new RibbonUIEventArgs());
     }
@@ -101,8 +89,7 @@ namespace Microsoft.Office.Tools.Ribbon
 
     public class RibbonControlEventArgs : EventArgs
     {
-        public RibbonControlEventArgs(RibbonControl control) { Control = control; }
-        public RibbonControl Control { get; }
+        public RibbonControlEventArgs(RibbonControl control) { }
     }
 
     public abstract class RibbonControl
@@ -112,7 +99,6 @@ namespace Microsoft.Office.Tools.Ribbon
         public bool Enabled { get; set; } = true;
         public string Label { get; set; }
         public string ScreenTip { get; set; }
-        public object Tag { get; set; }
     }
 
     public class RibbonGroup : RibbonControl
@@ -129,11 +115,6 @@ namespace Microsoft.Office.Tools.Ribbon
         {
             if (Enabled) Click?.Invoke(this, new RibbonControlEventArgs(this));
         }
-    }
-
-    public class RibbonToggleButton : RibbonButton
-    {
-        public bool Checked { get; set; }
     }
 
     public class MenuItem

@@ -10,17 +10,12 @@ namespace Owin
 
     public interface IAppBuilder
     {
-        IDictionary<string, object> Properties { get; }
         IAppBuilder Use(object middleware, params object[] args);
-        object Build(Type returnType);
-        IAppBuilder New();
     }
 
     public class AppBuilder : IAppBuilder
     {
         private readonly List<Func<AppFunc, AppFunc>> _middleware = new List<Func<AppFunc, AppFunc>>();
-
-        public IDictionary<string, object> Properties { get; } = new Dictionary<string, object>();
 
         /// <summary>Takes a Func&lt;AppFunc, AppFunc&gt;; other forms are not used here.</summary>
         public IAppBuilder Use(object middleware, params object[] args)
@@ -30,11 +25,6 @@ namespace Owin
                 throw new NotSupportedException("Middleware of type " + middleware.GetType() + " is not supported.");
             _middleware.Add(func);
             return this;
-        }
-
-        public object Build(Type returnType)
-        {
-            return Build();
         }
 
         public AppFunc Build()
@@ -47,11 +37,6 @@ namespace Owin
             for (int i = _middleware.Count - 1; i >= 0; i--)
                 app = _middleware[i](app);
             return app;
-        }
-
-        public IAppBuilder New()
-        {
-            return new AppBuilder();
         }
 
         /// <summary>Builds the app of a start-up class T: its Configuration(IAppBuilder) method.</summary>

@@ -1,5 +1,5 @@
 // Stand-in for Microsoft.Owin (not served here): typed views of the OWIN environment dictionary,
-// and the Use/Run extensions over them.
+// and the Run extension over them.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,7 +12,6 @@ namespace Microsoft.Owin
 {
     public interface IOwinContext
     {
-        IDictionary<string, object> Environment { get; }
         IOwinRequest Request { get; }
         IOwinResponse Response { get; }
     }
@@ -20,10 +19,7 @@ namespace Microsoft.Owin
     public interface IOwinRequest
     {
         string Method { get; }
-        string Scheme { get; }
-        PathString PathBase { get; }
         PathString Path { get; }
-        string QueryString { get; }
         Uri Uri { get; }
         IDictionary<string, string[]> Headers { get; }
         Stream Body { get; }
@@ -35,16 +31,13 @@ namespace Microsoft.Owin
         string ReasonPhrase { get; set; }
         string ContentType { get; set; }
         IDictionary<string, string[]> Headers { get; }
-        Stream Body { get; set; }
-        Task WriteAsync(string text);
-        Task WriteAsync(byte[] data);
+        Stream Body { get; }
     }
 
     public struct PathString
     {
         public PathString(string value) { Value = value; }
         public string Value { get; }
-        public bool HasValue => !string.IsNullOrEmpty(Value);
         public override string ToString() => Value ?? string.Empty;
     }
 
@@ -100,12 +93,7 @@ namespace Microsoft.Owin
         Stream IOwinResponse.Body
         {
             get => Get<Stream>("owin.ResponseBody");
-            set => Environment["owin.ResponseBody"] = value;
         }
-
-        public Task WriteAsync(string text) => WriteAsync(Encoding.UTF8.GetBytes(text));
-
-        public Task WriteAsync(byte[] data) => ((IOwinResponse)this).Body.WriteAsync(data, 0, data.Length);
 
         /// <summary>A new environment for one request, with empty response headers and body.</summary>
         public static IDictionary<string, object> CreateEnvironment(string method, Uri uri, IDictionary<string, string[]> headers, Stream body, Stream responseBody)
@@ -134,11 +122,6 @@ namespace Owin
 
     public static class AppBuilderUseExtensions
     {
-        public static IAppBuilder Use(this IAppBuilder app, Func<IOwinContext, Func<Task>, Task> handler)
-        {
-            return app.Use(new Func<AppFunc, AppFunc>(next => env => handler(new OwinContext(env), () => next(env))));
-        }
-
         public static void Run(this IAppBuilder app, Func<IOwinContext, Task> handler)
         {
             app.Use(new Func<AppFunc, AppFunc>(next => env => handler(new OwinContext(env))));

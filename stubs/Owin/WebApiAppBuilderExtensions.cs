@@ -16,11 +16,6 @@ namespace Owin
 
     public static class WebApiAppBuilderExtensions
     {
-        public static IAppBuilder UseWebApi(this IAppBuilder builder, HttpConfiguration configuration)
-        {
-            return builder.UseWebApi(new HttpServer(configuration));
-        }
-
         public static IAppBuilder UseWebApi(this IAppBuilder builder, HttpServer httpServer)
         {
             var invoker = new HttpMessageInvoker(httpServer);

@@ -14,11 +14,6 @@ namespace Microsoft.Owin.Hosting
 
     public static class WebApp
     {
-        public static IDisposable Start<TStartup>(string url)
-        {
-            return new ListenerHost(url, AppBuilder.Create<TStartup>());
-        }
-
         public static IDisposable Start(string url, Action<IAppBuilder> startup)
         {
             return new ListenerHost(url, AppBuilder.Create(startup));

@@ -20,19 +20,15 @@ namespace Ixvatro.Utility.Excel
 {
     public interface IListRow
     {
-        IEnumerable<string> ColumnNames { get; }
-        string this[string columnName] { get; set; }
     }
 
     public interface IListObject
     {
         IEnumerable<IListRow> Rows { get; }
-        IEnumerable<string> ColumnNames { get; }
     }
 
     public interface IExcelMetadataModelHelper
     {
-        string GetBiml();
     }
 }
 
@@ -44,8 +40,7 @@ namespace Ixvatro.Flow.FlowFramework.Engine
 
     public class BundleFile
     {
-        public string Path { get; set; }
-        public BundleFeatureMode BundleFeatureMode { get; set; }
+        public BundleFeatureMode BundleFeatureMode { get; }
     }
 
     public class BimlFileManager
@@ -61,7 +56,7 @@ namespace Ixvatro.Flow.FlowFramework.Engine
         public Ixvatro.Utility.Excel.IExcelMetadataModelHelper MetadataModelHelper { get; set; }
 
         public BimlFileManager BimlFileManager { get; } = new BimlFileManager();
-        public AstRootNode RootNode { get; set; } = new AstRootNode();
+        public AstRootNode RootNode { get; } = new AstRootNode();
         public List<ValidationItem> ValidationItems { get; } = new List<ValidationItem>();
         public event EventHandler ValidationCompleted;
 
@@ -77,7 +72,7 @@ namespace Ixvatro.Languages.Biml
     public class AstNode
     {
         public AstNode(AstNode parentItem) { ParentItem = parentItem; }
-        public AstNode ParentItem { get; set; }
+        public AstNode ParentItem { get; }
         public string Name { get; set; }
     }
 
@@ -107,7 +102,7 @@ namespace Ixvatro.Languages.Biml.Metadata
     public class AstMetadataModelPropertyNode : AstNode
     {
         public AstMetadataModelPropertyNode(AstNode parent) : base(parent) { }
-        public AstMetadataPermittedValueSetNode PermittedValueSet { get; set; }
+        public AstMetadataPermittedValueSetNode PermittedValueSet { get; }
     }
 
     public class AstMetadataPermittedValueSetNode : AstNode
@@ -119,8 +114,8 @@ namespace Ixvatro.Languages.Biml.Metadata
     public class AstMetadataPermittedValueNode : AstNode
     {
         public AstMetadataPermittedValueNode(AstNode parent) : base(parent) { }
-        public string Value { get; set; }
-        public string UiEditorLabel { get; set; }
+        public string Value { get; }
+        public string UiEditorLabel { get; }
     }
 
     public class AstMetadataItemEntityNode : AstNode

@@ -22,7 +22,6 @@ namespace Ixvatro.Languages.Biml.Connection
     {
         public AstDbConnectionNode(AstNode parent) : base(parent) { }
         public string ConnectionString { get; set; }
-        public string Provider { get; set; }
     }
 
     public class AstOleDbConnectionNode : AstDbConnectionNode
@@ -127,7 +126,6 @@ namespace Ixvatro.Biml.Extensions
                 : new AstOleDbConnectionNode(null);
             node.Name = name;
             node.ConnectionString = connectionString;
-            node.Provider = provider;
             return node;
         }
     }
@@ -184,8 +182,7 @@ namespace Ixvatro.Windows.Controls.Biml.ViewModel.ImportTables
     public class ImportDatabaseViewModel
     {
         public string FilterText { get; set; }
-        public FilterType? LastFilter { get; private set; }
-        public void Filter(FilterType filterType, bool expand) => LastFilter = filterType;
+        public void Filter(FilterType filterType, bool expand) { }
     }
 }
 
@@ -198,20 +195,7 @@ namespace Ixvatro.Windows.Controls.Biml.Managers
     {
         public ImportTablesParameters(AstDbConnectionNode connection, AstDatabaseNode database, string schemaFilter, string tableFilter, bool schemaFilterExactMatch, bool tableFilterExactMatch)
         {
-            Connection = connection;
-            Database = database;
-            SchemaFilter = schemaFilter;
-            TableFilter = tableFilter;
-            SchemaFilterExactMatch = schemaFilterExactMatch;
-            TableFilterExactMatch = tableFilterExactMatch;
         }
-
-        public AstDbConnectionNode Connection { get; }
-        public AstDatabaseNode Database { get; }
-        public string SchemaFilter { get; }
-        public string TableFilter { get; }
-        public bool SchemaFilterExactMatch { get; }
-        public bool TableFilterExactMatch { get; }
     }
 
     public class ImportResults
@@ -385,14 +369,6 @@ ORDER BY 2, 3, 4, 9";
             ImportDatabaseViewModels.Clear();
             ImportDatabaseViewModels.Add(new ImportDatabaseViewModel());
         }
-    }
-}
-
-namespace Ixvatro.Windows.Controls.Biml
-{
-    /// <summary>Namespace holder: imported by the workbook's test utilities.</summary>
-    internal static class BimlControlsPlaceholder
-    {
     }
 }
 

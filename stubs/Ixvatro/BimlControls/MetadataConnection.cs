@@ -16,8 +16,6 @@ namespace Ixvatro.Windows.Controls.Biml.MetadataConnection
     /// <summary>Reads and writes the metadata connection settings by name.</summary>
     public interface IMetadataConnectionSettingsProvider
     {
-        object Get(string settingName);
-        void Set(string settingName, object value);
     }
 
     /// <summary>The task pane's view: bound to its view model through DataContext.</summary>

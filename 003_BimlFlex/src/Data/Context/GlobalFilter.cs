@@ -4,8 +4,8 @@ namespace BimlFlex.Data.Context
 {
     /// <summary>
     /// The scope of a request, sent as JSON in the Global-Filter header: the customer and version
-    /// whose rows are seen and written, whether soft-deleted rows are seen, and the connection
-    /// options of the client.
+    /// whose rows are seen and written, whether soft-deleted rows are seen, and the client's
+    /// options of what its lists show.
     /// </summary>
     public class GlobalFilter
     {
@@ -22,14 +22,6 @@ namespace BimlFlex.Data.Context
 
     public class GlobalFilterConnection
     {
-        public string server { get; set; }
-
-        public string database { get; set; }
-
-        public bool useWindowsAuth { get; set; }
-
-        public bool myConnectionStrings { get; set; }
-
         public bool myExclusions { get; set; }
 
         public bool showDeleted { get; set; }
