@@ -63,8 +63,7 @@ namespace Server.Tests
                 vstoBusinessModels = new[] { new vstoBusinessModel { UID = model.ToString(), Name = "Sales", BusinessSubject = "Sales", BusinessModelType = "CDM", CustomerUID = c, VersionName = "V1", ChangeSet = "1" } },
                 vstoBusinessEntities = new[] { Entity("Customer"), Entity("Promotion") },
                 vstoBusinessModelEntities = new[] { new vstoBusinessModelEntity { UID = Guid.NewGuid().ToString(), BusinessModel = "Sales", BusinessEntity = "Customer", EntitySortOrder = "1", CustomerUID = c, VersionName = "V1", ChangeSet = "1" } },
-                archiveBusinessModels = "", archiveChildBusinessModels = "", archiveBusinessEntities = old.ToString(), archiveChildBusinessEntities = "",
-                archiveBusinessModelEntities = "", archiveBusinessEntityRelationships = "", archiveBusinessModelEntityRelationships = "", archiveBusinessEntityTypes = "",
+                archiveBusinessEntities = old.ToString(), archiveChildBusinessEntities = "",
             };
 
             var response = Post(JsonConvert.SerializeObject(body), new { customer, version, connection = new { } });

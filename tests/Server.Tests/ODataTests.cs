@@ -90,12 +90,16 @@ namespace Server.Tests
         {
             var customer = NewCustomer("Keys");
             var name = "u" + Guid.NewGuid().ToString("N");
-            Send(HttpMethod.Post, "Users", new { UserName = name });
-            var user = (Guid)Send(HttpMethod.Get, "Users?$filter=UserName eq '" + name + "'")["value"][0]["UID"];
+            var user = (Guid)Send(HttpMethod.Post, "Users", new { UserName = name }, expected: HttpStatusCode.Created)["UID"];
             Send(HttpMethod.Post, "UserCustomerMappings", new { CustomerUID = customer, UserUID = user }, expected: HttpStatusCode.Created);
 
             Assert.AreEqual(name, (string)Send(HttpMethod.Get, "Users(" + user + ")")["UserName"]);
             Assert.AreEqual(user, (Guid)Send(HttpMethod.Get, "UserCustomerMappings(CustomerUID=" + customer + ",UserUID=" + user + ")")["UserUID"]);
+
+            var connection = Guid.NewGuid();
+            Send(HttpMethod.Post, "AdfLinkedServices", new { Name = "Linked", ConnectionUID = connection, CustomerUID = customer }, expected: HttpStatusCode.Created);
+            Assert.AreEqual("Linked", (string)Send(HttpMethod.Get, "AdfLinkedServices(" + connection + ")")["Name"], "a linked service is addressed by its connection");
+            Send(HttpMethod.Delete, "AdfLinkedServices(" + connection + ")", expected: HttpStatusCode.NoContent);
         }
 
         [TestMethod]
@@ -127,7 +131,8 @@ namespace Server.Tests
                 connection.Open();
                 new Npgsql.NpgsqlCommand(@"DROP SCHEMA IF EXISTS shop CASCADE; CREATE SCHEMA shop;
                     CREATE TABLE shop.customer (id serial PRIMARY KEY, name varchar(50) NOT NULL);
-                    CREATE TABLE shop.orders (id int PRIMARY KEY, customer_id int NOT NULL REFERENCES shop.customer(id), amount numeric(10,2));", connection).ExecuteNonQuery();
+                    CREATE TABLE shop.orders (id int PRIMARY KEY, customer_id int NOT NULL REFERENCES shop.customer(id), amount numeric(10,2));
+                    DROP SCHEMA IF EXISTS shop2 CASCADE; CREATE SCHEMA shop2; CREATE TABLE shop2.customer (code text PRIMARY KEY);", connection).ExecuteNonQuery();
             }
             var shop = (int)Send(HttpMethod.Post, "DataSources", new { Name = "shop", Provider = "TSQL", ConnectionString = source, Schema = "shop" }, expected: HttpStatusCode.Created)["Id"];
             var schema = Send(HttpMethod.Get, "DataSources(" + shop + ")/Default.GetSchema()")["schema"];
@@ -138,7 +143,14 @@ namespace Server.Tests
             Assert.AreEqual((int)BimlFlex.Data.Model.DataType.Decimal, (int)schema["Entities"]["orders"]["Properties"]["amount"]["DataType"]);
             var ends = schema["Associations"]["orders_customer_id_fkey"]["Ends"];
             Assert.AreEqual("orders/customer_id customer/id", ends[0]["Entity"] + "/" + ends[0]["Properties"][0] + " " + ends[1]["Entity"] + "/" + ends[1]["Properties"][0]);
+            Assert.AreEqual((int)BimlFlex.Data.Model.Multiplicity.One, (int)ends[1]["Multiplicity"], "a required key's principal is One");
             Assert.IsNotNull(schema["Entities"]["customer"]["Navigations"]["orders-orders_customer_id_fkey"]);
+            Assert.AreEqual(BimlFlex.Data.Model.DataType.Byte, BimlFlex.Data.Provider.TSQL.SchemaProvider.ConvertType("tinyint"));
+
+            var everySchema = (int)Send(HttpMethod.Post, "DataSources", new { Name = "all", Provider = "TSQL", ConnectionString = source }, expected: HttpStatusCode.Created)["Id"];
+            var entities = Send(HttpMethod.Get, "DataSources(" + everySchema + ")/Default.GetSchema()")["schema"]["Entities"];
+            Assert.AreEqual("code", string.Join(",", entities["shop2.customer"]["Properties"].Select(p => ((JProperty)p).Name)), "tables of one name in two schemas stay apart");
+            Assert.AreEqual("id,name", string.Join(",", entities["shop.customer"]["Properties"].Select(p => ((JProperty)p).Name)));
 
             var unknown = (int)Send(HttpMethod.Post, "DataSources", new { Name = "there", Provider = "Other", ConnectionString = "Host=127.0.0.1" }, expected: HttpStatusCode.Created)["Id"];
             var error = Send(HttpMethod.Get, "DataSources(" + unknown + ")/Default.GetSchema()", expected: HttpStatusCode.InternalServerError);

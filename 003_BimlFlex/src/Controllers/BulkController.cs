@@ -117,37 +117,37 @@ namespace BimlFlex.Controllers
                     : RequestContext?.Principal?.Identity?.Name == null ? "" : RequestContext?.Principal?.Identity?.Name);
                 // Archive order is the reverse of insert order, so dependents go before what they
                 // reference. Entity types come first here because they are inserted last.
-                if (archiveBusinessEntityTypes.Length > 0)
+                if (archiveBusinessEntityTypes?.Length > 0)
                 {
                     Domain.DataAccess.CallArchiveStoredProc(_AppDbContext, _globalFilter.customer, _globalFilter.version, un, "[archive].[DeleteBusinessEntityTypes]", archiveBusinessEntityTypes);
                 }
-                if (archiveBusinessModelEntities.Length > 0)
+                if (archiveBusinessModelEntities?.Length > 0)
                 {
                     Domain.DataAccess.CallArchiveStoredProc(_AppDbContext, _globalFilter.customer, _globalFilter.version, un, "[archive].[DeleteBusinessModelEntities]", archiveBusinessModelEntities);
                 }
-                if (archiveBusinessModelEntityRelationships.Length > 0)
+                if (archiveBusinessModelEntityRelationships?.Length > 0)
                 {
                     Domain.DataAccess.CallArchiveStoredProc(_AppDbContext, _globalFilter.customer, _globalFilter.version, un, "[archive].[DeleteBusinessModelEntityRelationships]", archiveBusinessModelEntityRelationships);
                 }
-                if (archiveBusinessEntityRelationships.Length > 0)
+                if (archiveBusinessEntityRelationships?.Length > 0)
                 {
                     Domain.DataAccess.CallArchiveStoredProc(_AppDbContext, _globalFilter.customer, _globalFilter.version, un, "[archive].[DeleteBusinessEntityRelationships]", archiveBusinessEntityRelationships);
                 }
                 // Child entities are archived before their parents, and child models before parent
                 // models, so no parent row is archived while a child still points at it.
-                if (archiveChildBusinessEntities.Length > 0)
+                if (archiveChildBusinessEntities?.Length > 0)
                 {
                     Domain.DataAccess.CallArchiveStoredProc(_AppDbContext, _globalFilter.customer, _globalFilter.version, un, "[archive].[DeleteBusinessEntities]", archiveChildBusinessEntities);
                 }
-                if (archiveBusinessEntities.Length > 0)
+                if (archiveBusinessEntities?.Length > 0)
                 {
                     Domain.DataAccess.CallArchiveStoredProc(_AppDbContext, _globalFilter.customer, _globalFilter.version, un, "[archive].[DeleteBusinessEntities]", archiveBusinessEntities);
                 }
-                if (archiveChildBusinessModels.Length > 0)
+                if (archiveChildBusinessModels?.Length > 0)
                 {
                     Domain.DataAccess.CallArchiveStoredProc(_AppDbContext, _globalFilter.customer, _globalFilter.version, un, "[archive].[DeleteBusinessModels]", archiveChildBusinessModels);
                 }
-                if (archiveBusinessModels.Length > 0)
+                if (archiveBusinessModels?.Length > 0)
                 {
                     Domain.DataAccess.CallArchiveStoredProc(_AppDbContext, _globalFilter.customer, _globalFilter.version, un, "[archive].[DeleteBusinessModels]", archiveBusinessModels);
                 }
@@ -206,8 +206,8 @@ namespace BimlFlex.Controllers
                     _db.SetBusinessEntityTypes(_globalFilter.customer.ToString(), vstoBusinessEntityTypes[0].VersionName, vstoBusinessEntityTypes[0].ChangeSet, RequestContext?.Principal?.Identity?.Name, _globalFilter.connection.myExclusions);
                 }
                 // 3.  Check current DB for newly orphaned objects into the archive
-                if (archiveBusinessModels.Length > 0 || archiveChildBusinessModels.Length > 0 || archiveBusinessEntities.Length > 0 ||
-                    archiveChildBusinessEntities.Length > 0 || archiveBusinessModelEntities.Length > 0)
+                if (archiveBusinessModels?.Length > 0 || archiveChildBusinessModels?.Length > 0 || archiveBusinessEntities?.Length > 0 ||
+                    archiveChildBusinessEntities?.Length > 0 || archiveBusinessModelEntities?.Length > 0)
                 {
                     ArchiveOrphanedEntities(un);
                     ArchiveOrphanedRefRelationships(un);

@@ -334,7 +334,10 @@ namespace BimlFlex.Data
         public static string ToCamelCase(string theString)
         {
             theString = ToPascalCase(theString);
-            // Assumes the Pascal result is non-empty. An empty result makes Substring throw.
+            // A name of separators or non-ASCII letters only has an empty Pascal form, which stays
+            // empty.
+            if (theString.Length == 0)
+                return theString;
             return theString.Substring(0, 1).ToLower() + theString.Substring(1);
         }
 
@@ -344,8 +347,11 @@ namespace BimlFlex.Data
         public static string ToProperCase(string theString)
         {
             // Inserts a space before every uppercase letter that follows a word character, so
-            // "CustomerID" gives "Customer I D". The input must be non-empty or Substring throws.
+            // "CustomerID" gives "Customer I D". An empty input, such as the Pascal form of a name
+            // without ASCII letters or digits, stays empty.
             string spaceSeparated = Regex.Replace(theString, "(?<=\\w)(?=[A-Z])", " ", RegexOptions.None);
+            if (spaceSeparated.Length == 0)
+                return spaceSeparated;
             return spaceSeparated.Substring(0, 1).ToUpper() + spaceSeparated.Substring(1);
         }
     }

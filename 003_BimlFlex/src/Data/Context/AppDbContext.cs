@@ -1037,8 +1037,9 @@ namespace BimlFlex.Data.Context
                 // The reference is stored first, so the getter returns the new object even if
                 // enabling a filter below throws.
                 _globalFilter = value;
-                // A null customer disables the filter rather than leaving an earlier value active.
-                // Reassigning globalFilter therefore fully replaces the previous scope.
+                // A null customer clears the value and disables the filter rather than leaving an
+                // earlier value active. Reassigning globalFilter therefore fully replaces the
+                // previous scope, for queries and for the stamping in BeforeSave.
                 if (_globalFilter.customer.HasValue)
                 {
                     this.SetFilterScopedParameterValue("customer", _globalFilter.customer.Value);
@@ -1046,6 +1047,7 @@ namespace BimlFlex.Data.Context
                 }
                 else
                 {
+                    this.SetFilterScopedParameterValue("customer", null);
                     this.DisableFilter("customer");
                 }
 
@@ -1058,6 +1060,7 @@ namespace BimlFlex.Data.Context
                 }
                 else
                 {
+                    this.SetFilterScopedParameterValue("version", null);
                     this.DisableFilter("version");
                 }
 
@@ -1076,21 +1079,23 @@ namespace BimlFlex.Data.Context
         public override int SaveChanges()
         {
             // Stamping must run before the base save so the scope, audit and soft-delete changes
-            // are included in the same write.
-            BeforeSave().Wait();
+            // are included in the same write. It runs on the thread pool, so its continuation
+            // never waits for a synchronization context that this thread blocks.
+            Task.Run(BeforeSave).Wait();
             return base.SaveChanges();
         }
 
         public override Task<int> SaveChangesAsync()
         {
-            // Same order as the synchronous save: BeforeSave is completed before the base save
-            // starts.
-            BeforeSave().Wait();
-            return base.SaveChangesAsync();
+            // The token overload stamps, so both asynchronous saves run BeforeSave once.
+            return SaveChangesAsync(CancellationToken.None);
         }
 
         public override async Task<int> SaveChangesAsync(CancellationToken cancellationToken)
         {
+            // Same order as the synchronous save: BeforeSave is completed before the base save
+            // starts.
+            await BeforeSave();
             return await base.SaveChangesAsync(cancellationToken);
         }
 

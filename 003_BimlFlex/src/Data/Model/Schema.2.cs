@@ -112,19 +112,24 @@ namespace BimlFlex.Data.Model
                     if (!stack.Any(x => x.FromEntity == toEntity))
                     {
                         stack.Push(a);
-
-                        // A chain stops at the target entity and is not extended past it.
-                        if (toEntity == to)
-                            yield return stack.ToArray();
-                        else
+                        try
                         {
-                            foreach (var p in ProcessOutgoingNavigation(toEntity))
-                                yield return p;
+                            // A chain stops at the target entity and is not extended past it.
+                            if (toEntity == to)
+                                yield return stack.ToArray();
+                            else
+                            {
+                                foreach (var p in ProcessOutgoingNavigation(toEntity))
+                                    yield return p;
+                            }
                         }
-
-                        // Must run after the nested results are consumed so sibling navigations
-                        // start from the same chain.
-                        stack.Pop();
+                        finally
+                        {
+                            // Must run after the nested results are consumed so sibling
+                            // navigations start from the same chain, and also when the caller
+                            // stops enumerating early, so a later enumeration starts empty.
+                            stack.Pop();
+                        }
                     }
                 }
             }

@@ -29,8 +29,7 @@ namespace BimlFlex.Server.Controller
         }
 
         /// <summary>
-        /// The key in the URL is matched against ConnectionUID here and in Patch, but Delete
-        /// matches UID.
+        /// The key in the URL is matched against ConnectionUID here, in Patch and in Delete.
         /// </summary>
         [StreamedResponse]
         public SingleResult<AdfLinkedService> Get([FromODataUri] Guid uid)
@@ -82,11 +81,11 @@ namespace BimlFlex.Server.Controller
         }
 
         /// <summary>
-        /// Looks the row up by UID and returns 404 when it is absent.
+        /// Looks the row up by ConnectionUID and returns 404 when it is absent.
         /// </summary>
         public async System.Threading.Tasks.Task<IHttpActionResult> Delete([FromODataUri] Guid uid)
         {
-            var entity = await _db.AdfLinkedServices.SingleOrDefaultAsync(x => x.UID == uid);
+            var entity = await _db.AdfLinkedServices.SingleOrDefaultAsync(x => x.ConnectionUID == uid);
             if (entity == null)
             {
                 return NotFound();

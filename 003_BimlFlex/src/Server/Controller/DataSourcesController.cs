@@ -117,18 +117,14 @@ namespace BimlFlex.Server.Controller {
         
         [HttpGet]
         public async Task<IEnumerable<string>> GetDatabaseList([FromODataUri] int id, System.Threading.CancellationToken token) {
-            var dataSourceResult = await _db.DataSources.FindAsync(token, id);
-            // This is the metadata database connection of the context, not the connection
-            // described by the requested data source.
-            var dataSource = _db.Database.Connection;
+            var dataSource = await _db.DataSources.FindAsync(token, id);
             var databasekeys = new[] { "Initial Catalog", "Database" };
             IEnumerable<string> enumerable;
 
-            // The stripped string is tested only for null; its contents are not passed to the OLE
-            // DB connection, which always targets the local default instance with Windows
-            // authentication.
+            // The OLE DB connection reaches the data source's server without naming a database, so
+            // every catalog of that server is listed.
             if (dataSource.ConnectionString != null && GetDatabaseFreeConnectionString(dataSource.ConnectionString, databasekeys) != null) {
-                using (var connection = new OleDbConnection("Provider=SQLNCLI11;Data Source=.;Integrated Security=SSPI;")) {
+                using (var connection = new OleDbConnection(GetDatabaseFreeConnectionString(dataSource.ConnectionString, databasekeys))) {
                     connection.Open();
                     // The query runs inside the using block; the select is lazy over rows already
                     // loaded by GetSchema, so the returned sequence stays readable after the

@@ -33,7 +33,7 @@ namespace BimlFlex.Server.Controller
         {
             _db.Users.Add(entity);
             _db.SaveChanges();
-            return Ok();
+            return Created(entity);
         }
 
         public IHttpActionResult Patch([FromODataUri]Guid uid, Delta<User> patch)

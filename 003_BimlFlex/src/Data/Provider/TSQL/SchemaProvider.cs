@@ -12,7 +12,7 @@ namespace BimlFlex.Data.Provider.TSQL
     {
         public Model.Schema GetSchema(DataSource dataSource)
         {
-            var context = new DbContext(dataSource.ConnectionString);
+            using var context = new DbContext(dataSource.ConnectionString);
             var schemaName = dataSource.Schema;
 
             // An empty string stands for no schema filter, since both queries match every row when
@@ -24,9 +24,16 @@ namespace BimlFlex.Data.Provider.TSQL
             // result leaves it null.
             var name = columns.FirstOrDefault()?.TABLE_SCHEMA;
 
+            // A table or key name that more than one schema holds (only possible without a schema
+            // filter) is qualified by its schema, so distinct tables and keys are never merged.
+            var schemasByName = columns.Select(c => new { Schema = c.TABLE_SCHEMA, Name = c.TABLE_NAME })
+                .Concat(foreignKeys.Select(fk => new { Schema = fk.FK_TABLE_SCHEMA, Name = fk.FK_CONSTRAINT_NAME }))
+                .ToLookup(x => x.Name, x => x.Schema);
+            Func<string, string, string> qualify = (schema, value) => schemasByName[value].Distinct().Count() > 1 ? schema + "." + value : value;
+
             var pkeys = columns
                 .Where(c => c.PRIMARY_KEY)
-                .GroupBy(c => c.TABLE_NAME)
+                .GroupBy(c => qualify(c.TABLE_SCHEMA, c.TABLE_NAME))
                 .Select(g => g)
                 .ToDictionary(g => g.Key, g => g.Select(c => c.COLUMN_NAME).ToArray());
 
@@ -36,10 +43,10 @@ namespace BimlFlex.Data.Provider.TSQL
             // Composite keys arrive as one row per column, so rows are grouped by constraint name
             // and the first row supplies the table names.
             var associations = foreignKeys
-                .GroupBy(fk => fk.FK_CONSTRAINT_NAME)
+                .GroupBy(fk => qualify(fk.FK_TABLE_SCHEMA, fk.FK_CONSTRAINT_NAME))
                 .Select(g => new {g, fk = g.First()})
-                .Select(a => new {a, keys = pkeys.ContainsKey(a.fk.FK_TABLE_NAME) ? pkeys[a.fk.FK_TABLE_NAME] : new string[0]})
-                .Select(a => new {a, fkColumn = columns.First(c => c.TABLE_NAME == a.a.fk.FK_TABLE_NAME && c.COLUMN_NAME == a.a.fk.FK_COLUMN_NAME)})
+                .Select(a => new {a, keys = pkeys.ContainsKey(qualify(a.fk.FK_TABLE_SCHEMA, a.fk.FK_TABLE_NAME)) ? pkeys[qualify(a.fk.FK_TABLE_SCHEMA, a.fk.FK_TABLE_NAME)] : new string[0]})
+                .Select(a => new {a, fkColumn = columns.First(c => c.TABLE_SCHEMA == a.a.fk.FK_TABLE_SCHEMA && c.TABLE_NAME == a.a.fk.FK_TABLE_NAME && c.COLUMN_NAME == a.a.fk.FK_COLUMN_NAME)})
                 .Select(a => new Model.Association
                 {
                     Name = normalize(a.a.a.g.Key),
@@ -47,17 +54,17 @@ namespace BimlFlex.Data.Provider.TSQL
                     {
                         new Model.End
                         {
-                            Entity = a.a.a.fk.FK_TABLE_NAME,
+                            Entity = qualify(a.a.a.fk.FK_TABLE_SCHEMA, a.a.a.fk.FK_TABLE_NAME),
                             Properties = a.a.a.g.Select(x => x.FK_COLUMN_NAME).ToArray(),
-                            Role = a.a.a.fk.FK_TABLE_NAME,
+                            Role = qualify(a.a.a.fk.FK_TABLE_SCHEMA, a.a.a.fk.FK_TABLE_NAME),
                             Multiplicity = a.a.keys.Length == 1 && a.a.keys.Contains(a.a.a.fk.FK_COLUMN_NAME) ? Model.Multiplicity.One : Model.Multiplicity.Many
                         },
                         new Model.End
                         {
-                            Entity = a.a.a.fk.PK_TABLE_NAME,
+                            Entity = qualify(a.a.a.fk.PK_TABLE_SCHEMA, a.a.a.fk.PK_TABLE_NAME),
                             Properties = a.a.a.g.Select(x => x.PK_COLUMN_NAME).ToArray(),
-                            Role = a.a.a.fk.PK_TABLE_NAME,
-                            Multiplicity = a.fkColumn.IS_NULLABLE == "YES" ? Model.Multiplicity.One : Model.Multiplicity.ZeroOrOne
+                            Role = qualify(a.a.a.fk.PK_TABLE_SCHEMA, a.a.a.fk.PK_TABLE_NAME),
+                            Multiplicity = a.fkColumn.IS_NULLABLE == "YES" ? Model.Multiplicity.ZeroOrOne : Model.Multiplicity.One
                         }
                     }
                 })
@@ -68,7 +75,7 @@ namespace BimlFlex.Data.Provider.TSQL
                 Name = name,
                 Associations = associations,
                 Entities = columns
-                    .GroupBy(c => c.TABLE_NAME)
+                    .GroupBy(c => qualify(c.TABLE_SCHEMA, c.TABLE_NAME))
                     .Select(g => new {g, tableName = g.Key})
                     .Select(a => new Model.Entity
                     {
@@ -126,9 +133,9 @@ namespace BimlFlex.Data.Provider.TSQL
                 case "smallint":
                     return Model.DataType.Int16;
                 case "tinyint":
-                    // tinyint is unsigned in SQL Server, but it maps to SByte here.
+                    // tinyint is unsigned in SQL Server (0 to 255), so it maps to Byte.
                     // ConvertType(DataType) maps both Byte and SByte back to tinyint.
-                    return Model.DataType.SByte;
+                    return Model.DataType.Byte;
                 case "decimal":
                 case "money":
                 case "numeric":
@@ -299,10 +306,12 @@ ORDER BY
             internal const string Query = @"
 SELECT  
      FK.CONSTRAINT_NAME AS FK_CONSTRAINT_NAME 
+    ,FK.TABLE_SCHEMA AS FK_TABLE_SCHEMA 
     ,FK.TABLE_NAME AS FK_TABLE_NAME 
     ,FK.COLUMN_NAME AS FK_COLUMN_NAME 
     ,FK.ORDINAL_POSITION AS FK_ORDINAL_POSITION 
     ,PK.CONSTRAINT_NAME AS PK_CONSTRAINT_NAME 
+    ,PK.TABLE_SCHEMA AS PK_TABLE_SCHEMA 
     ,PK.TABLE_NAME AS PK_TABLE_NAME 
     ,PK.COLUMN_NAME AS PK_COLUMN_NAME 
     ,PK.ORDINAL_POSITION AS PK_ORDINAL_POSITION 
@@ -320,10 +329,12 @@ WHERE RC.CONSTRAINT_SCHEMA = @schema OR '' = @schema
 ";
 
             public string FK_CONSTRAINT_NAME { get; set; }
+            public string FK_TABLE_SCHEMA { get; set; }
             public string FK_TABLE_NAME { get; set; }
             public string FK_COLUMN_NAME { get; set; }
             public int FK_ORDINAL_POSITION { get; set; }
             public string PK_CONSTRAINT_NAME { get; set; }
+            public string PK_TABLE_SCHEMA { get; set; }
             public string PK_TABLE_NAME { get; set; }
             public string PK_COLUMN_NAME { get; set; }
             public int PK_ORDINAL_POSITION { get; set; }

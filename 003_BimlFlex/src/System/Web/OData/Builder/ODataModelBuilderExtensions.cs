@@ -74,16 +74,14 @@ namespace System.Web.OData.Builder
                             continue;
                         }
                         var parameterEntitySet = builder.EntitySets.FirstOrDefault(es => es.ClrType == t);
-                        // Only generic IEnumerable and IQueryable count as collections here. For
-                        // arrays the element type is not unwrapped, so t stays the array type.
+                        // Arrays and generic IEnumerable and IQueryable count as collections; the
+                        // entity set is looked up again by their element type.
                         var isIEnumerable = t.IsGenericType && typeof(IEnumerable<>).IsAssignableFrom(t.GetGenericTypeDefinition());
                         var isIQueryable = t.IsGenericType && typeof(IQueryable<>).IsAssignableFrom(t.GetGenericTypeDefinition());
                         if (t.IsArray || isIEnumerable || isIQueryable)
                         {
-                            if (t.IsGenericType)
-                            {
-                                t = t.GetGenericArguments()[0];
-                            }
+                            t = t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0];
+                            parameterEntitySet = builder.EntitySets.FirstOrDefault(es => es.ClrType == t);
                             if (parameterEntitySet == null)
                             {
                                 collectionParameterMethod.MakeGenericMethod(t).Invoke(procedure, new[] { parameter.Name });
@@ -141,16 +139,16 @@ namespace System.Web.OData.Builder
                     {
                         function = entityTypeConfiguration.Function(mi.Name);
                     }
-                    // Entity set lookup uses the return type before any collection unwrapping.
+                    // Entity set lookup uses the element type of a returned array or collection.
                     var childEntityType = returnType;
-                    var childEntitySet = builder.EntitySets.FirstOrDefault(es => es.ClrType == childEntityType);
                     var isEnumerable = childEntityType.IsGenericType && typeof(IEnumerable<>).IsAssignableFrom(childEntityType.GetGenericTypeDefinition());
                     var isQueryable = childEntityType.IsGenericType && typeof(IQueryable<>).IsAssignableFrom(childEntityType.GetGenericTypeDefinition());
                     var isIterable = childEntityType.IsArray || isEnumerable || isQueryable;
-                    if (isIterable && childEntityType.IsGenericType)
+                    if (isIterable)
                     {
-                        childEntityType = childEntityType.GetGenericArguments()[0];
+                        childEntityType = childEntityType.IsArray ? childEntityType.GetElementType() : childEntityType.GetGenericArguments()[0];
                     }
+                    var childEntitySet = builder.EntitySets.FirstOrDefault(es => es.ClrType == childEntityType);
                     // Treat any IHttpActionResults that have inferred a Task or ObjectContent as Actions
                     if (childEntityType == typeof(Threading.Tasks.Task) || typeof(IHttpActionResult).IsAssignableFrom(childEntityType) || typeof(HttpResponseMessage).IsAssignableFrom(childEntityType))
                     {
