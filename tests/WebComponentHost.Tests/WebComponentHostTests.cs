@@ -1,5 +1,6 @@
 // Windows Forms needs a display under Mono: run with `xvfb-run -a dotnet test`.
 using System;
+using System.Collections.Concurrent;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -74,6 +75,32 @@ namespace WebComponentHost.Tests
 
             const string answer = "GlobalEnvironment.eventHandler.callHubMethod('greeted',\"Hello, World\");";
             Assert.IsTrue(SpinWait.SpinUntil(() => browser.ExecutedScripts.Contains(answer), 5000));
+        }
+
+        // Holds what a BackgroundWorker posts back to the thread that started it (its completion) until the test runs it.
+        sealed class HeldContext : SynchronizationContext
+        {
+            public readonly BlockingCollection<Action> Posts = new BlockingCollection<Action>();
+            public override void Post(SendOrPostCallback d, object state) => Posts.Add(() => d(state));
+        }
+
+        [TestMethod]
+        public void EventArrivingBeforeTheWorkerIsToldItFinishedIsProcessed()
+        {
+            var host = (WinformsBrowserHost)BrowserHostFactory.Instance.GetBrowserHost();
+            var context = new HeldContext();
+            var threadContext = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(context);
+            new HostEventHandler<Greeter>(new Greeter(), new EventListenerHost(host));
+            SynchronizationContext.SetSynchronizationContext(threadContext);
+            ShowAndWait(host);
+            var browser = host.BrowserControl;
+            var bound = Regex.Match(browser.ExecutedScripts.Single(s => s.Contains("on('HostEvent'")), "__bound[0-9a-f]{32}").Value;
+
+            var completed = context.Posts.Take(); // the worker has emptied the queue; its completion waits for the thread
+            Task.Run(() => browser.JavascriptObjectRepository.Invoke(bound, "onEventFired", "greet|{\"0\":\"greeted\",\"1\":\"World\"}")).Wait();
+            completed();
+            Assert.IsTrue(SpinWait.SpinUntil(() => browser.ExecutedScripts.Any(s => s.Contains("callHubMethod")), 5000));
         }
 
         [TestMethod]

@@ -1,6 +1,6 @@
 using System.Linq;
 using System.ComponentModel;
-using System.Collections.Generic;
+using System.Collections.Concurrent;
 
 namespace Ixvatro.WebComponentHost.Server
 {
@@ -20,7 +20,7 @@ namespace Ixvatro.WebComponentHost.Server
     {
         EventListenerHost _browser;
         T _instance;
-        Queue<BrowserEventArgs> BrowserEventQueue = new Queue<BrowserEventArgs>();
+        ConcurrentQueue<BrowserEventArgs> BrowserEventQueue = new ConcurrentQueue<BrowserEventArgs>();
         BackgroundWorker bw = new BackgroundWorker();
         
         bool IsProcessing;
@@ -35,10 +35,13 @@ namespace Ixvatro.WebComponentHost.Server
 
         private void BrowserEventReceived(object sender, BrowserEventArgs eventArgs)
         {
-            this.BrowserEventQueue.Enqueue(eventArgs);
-            if (!IsProcessing)
+            lock (this.BrowserEventQueue)
             {
-                this.StartBackgroundWorker();
+                this.BrowserEventQueue.Enqueue(eventArgs);
+                if (!IsProcessing)
+                {
+                    this.StartBackgroundWorker();
+                }
             }
         }
 
@@ -53,9 +56,8 @@ namespace Ixvatro.WebComponentHost.Server
             bw.DoWork += new DoWorkEventHandler(
                 delegate (object o, DoWorkEventArgs args)
                 {
-                    while (this.BrowserEventQueue.Count > 0)
+                    while (this.BrowserEventQueue.TryDequeue(out var browserEvent))
                     {
-                    var browserEvent = this.BrowserEventQueue.Dequeue();
                     this.ProcessEvent(browserEvent);
                     }
                 });
@@ -63,7 +65,15 @@ namespace Ixvatro.WebComponentHost.Server
             bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(
                 delegate (object o, RunWorkerCompletedEventArgs args)
                 {
-                this.IsProcessing = false;
+                lock (this.BrowserEventQueue)
+                {
+                    // an event queued after the loop ended, while this worker was still busy, starts it again
+                    this.IsProcessing = false;
+                    if (!this.BrowserEventQueue.IsEmpty)
+                    {
+                        this.StartBackgroundWorker();
+                    }
+                }
                 });
 
             this.StartBackgroundWorker();
