@@ -45,6 +45,20 @@ namespace CefSharp
         IList<IPostDataElement> Elements { get; }
     }
 
+    /// <summary>One part of a request body: bytes, or a file that the renderer reads when it sends the request.</summary>
+    public class PostDataElement : IPostDataElement
+    {
+        public PostDataElementType Type => File == null ? PostDataElementType.Bytes : PostDataElementType.File;
+        public byte[] Bytes { get; set; }
+        public string File { get; set; }
+    }
+
+    /// <summary>A request body: its parts in order.</summary>
+    public class PostData : IPostData
+    {
+        public IList<IPostDataElement> Elements { get; } = new List<IPostDataElement>();
+    }
+
     public interface IRequest
     {
         string Url { get; }
@@ -56,9 +70,9 @@ namespace CefSharp
     public class Request : IRequest
     {
         public string Url { get; set; }
-        public string Method { get; } = "GET";
+        public string Method { get; set; } = "GET";
         public NameValueCollection Headers { get; } = new NameValueCollection();
-        public IPostData PostData { get; }
+        public IPostData PostData { get; set; }
     }
 
     public interface ICallback : IDisposable

@@ -31,6 +31,11 @@ namespace Microsoft.Owin.Testing
             return new TestServer(AppBuilder.Create<TStartup>());
         }
 
+        public static TestServer Create(Action<IAppBuilder> startup)
+        {
+            return new TestServer(AppBuilder.Create(startup));
+        }
+
         public void Dispose()
         {
             HttpClient.Dispose();

@@ -1,7 +1,9 @@
 // Windows Forms needs a display under Mono: run with `xvfb-run -a dotnet test`.
 using System;
 using System.Collections.Concurrent;
+using System.IO;
 using System.Linq;
+using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
@@ -11,8 +13,10 @@ using Ixvatro.WebComponentHost;
 using Ixvatro.WebComponentHost.Server;
 using Ixvatro.WebComponentHost.Server.Wrappers;
 using Ixvatro.WebComponentHost.Wrappers.Server;
+using Microsoft.Owin.Testing;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using Newtonsoft.Json.Linq;
+using Owin;
 
 namespace WebComponentHost.Tests
 {
@@ -101,6 +105,41 @@ namespace WebComponentHost.Tests
             Task.Run(() => browser.JavascriptObjectRepository.Invoke(bound, "onEventFired", "greet|{\"0\":\"greeted\",\"1\":\"World\"}")).Wait();
             completed();
             Assert.IsTrue(SpinWait.SpinUntil(() => browser.ExecutedScripts.Any(s => s.Contains("callHubMethod")), 5000));
+        }
+
+        // Posts a request to an in-process server that answers with the method, content type and body it was sent.
+        static string Post(IPostData postData, string contentType = null)
+        {
+            var server = TestServer.Create(app => app.Run(c =>
+            {
+                c.Request.Headers.TryGetValue("Content-Type", out var type);
+                var answer = Encoding.UTF8.GetBytes(c.Request.Method + " " + type?.Single() + " " + new StreamReader(c.Request.Body).ReadToEnd());
+                return c.Response.Body.WriteAsync(answer, 0, answer.Length);
+            }));
+            var browser = new ChromiumWebBrowser(StartPage) { RequestHandler = new IxvatroResourceHandler(server) };
+            var request = new Request { Url = "http://WebComponentHost/form", Method = "POST", PostData = postData };
+            if (contentType != null)
+                request.Headers["Content-Type"] = contentType;
+            Assert.AreEqual(200, browser.LoadRequestAsync(request).Result.HttpStatusCode);
+            return browser.GetSourceAsync().Result;
+        }
+
+        [TestMethod]
+        public void PostWithoutBodyIsSentAsPost()
+        {
+            Assert.AreEqual("POST  ", Post(null));
+            Assert.AreEqual("POST  ", Post(new PostData()));
+        }
+
+        [TestMethod]
+        public void MultipartPostSendsEveryPartInOrder()
+        {
+            var file = Path.GetTempFileName();
+            File.WriteAllText(file, "file text");
+            var head = "--b\r\nContent-Disposition: form-data; name=\"a\"\r\n\r\n1\r\n--b\r\nContent-Disposition: form-data; name=\"f\"; filename=\"f.txt\"\r\n\r\n";
+            var body = new PostData { Elements = { new PostDataElement { Bytes = Encoding.UTF8.GetBytes(head) }, new PostDataElement { File = file }, new PostDataElement { Bytes = Encoding.UTF8.GetBytes("\r\n--b--\r\n") } } };
+            Assert.AreEqual("POST multipart/form-data; boundary=b " + head + "file text\r\n--b--\r\n", Post(body, "multipart/form-data; boundary=b"));
+            File.Delete(file);
         }
 
         [TestMethod]

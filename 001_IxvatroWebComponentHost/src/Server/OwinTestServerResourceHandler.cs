@@ -65,7 +65,7 @@ namespace Ixvatro.WebComponentHost.Server
                         var hasContent = false;
                         try
                         {
-                            if (request.PostData.Elements != null)
+                            if (request.PostData.Elements?.Count > 0)
                             {
                                 hasContent = true;
                             }
@@ -89,13 +89,16 @@ namespace Ixvatro.WebComponentHost.Server
                             }
                             else if (elements.Count > 1)
                             {
-                                HttpContent content = null;
+                                var body = new MemoryStream();
                                 foreach (var element in elements)
                                 {
-                                    if (element.Type == PostDataElementType.File)
-                                    {
-                                        content = new StringContent(File.ReadAllText(element.File));
-                                    }
+                                    var bytes = element.Type == PostDataElementType.File ? File.ReadAllBytes(element.File) : element.Bytes;
+                                    body.Write(bytes, 0, bytes.Length);
+                                }
+                                HttpContent content = new ByteArrayContent(body.ToArray());
+                                if (request.Headers["Content-Type"] != null)
+                                {
+                                    content.Headers.TryAddWithoutValidation("Content-Type", request.Headers["Content-Type"]);
                                 }
 
                                 response = await httpClient.SendAsync(this.CopyHeaders(request, new HttpRequestMessage(HttpMethod.Post, uri) { Content = content }));
@@ -103,7 +106,7 @@ namespace Ixvatro.WebComponentHost.Server
                         }
                         else
                         {
-                            response = await httpClient.SendAsync(this.CopyHeaders(request, new HttpRequestMessage(HttpMethod.Get, uri)));
+                            response = await httpClient.SendAsync(this.CopyHeaders(request, new HttpRequestMessage(HttpMethod.Post, uri)));
                         }
                     }
 
@@ -120,6 +123,8 @@ namespace Ixvatro.WebComponentHost.Server
                 }
                 catch (Exception)
                 {
+                    this.StatusCode = 500;
+                    this.StatusText = "InternalServerError";
                 }
                 finally
                 {
