@@ -4,6 +4,7 @@ using Ixvatro.WebComponentHost.Server.Wrappers;
 
 namespace Ixvatro.WebComponentHost.Wrappers.Server
 {
+    using System.Web;
     using System.Windows.Forms;
 
     public class EventListenerHost
@@ -51,8 +52,8 @@ namespace Ixvatro.WebComponentHost.Wrappers.Server
             {
                 BrowserIsInitialized = true;
 
-                Browser.ExecuteScriptAsync(string.Format("GlobalEnvironment.name = '{0}';", InitializationData.Name));
-                Browser.ExecuteScriptAsync(string.Format("GlobalEnvironment.component = '{0}';", InitializationData.Component));
+                Browser.ExecuteScriptAsync(string.Format("GlobalEnvironment.name = '{0}';", HttpUtility.JavaScriptStringEncode(InitializationData.Name)));
+                Browser.ExecuteScriptAsync(string.Format("GlobalEnvironment.component = '{0}';", HttpUtility.JavaScriptStringEncode(InitializationData.Component)));
                 Browser.ExecuteScriptAsync(InitializationData.InitializationScript);
                 Browser.ExecuteScriptAsync("GlobalEnvironment.onHostInitialization();");
             }
