@@ -58,6 +58,9 @@ namespace Server.Tests
 
             Send(new HttpMethod("PATCH"), "Customers(" + customer + ")", new { Name = name + "p" }, expected: HttpStatusCode.NoContent);
             Assert.AreEqual(name + "p", (string)Send(HttpMethod.Get, "Customers(" + customer + ")")["Name"]);
+            Send(HttpMethod.Put, "Customers(" + NewCustomer("Addressed") + ")", new { UID = customer, Name = "Overwritten", IsActive = true }, expected: HttpStatusCode.BadRequest);
+            Send(HttpMethod.Put, "Customers(" + customer + ")", expected: HttpStatusCode.BadRequest);
+            Assert.AreEqual(name + "p", (string)Send(HttpMethod.Get, "Customers(" + customer + ")")["Name"], "a put to another key or without a body changes nothing");
             var whole = Send(HttpMethod.Get, "Projects(" + project + ")", filter: scope);
             whole["Name"] = "P2";
             whole.Remove("@odata.context");

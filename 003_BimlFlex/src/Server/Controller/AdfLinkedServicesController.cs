@@ -74,6 +74,10 @@ namespace BimlFlex.Server.Controller
         /// </summary>
         public async System.Threading.Tasks.Task<IHttpActionResult> Put([FromODataUri] Guid uid, [FromBody] AdfLinkedService update)
         {
+            if (update == null || update.ConnectionUID != uid)
+            {
+                return BadRequest();
+            }
             _db.Entry(update).State = EntityState.Modified;
             await _db.SaveChangesAsync();
 

@@ -58,6 +58,10 @@ namespace BimlFlex.Server.Controller
 
         public async System.Threading.Tasks.Task<System.Web.Http.IHttpActionResult> Put([FromODataUri] System.Guid userid, [System.Web.Http.FromBody] AppUser update)
         {
+            if (update == null || update.UserId != userid)
+            {
+                return BadRequest();
+            }
             this._db.Entry(update).State = System.Data.Entity.EntityState.Modified;
             await this._db.SaveChangesAsync();
 
@@ -136,6 +140,10 @@ namespace BimlFlex.Server.Controller
 
         public async System.Threading.Tasks.Task<System.Web.Http.IHttpActionResult> Put([FromODataUri] int userauthenticationkey, [System.Web.Http.FromBody] BimlFlex.Data.AppUserAuth update)
         {
+            if (update == null || update.UserAuthenticationKey != userauthenticationkey)
+            {
+                return BadRequest();
+            }
             this._db.Entry(update).State = System.Data.Entity.EntityState.Modified;
             await this._db.SaveChangesAsync();
 
@@ -214,6 +222,10 @@ namespace BimlFlex.Server.Controller
 
         public async System.Threading.Tasks.Task<System.Web.Http.IHttpActionResult> Put([FromODataUri] System.Guid claimid, [System.Web.Http.FromBody] BimlFlex.Data.AppUserClaim update)
         {
+            if (update == null || update.ClaimId != claimid)
+            {
+                return BadRequest();
+            }
             this._db.Entry(update).State = System.Data.Entity.EntityState.Modified;
             await this._db.SaveChangesAsync();
 
@@ -292,6 +304,10 @@ namespace BimlFlex.Server.Controller
 
         public async System.Threading.Tasks.Task<System.Web.Http.IHttpActionResult> Put([FromODataUri] int id, [System.Web.Http.FromBody] BimlFlex.Data.ImportRequest update)
         {
+            if (update == null || update.Id != id)
+            {
+                return BadRequest();
+            }
             this._db.Entry(update).State = System.Data.Entity.EntityState.Modified;
             await this._db.SaveChangesAsync();
 

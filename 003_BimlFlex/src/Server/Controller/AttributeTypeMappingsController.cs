@@ -72,6 +72,10 @@ namespace BimlFlex.Server.Controller
             [FromODataUri] short id,
             [FromBody] AttributeTypeMapping update)
         {
+            if (update == null || update.Id != id)
+            {
+                return BadRequest();
+            }
             // Marking the body Modified attaches it and writes every property. A key with no row
             // makes SaveChanges affect zero rows, which Entity Framework raises as a concurrency
             // exception.

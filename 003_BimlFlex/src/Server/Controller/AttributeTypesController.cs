@@ -66,6 +66,10 @@ namespace BimlFlex.Server.Controller
 
         public async Task<IHttpActionResult> Put([FromODataUri] short id, [FromBody] AttributeType update)
         {
+            if (update == null || update.Id != id)
+            {
+                return BadRequest();
+            }
 
             // Attaches the body as modified, so every column is written; a missing row makes
             // SaveChanges throw instead of returning 404.

@@ -72,6 +72,10 @@ namespace BimlFlex.Server.Controller
             [FromODataUri] Guid uid,
             [FromBody] Batch update)
         {
+            if (update == null || update.UID != uid)
+            {
+                return BadRequest();
+            }
             // Every property of the body is written. An unknown UID affects no rows and Entity
             // Framework throws on save.
             _db.Entry(update).State = EntityState.Modified;

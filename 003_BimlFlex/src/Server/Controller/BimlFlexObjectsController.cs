@@ -72,6 +72,10 @@ namespace BimlFlex.Server.Controller
             [FromODataUri] Guid uid,
             [FromBody] BimlFlexObject update)
         {
+            if (update == null || update.UID != uid)
+            {
+                return BadRequest();
+            }
             // Marking the entity Modified sends all of its properties. If no row has its key, zero
             // rows are affected and SaveChanges throws a concurrency exception.
             _db.Entry(update).State = EntityState.Modified;

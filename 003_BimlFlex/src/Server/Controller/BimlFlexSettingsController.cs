@@ -72,6 +72,10 @@ namespace BimlFlex.Server.Controller
             [FromODataUri] short id,
             [FromBody] BimlFlexSetting update)
         {
+            if (update == null || update.Id != id)
+            {
+                return BadRequest();
+            }
             // Attaching as Modified writes all properties of the body. A key with no stored row
             // leaves zero rows affected, and Entity Framework throws on save.
             _db.Entry(update).State = EntityState.Modified;

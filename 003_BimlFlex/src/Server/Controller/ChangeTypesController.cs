@@ -72,6 +72,10 @@ namespace BimlFlex.Server.Controller
             [FromODataUri] short id,
             [FromBody] ChangeType update)
         {
+            if (update == null || update.Id != id)
+            {
+                return BadRequest();
+            }
             // The whole body is written as Modified. A key with no row leaves zero rows affected,
             // and SaveChanges throws.
             _db.Entry(update).State = EntityState.Modified;

@@ -71,6 +71,10 @@ namespace BimlFlex.Server.Controller
             [FromODataUri] Guid uid,
             [FromBody] Column update)
         {
+            if (update == null || update.UID != uid)
+            {
+                return BadRequest();
+            }
             // All properties of the body are written. If the UID has no row, zero rows are
             // affected and Entity Framework throws.
             _db.Entry(update).State = EntityState.Modified;

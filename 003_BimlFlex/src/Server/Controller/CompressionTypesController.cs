@@ -72,6 +72,10 @@ namespace BimlFlex.Server.Controller
             [FromODataUri] short id,
             [FromBody] CompressionType update)
         {
+            if (update == null || update.Id != id)
+            {
+                return BadRequest();
+            }
             // Marking the entity Modified writes every property. If no row carries the key, zero
             // rows are affected and SaveChanges raises a concurrency exception.
             _db.Entry(update).State = EntityState.Modified;

@@ -54,6 +54,8 @@ namespace BimlFlex.Server.Controller
 
         public async Task<IHttpActionResult> Put([FromODataUri] short id, [FromBody] ConfigurationAttribute update)
         {
+            if (update == null || update.Id != id)
+                return BadRequest();
             // Every column is written from the body, and the body's key picks the row.
             _db.Entry(update).State = System.Data.Entity.EntityState.Modified;
             await _db.SaveChangesAsync();

@@ -73,6 +73,10 @@ namespace BimlFlex.Server.Controller
             [FromODataUri] Guid uid,
             [FromBody] Configuration update)
         {
+            if (update == null || update.UID != uid)
+            {
+                return BadRequest();
+            }
             // The entire body is written as Modified. A UID with no row makes SaveChanges affect
             // zero rows, and Entity Framework throws.
             _db.Entry(update).State = EntityState.Modified;

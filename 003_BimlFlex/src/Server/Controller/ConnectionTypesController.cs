@@ -53,6 +53,8 @@ namespace BimlFlex.Server.Controller
 
         public async Task<IHttpActionResult> Put([FromODataUri] short id, [FromBody] ConnectionType update)
         {
+            if (update == null || update.Id != id)
+                return BadRequest();
             // A full replace that attaches the body entity and saves every property as sent.
             _db.Entry(update).State = System.Data.Entity.EntityState.Modified;
             await _db.SaveChangesAsync();

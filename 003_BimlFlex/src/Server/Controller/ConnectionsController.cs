@@ -53,6 +53,8 @@ namespace BimlFlex.Server.Controller
 
         public async Task<IHttpActionResult> Put([FromODataUri] Guid uid, [FromBody] Connection update)
         {
+            if (update == null || update.UID != uid)
+                return BadRequest();
             // Marking the whole entity Modified overwrites all columns, including ones the client
             // left out.
             _db.Entry(update).State = System.Data.Entity.EntityState.Modified;

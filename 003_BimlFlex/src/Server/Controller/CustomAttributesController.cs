@@ -52,6 +52,8 @@ namespace BimlFlex.Server.Controller
 
         public async Task<IHttpActionResult> Put([FromODataUri] Guid uid, [FromBody] CustomAttribute update)
         {
+            if (update == null || update.UID != uid)
+                return BadRequest();
             // Properties missing from the body are saved as their default values, because the
             // whole entity is marked Modified.
             _db.Entry(update).State = System.Data.Entity.EntityState.Modified;

@@ -52,6 +52,8 @@ namespace BimlFlex.Server.Controller
 
         public async Task<IHttpActionResult> Put([FromODataUri] Guid uid, [FromBody] Customer update)
         {
+            if (update == null || update.UID != uid)
+                return BadRequest();
             // The entity is attached as Modified, so an UPDATE of all columns is issued.
             _db.Entry(update).State = System.Data.Entity.EntityState.Modified;
             await _db.SaveChangesAsync();

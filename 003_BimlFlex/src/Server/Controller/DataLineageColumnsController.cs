@@ -53,6 +53,8 @@ namespace BimlFlex.Server.Controller
 
         public async Task<IHttpActionResult> Put([FromODataUri] Guid uid, [FromBody] DataLineageColumn update)
         {
+            if (update == null || update.UID != uid)
+                return BadRequest();
             // Replacing the entity marks every property changed, so omitted values overwrite
             // stored ones.
             _db.Entry(update).State = System.Data.Entity.EntityState.Modified;

@@ -53,6 +53,8 @@ namespace BimlFlex.Server.Controller
 
         public async Task<IHttpActionResult> Put([FromODataUri] Guid uid, [FromBody] DataLineageObject update)
         {
+            if (update == null || update.UID != uid)
+                return BadRequest();
             // All columns are written from the request body when SaveChangesAsync runs.
             _db.Entry(update).State = System.Data.Entity.EntityState.Modified;
             await _db.SaveChangesAsync();

@@ -51,9 +51,11 @@ namespace BimlFlex.Server.Controller {
         }
 
         public async Task<IHttpActionResult> Put([FromODataUri] int id, [FromBody] DataSource update) {
-            // Attaches the body as modified without checking that it exists or that its Id matches
-            // the route id; SaveChangesAsync throws a concurrency exception when no row is
-            // updated.
+            if (update == null || update.Id != id) {
+                return BadRequest ();
+            }
+            // Attaches the body as modified without checking that it exists; SaveChangesAsync
+            // throws a concurrency exception when no row is updated.
             _db.Entry(update).State = EntityState.Modified;
 
             await _db.SaveChangesAsync ();

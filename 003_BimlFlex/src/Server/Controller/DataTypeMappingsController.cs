@@ -72,6 +72,10 @@ namespace BimlFlex.Server.Controller
         /// </summary>
         public async System.Threading.Tasks.Task<IHttpActionResult> Put([FromODataUri] Guid uid, [FromBody] DataTypeMapping update)
         {
+            if (update == null || update.UID != uid)
+            {
+                return BadRequest();
+            }
             _db.Entry(update).State = EntityState.Modified;
             await _db.SaveChangesAsync();
 

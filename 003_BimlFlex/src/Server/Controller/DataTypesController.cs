@@ -53,6 +53,8 @@ namespace BimlFlex.Server.Controller
 
         public async Task<IHttpActionResult> Put([FromODataUri] short id, [FromBody] DataType update)
         {
+            if (update == null || update.Id != id)
+                return BadRequest();
             // Every property from the body is saved, so partial bodies blank the other columns.
             _db.Entry(update).State = System.Data.Entity.EntityState.Modified;
             await _db.SaveChangesAsync();

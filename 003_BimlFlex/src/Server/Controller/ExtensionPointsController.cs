@@ -74,6 +74,10 @@ namespace BimlFlex.Server.Controller
         /// </summary>
         public async System.Threading.Tasks.Task<IHttpActionResult> Put([FromODataUri] Guid uid, [FromBody] ExtensionPoint update)
         {
+            if (update == null || update.UID != uid)
+            {
+                return BadRequest();
+            }
             _db.Entry(update).State = EntityState.Modified;
             await _db.SaveChangesAsync();
 

@@ -69,6 +69,10 @@ namespace BimlFlex.Server.Controller
         /// </summary>
         public async System.Threading.Tasks.Task<IHttpActionResult> Put([FromODataUri] string name, [FromBody] Form update)
         {
+            if (update == null || update.Name != name)
+            {
+                return BadRequest();
+            }
             _db.Entry(update).State = EntityState.Modified;
             await _db.SaveChangesAsync();
 

@@ -74,6 +74,10 @@ namespace BimlFlex.Server.Controller
         /// </summary>
         public async System.Threading.Tasks.Task<IHttpActionResult> Put([FromODataUri] short id, [FromBody] IntegrationTemplate update)
         {
+            if (update == null || update.Id != id)
+            {
+                return BadRequest();
+            }
             _db.Entry(update).State = EntityState.Modified;
             await _db.SaveChangesAsync();
 

@@ -53,6 +53,10 @@ namespace BimlFlex.Server.Controller
 
         public async Task<IHttpActionResult> Put([FromODataUri]short id, [FromBody] SnapshotType update)
         {
+            if (update == null || update.Id != id)
+            {
+                return BadRequest();
+            }
             _db.Entry(update).State = EntityState.Modified;
             await _db.SaveChangesAsync();
 

@@ -53,6 +53,10 @@ namespace BimlFlex.Server.Controller
 
         public async Task<IHttpActionResult> Put([FromODataUri]Guid uid, [FromBody] TestCase update)
         {
+            if (update == null || update.UID != uid)
+            {
+                return BadRequest();
+            }
             _db.Entry(update).State = EntityState.Modified;
             await _db.SaveChangesAsync();
 

@@ -52,6 +52,10 @@ namespace BimlFlex.Server.Controller
 
         public IHttpActionResult Put([FromODataUri]Guid customeruid, [FromODataUri]Guid useruid, [FromBody] UserCustomerMapping update)
         {
+            if (update == null || update.CustomerUID != customeruid || update.UserUID != useruid)
+            {
+                return BadRequest();
+            }
             _db.Entry(update).State = EntityState.Modified;
             _db.SaveChanges();
 

@@ -52,6 +52,10 @@ namespace BimlFlex.Server.Controller
 
         public IHttpActionResult Put([FromODataUri]Guid customeruid, [FromODataUri]Guid useruid, [FromODataUri]Guid roleuid, [FromBody] UserRoleMapping update)
         {
+            if (update == null || update.CustomerUID != customeruid || update.UserUID != useruid || update.RoleUID != roleuid)
+            {
+                return BadRequest();
+            }
             _db.Entry(update).State = EntityState.Modified;
             _db.SaveChanges();
 

@@ -52,6 +52,10 @@ namespace BimlFlex.Server.Controller
 
         public IHttpActionResult Put([FromODataUri]Guid uid, [FromBody] User update)
         {
+            if (update == null || update.UID != uid)
+            {
+                return BadRequest();
+            }
             _db.Entry(update).State = EntityState.Modified;
             _db.SaveChanges();
 

@@ -57,6 +57,8 @@ namespace BimlFlex.Server.Controller {
 
 
         public async Task<IHttpActionResult> Put([FromODataUri] long id, [FromBody] BimlFlex.Data.vstoBatch update) {
+            if (update == null || update.id != id)
+                return BadRequest();
             // Marks every property modified without loading the row, so omitted fields are written
             // as their defaults.
             _db.Entry(update).State = System.Data.Entity.EntityState.Modified;

@@ -56,6 +56,8 @@ namespace BimlFlex.Server.Controller {
 
 
         public async Task<IHttpActionResult> Put([FromODataUri] long id, [FromBody] BimlFlex.Data.vstoColumn update) {
+            if (update == null || update.id != id)
+                return BadRequest();
             // Attaches the body as fully modified, so every column is overwritten, including ones
             // the client left out.
             _db.Entry(update).State = System.Data.Entity.EntityState.Modified;

@@ -59,6 +59,8 @@ namespace BimlFlex.Server.Controller {
 
 
         public async Task<IHttpActionResult> Put([FromODataUri] long id, [FromBody] BimlFlex.Data.vstoConfiguration update) {
+            if (update == null || update.id != id)
+                return BadRequest();
             // The entity is attached as wholly modified without a read, so missing fields
             // overwrite stored values.
             _db.Entry(update).State = System.Data.Entity.EntityState.Modified;

@@ -57,6 +57,8 @@ namespace BimlFlex.Server.Controller {
 
 
         public async Task<IHttpActionResult> Put([FromODataUri] long id, [FromBody] BimlFlex.Data.vstoConnection update) {
+            if (update == null || update.id != id)
+                return BadRequest();
             // Marks all properties modified without reading the row; fields left out of the body
             // overwrite what is stored.
             _db.Entry(update).State = System.Data.Entity.EntityState.Modified;

@@ -59,6 +59,8 @@ namespace BimlFlex.Server.Controller {
 
         public async Task<IHttpActionResult> Put([FromODataUri] long id,
             [FromBody] BimlFlex.Data.vstoCustomAttribute update) {
+                if (update == null || update.id != id)
+                    return BadRequest();
             // Sets every property as modified with no prior read, so the whole row is replaced by
             // the body, including omitted fields.
             _db.Entry(update).State = System.Data.Entity.EntityState.Modified;

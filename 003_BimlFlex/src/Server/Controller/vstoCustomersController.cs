@@ -56,6 +56,8 @@ namespace BimlFlex.Server.Controller {
 
 
         public async Task<IHttpActionResult> Put([FromODataUri] long id, [FromBody] BimlFlex.Data.vstoCustomer update) {
+            if (update == null || update.id != id)
+                return BadRequest();
             // Every property is marked modified and the row is never read, so fields absent from
             // the body are overwritten.
             _db.Entry(update).State = System.Data.Entity.EntityState.Modified;

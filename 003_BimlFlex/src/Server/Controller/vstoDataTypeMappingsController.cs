@@ -59,6 +59,8 @@ namespace BimlFlex.Server.Controller {
 
 
         public async Task<IHttpActionResult> Put([FromODataUri] long id, [FromBody] BimlFlex.Data.vstoDataTypeMapping update) {
+            if (update == null || update.id != id)
+                return BadRequest();
             // Attached as fully modified without a read: every column is written, and values left
             // out of the body overwrite existing data.
             _db.Entry(update).State = System.Data.Entity.EntityState.Modified;

@@ -55,6 +55,8 @@ namespace BimlFlex.Server.Controller {
 
 
         public async Task<IHttpActionResult> Put([FromODataUri] long id, [FromBody] BimlFlex.Data.vstoObject update) {
+            if (update == null || update.id != id)
+                return BadRequest();
             // All properties are marked modified without reading the row, so omitted fields
             // overwrite stored values.
             _db.Entry(update).State = System.Data.Entity.EntityState.Modified;

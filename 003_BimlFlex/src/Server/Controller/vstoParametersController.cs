@@ -72,6 +72,10 @@ namespace BimlFlex.Server.Controller
 
         public async Task<IHttpActionResult> Put([FromODataUri()] Int64 id, [FromBody()] BimlFlex.Data.vstoParameter update)
         {
+            if (update == null || update.id != id)
+            {
+                return BadRequest();
+            }
             // Marking the attached body Modified writes every mapped column from the request body.
             // Properties left out of the body are saved as their defaults.
             _db.Entry(update).State = EntityState.Modified;

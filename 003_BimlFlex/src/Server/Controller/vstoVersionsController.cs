@@ -71,6 +71,10 @@ namespace BimlFlex.Server.Controller
 
         public async Task<IHttpActionResult> Put([FromODataUri()] Int64 id, [FromBody()] BimlFlex.Data.vstoVersion update)
         {
+            if (update == null || update.id != id)
+            {
+                return BadRequest();
+            }
             // Marking the body Modified writes every mapped column from the request. Properties
             // left out of the body are saved as their defaults.
             _db.Entry(update).State = EntityState.Modified;
