@@ -139,11 +139,26 @@ namespace ExcelTests
             var automation = (IBimlFlexAddinTestUtilities)Globals.ThisWorkbook.InnerObject.CallVSTOAssembly;
             var row = Globals.Connections.ListObjectWrapper.Rows.First();
             row.Range[1, row.GetColumnIndex("Description")].Value2 = "Set by automation";
+            var business = new (MetadataWorksheet Sheet, string Table, string Column)[] { (Globals.BusinessModels, "BusinessModels", "Description"),
+                (Globals.BusinessModelEntities, "BusinessModelEntities", "Description"), (Globals.BusinessRelationships, "BusinessEntityRelationships", "RelationshipType"),
+                (Globals.BusinessEntityTypes, "BusinessEntityTypes", "Description"), (Globals.BusinessSubjects, "BusinessSubjects", "Description") };
+            var uids = business.Select(i =>
+            {
+                i.Sheet.Activate();
+                Ribbon.btnRetrieveThisSheet.PerformClick();
+                var first = i.Sheet.ListObjectWrapper.Rows.First();
+                first.Range[1, first.GetColumnIndex(i.Column)].Value2 = "Set by automation";
+                return first["UID"];
+            }).ToList();
 
             automation.SetAllEntities();
 
             Assert.IsFalse(Globals.Connections.HasUnpublishedChanges);
             Assert.AreEqual("Set by automation", Query("SELECT \"Description\" FROM app.\"Connections\" WHERE \"UID\" = @p0::uuid", row["UID"]));
+            for (var n = 0; n < business.Length; n++)
+            {
+                Assert.AreEqual("Set by automation", Query($"SELECT \"{business[n].Column}\" FROM app.\"{business[n].Table}\" WHERE \"UID\" = @p0::uuid", uids[n]), business[n].Table);
+            }
         }
 
         [TestMethod]

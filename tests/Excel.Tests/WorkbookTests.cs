@@ -174,6 +174,28 @@ namespace ExcelTests
         }
 
         [TestMethod]
+        public void GetAllEntitiesAsksBeforeOverwritingAnEditedBusinessModel()
+        {
+            Retrieve(Globals.BusinessModels, "Description");
+            var row = Globals.BusinessModels.ListObjectWrapper.Rows.First();
+            row.Range[1, row.GetColumnIndex("Description")].Value2 = "Edited";
+            try
+            {
+                _ribbon.btnRetrieveAllEntities.PerformClick();
+                Assert.Fail("retrieved without asking");
+            }
+            catch (Exception e) when (e is FileNotFoundException || e is TypeLoadException)
+            {
+                // The overwrite prompt is a WPF window, which does not load here.
+                Assert.AreEqual("Edited", row["Description"]);
+            }
+            finally
+            {
+                new RibbonCommands().RetriveFromServer(Globals.BusinessModels);
+            }
+        }
+
+        [TestMethod]
         public void RetrieveWithoutAServerIsRefusedBeforeConnecting()
         {
             SettingsManager.Instance.Server = string.Empty;

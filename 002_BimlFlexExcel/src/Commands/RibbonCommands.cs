@@ -319,8 +319,11 @@ namespace BimlFlexExcel.Commands
                 || Globals.Columns.HasUnpublishedChanges
                 || Globals.Parameters.HasUnpublishedChanges
                 || Globals.Attributes.HasUnpublishedChanges
+                || Globals.BusinessModels.HasUnpublishedChanges
                 || Globals.BusinessEntities.HasUnpublishedChanges
                 || Globals.BusinessAttributes.HasUnpublishedChanges
+                || Globals.BusinessModelEntities.HasUnpublishedChanges
+                || Globals.BusinessRelationships.HasUnpublishedChanges
                 || Globals.BusinessEntityTypes.HasUnpublishedChanges
                 || Globals.BusinessSubjects.HasUnpublishedChanges
                 ;
@@ -669,8 +672,9 @@ namespace BimlFlexExcel.Commands
             }
             else
             {
-                // Published in this order, each with isStandalone = false. PublishToServer returns
-                // nothing, so a sheet that does not publish does not stop the sheets after it.
+                // Published in this order, a sheet before the sheets whose rows name its rows, each
+                // with isStandalone = false. PublishToServer returns nothing, so a sheet that does
+                // not publish does not stop the sheets after it.
                 PublishToServer(Globals.Connections, false);
                 PublishToServer(Globals.Batches, false);
                 PublishToServer(Globals.Projects, false);
@@ -678,8 +682,13 @@ namespace BimlFlexExcel.Commands
                 PublishToServer(Globals.Columns, false);
                 PublishToServer(Globals.Parameters, false);
                 PublishToServer(Globals.Attributes, false);
+                PublishToServer(Globals.BusinessSubjects, false);
+                PublishToServer(Globals.BusinessEntityTypes, false);
+                PublishToServer(Globals.BusinessModels, false);
                 PublishToServer(Globals.BusinessEntities, false);
                 PublishToServer(Globals.BusinessAttributes, false);
+                PublishToServer(Globals.BusinessModelEntities, false);
+                PublishToServer(Globals.BusinessRelationships, false);
 
                 Globals.Connections.AutoCompleteManager.SuspendIncrementalProcessing = false;
                 Globals.Batches.AutoCompleteManager.SuspendIncrementalProcessing = false;
@@ -688,8 +697,13 @@ namespace BimlFlexExcel.Commands
                 Globals.Columns.AutoCompleteManager.SuspendIncrementalProcessing = false;
                 Globals.Parameters.AutoCompleteManager.SuspendIncrementalProcessing = false;
                 Globals.Attributes.AutoCompleteManager.SuspendIncrementalProcessing = false;
+                Globals.BusinessSubjects.AutoCompleteManager.SuspendIncrementalProcessing = false;
+                Globals.BusinessEntityTypes.AutoCompleteManager.SuspendIncrementalProcessing = false;
+                Globals.BusinessModels.AutoCompleteManager.SuspendIncrementalProcessing = false;
                 Globals.BusinessEntities.AutoCompleteManager.SuspendIncrementalProcessing = false;
                 Globals.BusinessAttributes.AutoCompleteManager.SuspendIncrementalProcessing = false;
+                Globals.BusinessModelEntities.AutoCompleteManager.SuspendIncrementalProcessing = false;
+                Globals.BusinessRelationships.AutoCompleteManager.SuspendIncrementalProcessing = false;
             }
         }
         #endregion
