@@ -346,7 +346,14 @@ namespace Microsoft.Office.Interop.Excel
             return null;
         }
 
-        public object AutoFilter(object Field = null, object Criteria1 = null, XlAutoFilterOperator Operator = XlAutoFilterOperator.xlAnd, object Criteria2 = null, object VisibleDropDown = null) => true;
+        /// <summary>Filters the table holding this range on its Field-th column, counted from the range's left.</summary>
+        public object AutoFilter(object Field = null, object Criteria1 = null, XlAutoFilterOperator Operator = XlAutoFilterOperator.xlAnd, object Criteria2 = null, object VisibleDropDown = null)
+        {
+            var table = Worksheet.ListObjects.Cast<ListObject>().First(t => Application.Intersect(t.Range, this) != null);
+            table.ShowAutoFilter = true;
+            table.AutoFilter.Apply(Column - table.FirstColumn + Convert.ToInt32(Field), Criteria1, Operator, Criteria2);
+            return true;
+        }
 
         public void Clear()
         {

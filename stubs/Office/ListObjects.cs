@@ -65,13 +65,28 @@ namespace Microsoft.Office.Interop.Excel
             }
             ListRows = new ListRows(this);
             ListColumns = new ListColumns(this);
+            _autoFilter = new AutoFilter();
         }
 
         public Worksheet Parent { get; }
         public string Name { get; set; }
         public ListRows ListRows { get; }
         public ListColumns ListColumns { get; }
-        public AutoFilter AutoFilter { get; } = new AutoFilter();
+        private readonly AutoFilter _autoFilter;
+        private bool _showAutoFilter = true;
+
+        /// <summary>The filter buttons; turning them off removes the filters and, as in Excel, the AutoFilter.</summary>
+        public bool ShowAutoFilter
+        {
+            get => _showAutoFilter;
+            set
+            {
+                _showAutoFilter = value;
+                if (!value) _autoFilter.ShowAllData();
+            }
+        }
+
+        public AutoFilter AutoFilter => _showAutoFilter ? _autoFilter : null;
         private int LastColumn => FirstColumn + Columns.Count - 1;
 
         /// <summary>Header and data; an empty table still shows one empty row, as in Excel.</summary>
@@ -163,14 +178,30 @@ namespace Microsoft.Office.Interop.Excel
 
     public class AutoFilter
     {
+        /// <summary>The filter of each column up to the last filtered one, in column order.</summary>
         public List<Filter> Filters { get; } = new List<Filter>();
-        public void ShowAllData() { }
+
+        /// <summary>Shows every row again: no column is filtered.</summary>
+        public void ShowAllData() => Filters.Clear();
+
+        internal void Apply(int field, object criteria1, XlAutoFilterOperator op, object criteria2)
+        {
+            while (Filters.Count < field) Filters.Add(new Filter());
+            var second = criteria2 ?? System.Type.Missing;
+            // As in Excel, a filter of one criterion reads back with no operator (0).
+            Filters[field - 1] = new Filter { On = true, Criteria1 = criteria1, Operator = second != System.Type.Missing || op != XlAutoFilterOperator.xlAnd ? op : 0, SecondCriterion = second };
+        }
     }
 
     public class Filter
     {
-        public bool On { get; }
-        public object Criteria1 { get; }
-        public object Criteria2 { get; }
+        internal object SecondCriterion = System.Type.Missing;
+
+        public bool On { get; internal set; }
+        public object Criteria1 { get; internal set; }
+        public XlAutoFilterOperator Operator { get; internal set; }
+
+        /// <summary>Reading it when the filter has no second criterion fails, as in Excel.</summary>
+        public object Criteria2 => SecondCriterion != System.Type.Missing ? SecondCriterion : throw new InvalidOperationException("The filter has no second criterion.");
     }
 }

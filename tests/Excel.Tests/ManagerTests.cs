@@ -6,6 +6,7 @@ using System.Xml.Linq;
 using BimlFlexExcel;
 using BimlFlexExcel.Managers;
 using BimlFlexExcel.MetadataModel;
+using BimlFlexExcel.Models;
 using BimlFlexExcel.TaskPanes;
 
 using Ixvatro.Flow.FlowFramework.Validation;
@@ -74,6 +75,16 @@ namespace ExcelTests
             Assert.IsTrue(audit.Hidden);
             Ribbon.grpView.Items.OfType<RibbonButton>().Single(i => i.Label == "Show All").PerformClick();
             Assert.IsFalse(audit.Hidden);
+
+            // A profile naming a column the sheet does not have still applies to the others.
+            var profiles = ViewProfileManager.GetInstance().ViewProfiles.Profiles;
+            var profile = new ViewProfile { ProfileName = "Partial", Tables = new[] { new ViewProfileTable { TableName = "Connections",
+                Columns = new[] { new ViewProfileColumn { ColumnName = "NoSuchColumn", IsHidden = true }, new ViewProfileColumn { ColumnName = "RowLastModified", IsHidden = true } } } } };
+            profiles.Add(profile);
+            ViewProfileManager.GetInstance().ApplyViewProfile("Partial");
+            profiles.Remove(profile);
+            Assert.IsTrue(audit.Hidden);
+            ViewProfileManager.GetInstance().ApplyViewProfile("Show All");
         }
 
         [TestMethod]

@@ -92,12 +92,22 @@ namespace ExcelTests
             Assert.AreEqual(19, Globals.MetadataWorksheets.Count);
             Assert.AreEqual(Excel.XlSheetVisibility.xlSheetHidden, _workbook.Sheets["__BimlFlex_Utility"].Visible);
             Assert.AreEqual(Excel.XlSheetVisibility.xlSheetHidden, Globals.TestCases.Worksheet.Visible);
+
+            // Opening the saved workbook again reads its settings back and re-creates its utility sheet.
+            var bundlePath = Path.Combine(Path.GetTempPath(), "Custom.bimlb");
+            SettingsManager.Instance.BundlePath = bundlePath;
+            SettingsManager.Instance.LoadSettings();
+            WorksheetManager.CreateSimpleWorksheet("__BimlFlex_Utility", "__BimlFlex_Utility", Globals.Versions.Worksheet, null, true, true);
+            Assert.AreEqual(bundlePath, SettingsManager.Instance.BundlePath);
+            Assert.IsTrue(_workbook.Application.DisplayAlerts, "Excel's alerts are on again");
         }
 
         [TestMethod]
         public void GetThisSheetLoadsConnectionsProjectsAndObjectsOfTheDatabase()
         {
+            Globals.Connections.ListObjects[1].ShowAutoFilter = false;
             CollectionAssert.AreEqual(new[] { "AWLT_SRC", "BFX_STG" }, Retrieve(Globals.Connections, "Connection"));
+            Assert.IsTrue(_workbook.Application.EnableEvents, "a table without filter buttons loads too");
             CollectionAssert.AreEqual(new[] { "EXT_AWLT" }, Retrieve(Globals.Projects, "Project"));
             CollectionAssert.AreEqual(new[] { "Customer", "Product" }, Retrieve(Globals.Objects, "ObjectName"));
 
@@ -159,6 +169,32 @@ namespace ExcelTests
 
             Assert.AreEqual("NEW_SRC", QueryScalar("SELECT \"Name\" FROM app.\"Connections\" WHERE \"UID\" = @p0::uuid", uid));
             CollectionAssert.Contains(wrapper.Rows.Select(i => i["Connection"]).ToList(), "NEW_SRC");
+        }
+
+        [TestMethod]
+        public void ARowInsertedEmptyAtTheEndIsAddedOnceFilledInAndAnEditAfterItStaysAnEdit()
+        {
+            Retrieve(Globals.Connections, "Connection");
+            var wrapper = Globals.Connections.ListObjectWrapper;
+            var edited = wrapper.Rows.First();
+            var uid = edited["UID"];
+
+            // The user inserts a table row at the end; Excel reports the new, empty row as changed.
+            wrapper.ListRows.Add();
+            var inserted = wrapper.Rows.Last();
+            inserted.Range.Value2 = null;
+            edited["Description"] = "Edited";
+            inserted["Connection"] = "NEW_SRC";
+            inserted["ConnectionType"] = "OLEDB";
+            inserted["SystemType"] = "MSSQL";
+            inserted["IntegrationStage"] = "SRC";
+
+            Assert.AreEqual(uid, edited["UID"]);
+            CollectionAssert.AreEqual(new[] { uid }, Globals.Connections.ChangeManager.ChangedUids.ToList());
+            var added = Globals.Connections.ChangeManager.AddedUids.Single();
+            Assert.AreEqual(added, inserted["UID"]);
+            _ribbon.btnPublishThisSheet.PerformClick();
+            Assert.AreEqual("NEW_SRC", QueryScalar("SELECT \"Name\" FROM app.\"Connections\" WHERE \"UID\" = @p0::uuid", added));
         }
 
         [TestMethod]

@@ -15,13 +15,17 @@ namespace BimlFlexExcel.ListObjects
         public AutoFilterCache(AutoFilter autoFilter)
         {
             _cachedFilters = new List<FilterCache>();
+            var field = 0;
 
             foreach (Filter filter in autoFilter.Filters)
             {
+                // The filters come in column order, so a filter's field is its position.
+                field++;
+
                 // Only filters that are switched on are kept. With none active the cache is empty
                 // and Apply does nothing.
                 if (filter.On)
-                    _cachedFilters.Add(new FilterCache(filter));
+                    _cachedFilters.Add(new FilterCache(filter, field));
             }
         }
 
@@ -51,11 +55,11 @@ namespace BimlFlexExcel.ListObjects
             /// Any property that throws on read is stored as Type.Missing, which AutoFilter treats
             /// as an omitted argument.
             /// </summary>
-            public FilterCache(Filter filter)
+            public FilterCache(Filter filter, int field)
             {
                 try
                 {
-                    Field = 4;
+                    Field = field;
                 }
                 catch (Exception)
                 {
@@ -71,7 +75,9 @@ namespace BimlFlexExcel.ListObjects
                     Criteria1 = Type.Missing;
                 }
 
-                Operator = XlAutoFilterOperator.xlFilterValues;
+                // A filter of one criterion has no operator (0); AutoFilter then takes its
+                // default, xlAnd.
+                Operator = filter.Operator == 0 ? XlAutoFilterOperator.xlAnd : filter.Operator;
 
                 try
                 {

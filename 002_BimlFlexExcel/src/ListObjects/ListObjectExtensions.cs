@@ -8,8 +8,8 @@ namespace BimlFlexExcel.ListObjects
     public static class ListObjectExtensions
     {
         /// <summary>
-        /// Reads a cell by header name through Value2. Returns null when the row's parent is not a
-        /// ListObject.
+        /// Reads a cell by header name through Value2, as text (a number, date or flag in its
+        /// string form). Returns null when the row's parent is not a ListObject.
         /// </summary>
         public static string GetColumnValue(this ListRow listRow, string columnName)
         {
@@ -21,7 +21,7 @@ namespace BimlFlexExcel.ListObjects
                     // The index is relative to the row's own Range, so [1, idx] is the idx-th
                     // table column of this row.
                     var temp = listRow.Range[1, idx].Value2;
-                    return temp;
+                    return temp?.ToString();
                 }
             }
 

@@ -111,11 +111,16 @@ namespace BimlFlexExcel.ListObjects
                     // equal means a cell edit.
                     if (currentRowCount < _listObject.ListRows.Count)
                     {
-                        // Rows that arrive empty, such as inserted blank rows, get no UID. They
-                        // are handled as a change, and the snapshot is left as it was.
+                        // Rows that arrive empty, such as inserted blank rows, get no UID until
+                        // they are filled in (ProcessChangedRows then adds them). Both snapshots
+                        // take them in, so the rows stay aligned and later edits count as edits.
                         if (IsRangeValueNull(workingRange))
                         {
-                            ProcessChangedRows(workingRange, true);
+                            if (!SuspendRawDataCaching)
+                            {
+                                _previousRawData = _listObject.DataBodyRange.Value2;
+                                _olderRawData = _previousRawData;
+                            }
                         }
                         else
                             ProcessAddedRows(workingRange);
@@ -316,6 +321,8 @@ namespace BimlFlexExcel.ListObjects
         }
         private void ProcessChangedRows(Excel.Range target, bool forceSuspendRawDataCaching)
         {
+            var filledRows = new List<Excel.Range>();
+
             foreach (Excel.Range area in target.Areas)
             {
                 for (int i = area.Row; i < area.Row + area.Rows.Count; i++)
@@ -325,6 +332,14 @@ namespace BimlFlexExcel.ListObjects
                     var prevRow = new StaticListObjectRow(this, i - 1, _previousRawData.SliceRow(i - 1));
                     var row = new ListObjectRow(this, i - 1);
                     var uid = prevRow["UID"];
+
+                    // A row that had no UID, such as an inserted blank row, is added once
+                    // something is written in it.
+                    if (string.IsNullOrWhiteSpace(uid) && !IsRangeValueNull(row.Range))
+                    {
+                        filledRows.Add(row.Range);
+                        continue;
+                    }
 
                     // Columns of the selection to the right of the table are skipped.
                     for (int j = area.Column; j < area.Column + area.Columns.Count && j <= _listObject.ListColumns.Count; j++)
@@ -374,8 +389,14 @@ namespace BimlFlexExcel.ListObjects
                 }
             }
 
+            foreach (var filledRow in filledRows)
+            {
+                ProcessAddedRows(filledRow);
+            }
+
             // Only the last-change snapshot is refreshed here; the baseline in _olderRawData is
-            // left alone so the second comparison above keeps working.
+            // left alone (unless a row was added just above) so the second comparison above keeps
+            // working.
             if (!SuspendRawDataCaching && !forceSuspendRawDataCaching)
             {
                 _previousRawData = _listObject.DataBodyRange.Value2;
@@ -444,7 +465,7 @@ namespace BimlFlexExcel.ListObjects
 
             if (!SuspendRawDataCaching)
             {
-                _previousRawData = _listObject.DataBodyRange.Value2;
+                _previousRawData = DataBodyRange.Value2;
                 _olderRawData = _previousRawData;
             }
         }
@@ -527,7 +548,7 @@ namespace BimlFlexExcel.ListObjects
             return new ListObjectRow(this, targetRange.Row - _listObject.HeaderRowRange.Rows.Count);
         }
         public Excel.Range Range { get => _listObject.Range; }
-        public Excel.Range DataBodyRange => _listObject.DataBodyRange ?? (this.MetadataWorksheet.Range[(Excel.Range)this.MetadataWorksheet.Cells[1 + _listObject.HeaderRowRange.Count, 1], (Excel.Range)this.MetadataWorksheet.Cells[_listObject.HeaderRowRange.Count + _listObject.ListRows.Count, _listObject.ListColumns.Count]]);
+        public Excel.Range DataBodyRange => _listObject.DataBodyRange ?? (this.MetadataWorksheet.Range[(Excel.Range)this.MetadataWorksheet.Cells[1 + _listObject.HeaderRowRange.Rows.Count, 1], (Excel.Range)this.MetadataWorksheet.Cells[_listObject.HeaderRowRange.Rows.Count + Math.Max(_listObject.ListRows.Count, 1), _listObject.ListColumns.Count]]);
 
         public Excel.Range HeaderRowRange { get => _listObject.HeaderRowRange; }
         public Excel.ListRows ListRows { get => _listObject.ListRows; }
@@ -604,7 +625,7 @@ namespace BimlFlexExcel.ListObjects
 
             _uidColumnIndex = -1;
 
-            _listObject.AutoFilter.ShowAllData();
+            _listObject.AutoFilter?.ShowAllData();
 
             _listObject.Delete();
 

@@ -556,7 +556,7 @@ namespace BimlFlexExcel.Managers
             
             var path = Globals.ThisWorkbook.Path;
             var assemblyPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-            _bundlePath = Path.Combine(assemblyPath, "BimlFlex.bimlb");
+            var bundlePath = Path.Combine(assemblyPath, "BimlFlex.bimlb");
             var authentication = AadAuthentication.WindowsAuthentication.ToString();
             var server = ".";
             var database = "BimlFlex";
@@ -613,6 +613,8 @@ namespace BimlFlexExcel.Managers
             _showExcluded = Utilities.GetDocumentProperty("MetadataSettings_ShowExcluded", showExcluded);
             _version = Utilities.GetDocumentProperty("MetadataSettings_VersionName", version);
             _customerUid = Utilities.GetDocumentProperty("MetadataSettings_CustomerUID", customerUid);
+            _customerName = Utilities.GetDocumentProperty("MetadataSettings_CustomerName", _customerName);
+            _bundlePath = Utilities.GetDocumentProperty("MetadataSettings_BundlePath", bundlePath);
         }
 
         private void SetStringSetting(List<JsonSetting> settings, string settingName, ref string target)

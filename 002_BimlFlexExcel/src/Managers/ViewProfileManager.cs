@@ -74,9 +74,14 @@ namespace BimlFlexExcel.Managers
                                 if (headerRow != null)
                                 {
                                     var header = headerRow.EntireRow.Find(columns.ColumnName, System.Reflection.Missing.Value, Microsoft.Office.Interop.Excel.XlFindLookIn.xlValues,
-                                        Microsoft.Office.Interop.Excel.XlLookAt.xlPart, Microsoft.Office.Interop.Excel.XlSearchOrder.xlByColumns, Microsoft.Office.Interop.Excel.XlSearchDirection.xlNext,
+                                        Microsoft.Office.Interop.Excel.XlLookAt.xlWhole, Microsoft.Office.Interop.Excel.XlSearchOrder.xlByColumns, Microsoft.Office.Interop.Excel.XlSearchDirection.xlNext,
                                         true, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
-                                    header.EntireColumn.Hidden = columns.IsHidden;
+
+                                    // A column the sheet does not have is skipped.
+                                    if (header != null)
+                                    {
+                                        header.EntireColumn.Hidden = columns.IsHidden;
+                                    }
 
                                 }
                             }

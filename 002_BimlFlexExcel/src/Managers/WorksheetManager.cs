@@ -99,10 +99,12 @@ namespace BimlFlexExcel.Managers
             if (ws != null && deleteExisting)
             {
                 // Delete existing to re-create
+                var displayAlerts = ws.Application.DisplayAlerts;
                 ws.Application.DisplayAlerts = false;
                 // DisplayAlerts is turned off first so that Excel does not ask the user to confirm
-                // the delete.
+                // the delete, and set back afterwards.
                 ws.Delete();
+                Globals.ThisWorkbook.Application.DisplayAlerts = displayAlerts;
                 // Clearing ws sends the flow into the create branch below.
                 ws = null;
             }
