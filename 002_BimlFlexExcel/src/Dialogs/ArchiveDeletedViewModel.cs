@@ -179,6 +179,15 @@ namespace BimlFlexExcel.Dialogs
                         ribbonCommands.RetriveFromServer(Globals.Columns);
                     }
 
+                    // The parameters, custom attributes and test cases of archived rows are
+                    // archived with them.
+                    if (ArchiveConnections || ArchiveBatches || ArchiveProjects || ArchiveObjects)
+                    {
+                        ribbonCommands.RetriveFromServer(Globals.Parameters);
+                        ribbonCommands.RetriveFromServer(Globals.Attributes);
+                        ribbonCommands.RetriveFromServer(Globals.TestCases);
+                    }
+
                     ModernConfirmationDialog mcd = new ModernConfirmationDialog("Your deleted items have been successfully archived.", "Archiving Success", false) { TitleImage = ((System.Windows.Media.ImageSource)System.Windows.Application.Current.FindResource("icon32_BimlFlex")) };
                     mcd.ShowDialog();
 

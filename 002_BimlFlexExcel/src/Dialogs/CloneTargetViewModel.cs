@@ -617,6 +617,11 @@ namespace BimlFlexExcel.Dialogs
                         ordinal++;
                     }
                 }
+                else
+                {
+                    DialogHelper.ShowMessage("The object's project " + this.SourceObjectRow["Project"] + " is not on the Projects sheet, so nothing was cloned.", "Error Cloning Object");
+                    return;
+                }
 
                 var cloneSuccess = new ModernConfirmationDialog("Your object was succesfully cloned. Please review and publish the changes.", "Cloning Success", false, null, null, "OK", ConfirmationDialogButton.OK);
                 cloneSuccess.TitleImage = System.Windows.Application.Current.FindResource("icon32_BimlFlex") as ImageSource;

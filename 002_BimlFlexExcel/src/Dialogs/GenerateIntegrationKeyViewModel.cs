@@ -60,9 +60,14 @@ namespace BimlFlexExcel.Dialogs
                     }
                 }
 
-                // At least one selected column must match an Objects row here, because the name
-                // default below reads SourceObjectRow directly.
+                // The name default below reads SourceObjectRow, so without an Objects row for the
+                // selected columns the dialog says so and offers no Clone.
                 SourceObjectRow = Globals.Objects.ListObjectWrapper.Rows.FirstOrDefault(i => i["Connection"] + "." + i["Schema"] + "." + i["ObjectName"] == SourceTable);
+                if (SourceObjectRow == null)
+                {
+                    DialogHelper.ShowMessage("Please select columns of an object on the Objects sheet.", "Select Columns");
+                    return;
+                }
 
                 // Default 
                 string targetColumn = (!string.IsNullOrEmpty(SourceObjectRow["ModelOverrideName"]) ? SourceObjectRow["ModelOverrideName"]: SourceObjectRow["ObjectName"]) + "_BK";

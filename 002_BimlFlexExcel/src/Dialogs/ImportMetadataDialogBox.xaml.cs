@@ -141,7 +141,8 @@ namespace BimlFlexExcel.Dialogs
         }
 
         /// <summary>
-        /// Any failure, including having no project selected, ends the import without a message.
+        /// Any failure, including having no project selected, ends the import with a message that
+        /// names it; rows written before it stay on the sheets.
         /// </summary>
         private void DoStuff()
         {
@@ -150,8 +151,9 @@ namespace BimlFlexExcel.Dialogs
                 DoStuff(BackgroundTableImportManager, ImportMetadataOptionsViewModel,
                     databaseSelector.SelectedItem.ToString(), this.Connection as AstDbConnectionNode, this.Database);
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                DialogHelper.ShowMessage("The import stopped: " + e.Message, "Error Importing Metadata");
             }
         }
 
@@ -382,10 +384,14 @@ namespace BimlFlexExcel.Dialogs
                             var references = multipleReferenceKey.Value;
                             var multipleReferenceTable = references.FirstOrDefault()?.ForeignTable;
 
-                            // The referenced table must be among the imported tables. Otherwise
-                            // First throws and the import stops.
+                            // The referenced table must be among the imported tables for its
+                            // preferred key. Otherwise the key gets no derived reference.
                             var correspondingForeignTable = importResults.TableNodes
-                                .First(i => i.ScopedName == multipleReferenceTable.ScopedName);
+                                .FirstOrDefault(i => i.ScopedName == multipleReferenceTable?.ScopedName);
+                            if (correspondingForeignTable == null)
+                            {
+                                continue;
+                            }
 
                             var kRef =
                                 correspondingForeignTable.PreferredKey;

@@ -50,8 +50,9 @@ namespace BimlFlexExcel.MetadataModel
                 {
                     entity.GetBiml(biml);
                 }
-                catch (System.Exception)
+                catch (System.Exception e)
                 {
+                    throw new System.InvalidOperationException("The Biml of " + entity.Worksheet.Name + " could not be written: " + e.Message, e);
                 }
             }
 
