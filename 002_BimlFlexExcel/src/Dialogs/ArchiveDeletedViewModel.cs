@@ -180,12 +180,14 @@ namespace BimlFlexExcel.Dialogs
                     }
 
                     // The parameters, custom attributes and test cases of archived rows are
-                    // archived with them.
+                    // archived with them. A sheet with unpublished edits keeps them.
                     if (ArchiveConnections || ArchiveBatches || ArchiveProjects || ArchiveObjects)
                     {
-                        ribbonCommands.RetriveFromServer(Globals.Parameters);
-                        ribbonCommands.RetriveFromServer(Globals.Attributes);
-                        ribbonCommands.RetriveFromServer(Globals.TestCases);
+                        foreach (var sheet in new[] { Globals.Parameters, Globals.Attributes, Globals.TestCases })
+                        {
+                            if (!sheet.HasUnpublishedChanges)
+                                ribbonCommands.RetriveFromServer(sheet);
+                        }
                     }
 
                     ModernConfirmationDialog mcd = new ModernConfirmationDialog("Your deleted items have been successfully archived.", "Archiving Success", false) { TitleImage = ((System.Windows.Media.ImageSource)System.Windows.Application.Current.FindResource("icon32_BimlFlex")) };
