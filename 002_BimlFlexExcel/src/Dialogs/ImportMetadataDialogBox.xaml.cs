@@ -1095,7 +1095,9 @@ namespace BimlFlexExcel.Dialogs
         {
             theString = ToPascalCase(theString);
             // Only the first character of the Pascal form is lower-cased, so "order_line" gives
-            // "orderLine". An empty Pascal result, e.g. from "___", makes Substring throw.
+            // "orderLine". An empty Pascal result, e.g. from "___", stays empty.
+            if (theString.Length == 0)
+                return theString;
             return theString.Substring(0, 1).ToLower() + theString.Substring(1);
         }
 
@@ -1105,6 +1107,8 @@ namespace BimlFlexExcel.Dialogs
             // "OrderLine" becomes "Order Line". Consecutive capitals are split one by one, so
             // "OrderID" becomes "Order I D".
             var ret = Regex.Replace(theString, "(?<=\\w)(?=[A-Z])", " ");
+            if (ret.Length == 0)
+                return ret;
             return ret.Substring(0, 1).ToUpper() + ret.Substring(1);
         }
 
