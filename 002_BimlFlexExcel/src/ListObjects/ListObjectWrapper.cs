@@ -131,7 +131,7 @@ namespace BimlFlexExcel.ListObjects
                     }
                     else if (DoesRangeIntersect(workingRange))
                     {
-                        ProcessChangedRows(workingRange, false);
+                        ProcessChangedRows(workingRange);
                     }
                 }
                 else
@@ -319,7 +319,7 @@ namespace BimlFlexExcel.ListObjects
                 _olderRawData = _previousRawData;
             }
         }
-        private void ProcessChangedRows(Excel.Range target, bool forceSuspendRawDataCaching)
+        private void ProcessChangedRows(Excel.Range target)
         {
             var filledRows = new List<Excel.Range>();
 
@@ -397,7 +397,7 @@ namespace BimlFlexExcel.ListObjects
             // Only the last-change snapshot is refreshed here; the baseline in _olderRawData is
             // left alone (unless a row was added just above) so the second comparison above keeps
             // working.
-            if (!SuspendRawDataCaching && !forceSuspendRawDataCaching)
+            if (!SuspendRawDataCaching)
             {
                 _previousRawData = _listObject.DataBodyRange.Value2;
             }
