@@ -1,4 +1,4 @@
--- Retrieve and publish of the workbook's (002) settings sheets, Configurations, Settings,
+-- Retrieve and publish of the workbook's settings sheets, Configurations, Settings,
 -- DataTypeMappings and Versions (Get All Settings / Publish All Settings), as PostgreSQL functions
 -- in the conventions of Excel.sql (applied before this file): names and codes instead of keys,
 -- flags as 'Y'/'N', numbers as text where the staging table holds text, the change-tracking columns

@@ -1,4 +1,4 @@
--- Procedures the Excel workbook (002) calls through BindData, as PostgreSQL functions in their
+-- Procedures the Excel workbook calls through BindData, as PostgreSQL functions in their
 -- plainest working form, written from their callers. Applied after Schema.sql.
 --
 -- Retrieve: vsto."GetVsto<Sheet>" returns the sheet's rows with the columns of the sheet's staging

@@ -1,4 +1,4 @@
--- Procedures of the Excel workbook's (002) archive, clone, snapshot and data type mapping commands,
+-- Procedures of the Excel workbook's archive, clone, snapshot and data type mapping commands,
 -- as PostgreSQL functions in their plainest working form, written from their callers (the
 -- workbook's dialogs and RibbonCommands, and the function imports of EdmModels/BimlFlexEntities).
 -- Applied after Schema.sql and Excel.sql (uses vsto."VersionUID").

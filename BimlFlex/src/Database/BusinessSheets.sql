@@ -1,4 +1,4 @@
--- Retrieve and publish of the workbook's (002) business sheets BusinessModels, BusinessEntities,
+-- Retrieve and publish of the workbook's business sheets BusinessModels, BusinessEntities,
 -- BusinessAttributes, BusinessModelEntities, BusinessRelationships, BusinessEntityTypes and
 -- BusinessSubjects, in the conventions of Excel.sql. Applied after Bulk.sql; can be applied again.
 --

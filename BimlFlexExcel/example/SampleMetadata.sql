@@ -1,6 +1,6 @@
 -- Sample metadata for the example and the tests: one customer with "Version 1", two connections,
 -- one project, two objects, two columns and a parameter of Customer, and two data type mappings
--- (AnsiString to String(100)). Apply after 003_BimlFlex/src/Database/Schema.sql, Excel.sql and
+-- (AnsiString to String(100)). Apply after BimlFlex/src/Database/Schema.sql, Excel.sql and
 -- Wcf.sql; it replaces this customer's rows (of every version, and its snapshots) each time.
 SELECT "archive"."DeleteRows"("CustomerUID", "UID") FROM "app"."Versions" WHERE "CustomerUID" = 'e0000000-0000-0000-0000-000000000001';
 DELETE FROM "archive"."Snapshots" WHERE "CustomerUID" = 'e0000000-0000-0000-0000-000000000001';
@@ -70,7 +70,7 @@ SELECT v.u::uuid, v.n, 'e0000000-0000-0000-0000-000000000001', 'e0000000-0000-00
 FROM (VALUES ('e0000000-0000-0000-0000-000000000052', 'String100', 'String', 100, NULL),
              ('e0000000-0000-0000-0000-000000000051', 'AnsiToString', 'AnsiString', NULL, 'e0000000-0000-0000-0000-000000000052')) v(u, n, t, l, m);
 
--- Business sheets (003_BimlFlex/src/Database/BusinessSheets.sql): a subject, an entity type, a model,
+-- Business sheets (BimlFlex/src/Database/BusinessSheets.sql): a subject, an entity type, a model,
 -- two entities with a relationship, an attribute and the model's entity. ------------------------
 DELETE FROM "vsto"."BusinessSubjects" WHERE "CustomerUID" = 'E0000000-0000-0000-0000-000000000001';
 DELETE FROM "app"."BusinessSubjects" WHERE "CustomerUID" = 'e0000000-0000-0000-0000-000000000001';
@@ -110,7 +110,7 @@ VALUES ('e0000000-0000-0000-0000-000000000108', 'Order-Customer', 'e0000000-0000
         'ManyToOne', 'e0000000-0000-0000-0000-000000000105', 'e0000000-0000-0000-0000-000000000104', false, now());
 -- End of business sheets ------------------------------------------------------------------------
 
--- Settings sheets (003_BimlFlex/src/Database/SettingSheets.sql): a configuration and a setting of
+-- Settings sheets (BimlFlex/src/Database/SettingSheets.sql): a configuration and a setting of
 -- "Version 1" (the version and the two data type mappings above fill the other two sheets). ----
 DELETE FROM "vsto"."Configurations" WHERE "CustomerUID" = 'E0000000-0000-0000-0000-000000000001';
 DELETE FROM "vsto"."Settings" WHERE "CustomerUID" = 'E0000000-0000-0000-0000-000000000001';
@@ -130,7 +130,7 @@ VALUES ('e0000000-0000-0000-0000-000000000071', 'e0000000-0000-0000-0000-0000000
         'AppendSchema', 'Y', 'Boolean', 'Naming', 1, false, now());
 -- End of settings sheets ------------------------------------------------------------------------
 
--- Batches, attributes and test cases (003_BimlFlex/src/Database/Sheets.sql): a batch, an attribute of
+-- Batches, attributes and test cases (BimlFlex/src/Database/Sheets.sql): a batch, an attribute of
 -- Customer and a test case of Customer. -----------------------------------------------------------
 DELETE FROM "vsto"."Batches" WHERE "CustomerUID" = 'E0000000-0000-0000-0000-000000000001';
 DELETE FROM "vsto"."Columns" WHERE "CustomerUID" = 'E0000000-0000-0000-0000-000000000001';

@@ -1,4 +1,4 @@
--- Retrieve and publish of the workbook's (002) sheets Batches, Columns, Parameters, Attributes (entity
+-- Retrieve and publish of the workbook's sheets Batches, Columns, Parameters, Attributes (entity
 -- CustomAttributes) and TestCases, in the conventions of Excel.sql (whose vsto."YesNo", "IsYes" and
 -- "VersionUID" they use). vsto."GetVstoColumns" is in Wcf.sql. Applied after Schema.sql and Excel.sql;
 -- can be applied again.

@@ -1,4 +1,4 @@
--- Customer procedures the Excel workbook (002) calls through BindData, as PostgreSQL functions in
+-- Customer procedures the Excel workbook calls through BindData, as PostgreSQL functions in
 -- their plainest working form, written from their callers. Applied after Schema.sql.
 --
 -- app."SetCustomer": the create customer form; creates the customer (UID generated unless given)
