@@ -30,11 +30,11 @@ namespace Ixvatro.WebComponentHost.Server
     ///<Summary>
     ///Javascript Event Handler with a String parameter
     ///</Summary>
-    public class JavascriptEventHandler2 : JavascriptPostInitializationCode
+    public class JavascriptStringEventHandler : JavascriptPostInitializationCode
     {
         readonly EventHandler<string> _eventHandler;
 
-        public JavascriptEventHandler2(IBrowserHost webBrowser, string objectName, string eventName, EventHandler<string> eventHandler)
+        public JavascriptStringEventHandler(IBrowserHost webBrowser, string objectName, string eventName, EventHandler<string> eventHandler)
             : base(webBrowser)
         {
             _eventHandler = eventHandler;

@@ -22,7 +22,7 @@ namespace Ixvatro.WebComponentHost.Wrappers.Server
             Browser = browser;
             InitializationData = null;
 
-            var jeh2 = new JavascriptEventHandler2(Browser, "GlobalEnvironment.eventHandler", "HostEvent", BrowserEventReceived);
+            new JavascriptStringEventHandler(Browser, "GlobalEnvironment.eventHandler", "HostEvent", BrowserEventReceived);
 
             Browser.LoadingStateChanged+=LoadingStateChanged;
 
