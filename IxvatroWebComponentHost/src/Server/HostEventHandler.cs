@@ -96,7 +96,7 @@ namespace Ixvatro.WebComponentHost.Server
             if (res != null)//if null, just return (this is a void method)
             {
                 var rs = JsonConvert.SerializeObject(res);
-                var rjs = ((JToken)json)["0"].ToString();//used as the event name in javascript
+                var rjs = json["0"].ToString();//used as the event name in javascript
                 this.CallHubMethodOnClient(rjs, rs);
             }
 
@@ -148,12 +148,12 @@ namespace Ixvatro.WebComponentHost.Server
 
                         if (isString)
                         {//original data should always have order and type information
-                            try { parametersArray[i] = ((JToken)json)[(i + eventNameDistance).ToString()].ToString(); } 
+                            try { parametersArray[i] = json[(i + eventNameDistance).ToString()].ToString(); } 
                             catch (Exception) { parametersArray[i] = childrenList.ElementAt(i + eventNameDistance).ToString(); }
                         }
                         else
                         {
-                            try { parametersArray[i] = JsonConvert.DeserializeObject(((JToken)json)[(i + eventNameDistance).ToString()].ToString(), pi.ParameterType); }
+                            try { parametersArray[i] = JsonConvert.DeserializeObject(json[(i + eventNameDistance).ToString()].ToString(), pi.ParameterType); }
                             catch (Exception) { parametersArray[i] = JsonConvert.DeserializeObject(childrenList.ElementAt(i + eventNameDistance).ToString(), pi.ParameterType); }
                         }
                     }

@@ -22,7 +22,6 @@ namespace Ixvatro.WebComponentHost.Server
 
             var isIxvatro = String.Equals(url.Host, "WebComponentHost", StringComparison.OrdinalIgnoreCase);
             var isLocal = String.Equals(url.Host, "localhost", StringComparison.OrdinalIgnoreCase);
-            var isWebsocket = request.Url.Contains("signalr");
             
             if(isHttp && isIxvatro)
             {

@@ -13,7 +13,7 @@ namespace Ixvatro.WebComponentHost.Server
     {
         private readonly TestServer _testServer;
 
-        public OwinTestServerResourceHandler(TestServer testServer) : base("text/html", (Stream)null, false)
+        public OwinTestServerResourceHandler(TestServer testServer) : base("text/html", null, false)
         {
             _testServer = testServer;
         }

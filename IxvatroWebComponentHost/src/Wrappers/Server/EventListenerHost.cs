@@ -70,7 +70,6 @@ namespace Ixvatro.WebComponentHost.Wrappers.Server
             {
                 this.BrowserIsLoaded = true;
 
-                var browserHost = (IBrowserHost) sender;
                 if (InitializationData != null)
                 {
                     InitializeComponent();
