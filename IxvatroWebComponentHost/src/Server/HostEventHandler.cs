@@ -95,9 +95,9 @@ namespace Ixvatro.WebComponentHost.Server
             var res = delegator.CallMethod(methodName, eventArgs.Data, json);
             if (res != null)//if null, just return (this is a void method)
             {
-                var rs = JsonConvert.SerializeObject(res);
-                var rjs = json["0"].ToString();//used as the event name in javascript
-                this.CallHubMethodOnClient(rjs, rs);
+                var resultJson = JsonConvert.SerializeObject(res);
+                var clientEventName = json["0"].ToString();//used as the event name in javascript
+                this.CallHubMethodOnClient(clientEventName, resultJson);
             }
 
         }
