@@ -1,5 +1,6 @@
 using CefSharp;
 using CefSharp.WinForms;
+using System.Windows.Forms;
 
 namespace Ixvatro.WebComponentHost
 {
@@ -16,12 +17,12 @@ namespace Ixvatro.WebComponentHost
 
             if (modifiers == CefEventFlags.ControlDown)
             {
-                if (windowsKeyCode == 116)
+                if (windowsKeyCode == (int)Keys.F5)
                 {
                     // reload page
                     chromiumWebBrowser.Load(chromiumWebBrowser.Address);
                 }
-                if (windowsKeyCode == 123) 
+                if (windowsKeyCode == (int)Keys.F12) 
                 {
                     chromiumWebBrowser.ShowDevTools();
                 }

@@ -7,6 +7,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using CefSharp;
 using CefSharp.WinForms;
 using Ixvatro.WebComponentHost;
@@ -177,7 +178,7 @@ namespace WebComponentHost.Tests
             var reloaded = new ManualResetEventSlim();
             host.LoadingStateChanged += (sender, e) => { if (!e.IsLoading) reloaded.Set(); };
             var isShortcut = false;
-            new KeyboardHandler().OnPreKeyEvent(host.BrowserControl, null, KeyType.RawKeyDown, 116, 0, CefEventFlags.ControlDown, false, ref isShortcut);
+            new KeyboardHandler().OnPreKeyEvent(host.BrowserControl, null, KeyType.RawKeyDown, (int)Keys.F5, 0, CefEventFlags.ControlDown, false, ref isShortcut);
             Assert.IsTrue(reloaded.Wait(5000));
             Assert.AreEqual(StartPage, host.BrowserControl.Address);
             StringAssert.Contains(host.BrowserControl.GetSourceAsync().Result, PageMarker);
