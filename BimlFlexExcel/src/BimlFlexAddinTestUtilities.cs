@@ -3,7 +3,6 @@ using System.Windows.Threading;
 
 using BimlFlexExcel.Commands;
 using BimlFlexExcel.Dialogs;
-using BimlFlexExcel.Dialogs.AddEntity;
 using BimlFlexExcel.Managers;
 using BimlFlexExcel.Properties;
 using BimlFlexExcel.TaskPanes;

@@ -1,5 +1,4 @@
 using BimlFlexExcel.Properties;
-using BimlFlexExcel.Utility;
 
 using Microsoft.Office.Tools.Ribbon;
 

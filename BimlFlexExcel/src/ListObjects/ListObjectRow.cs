@@ -1,4 +1,3 @@
-using BimlFlexExcel.Test.MetadataWorksheets;
 using Ixvatro.Utility.Excel;
 using System;
 using System.Collections.Generic;

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
-using BimlFlexExcel.Handlers;
 using BimlFlexExcel.Managers;
 using Microsoft.Office.Tools.Excel;
 using Office = Microsoft.Office.Core;
