@@ -49,7 +49,7 @@ namespace BimlFlexExcel
 			{
 				var sourceAstDatabaseNode = new AstDatabaseNode(null) {Name = "Source Connection", Connection = sourceConnection };
 				
-				Dialogs.ImportMetadataDialogBox.DoStuff(backgroundTableImportManager, importMetadataOptionsViewModel, projectName, sourceConnection, sourceAstDatabaseNode);
+				Dialogs.ImportMetadataDialogBox.ImportTables(backgroundTableImportManager, importMetadataOptionsViewModel, projectName, sourceConnection, sourceAstDatabaseNode);
 			}
 		}
 

@@ -110,15 +110,15 @@ namespace BimlFlexExcel.Dialogs
         }
 
         /// <summary>
-        /// The instance DoStuff catches every exception, so the flag and cursor are always reset
-        /// afterwards.
+        /// The instance ImportTables catches every exception, so the flag and cursor are always
+        /// reset afterwards.
         /// </summary>
         public void Import()
         {
             Mouse.OverrideCursor = Cursors.Wait;
             ThisWorkbook.ImportInProgress = true;
 
-            DoStuff();
+            ImportTables();
 
             ThisWorkbook.ImportInProgress = false;
             Mouse.OverrideCursor = null;
@@ -144,11 +144,11 @@ namespace BimlFlexExcel.Dialogs
         /// Any failure, including having no project selected, ends the import with a message that
         /// names it; rows written before it stay on the sheets.
         /// </summary>
-        private void DoStuff()
+        private void ImportTables()
         {
             try
             {
-                DoStuff(BackgroundTableImportManager, ImportMetadataOptionsViewModel,
+                ImportTables(BackgroundTableImportManager, ImportMetadataOptionsViewModel,
                     databaseSelector.SelectedItem.ToString(), this.Connection as AstDbConnectionNode, this.Database);
             }
             catch (Exception e)
@@ -161,7 +161,7 @@ namespace BimlFlexExcel.Dialogs
         /// Writes the imported tables of one connection into the Objects and Columns sheets for one
         /// project. It adds missing rows and overwrites matching column rows.
         /// </summary>
-        internal static void DoStuff(BackgroundTableImportManager backgroundTableImportManager,
+        internal static void ImportTables(BackgroundTableImportManager backgroundTableImportManager,
             ImportMetadataOptionsViewModel importMetadataOptionsViewModel,
             string projectName, AstDbConnectionNode connection, AstDatabaseNode databaseNode)
         {
@@ -232,7 +232,7 @@ namespace BimlFlexExcel.Dialogs
                 var retainExistingForeignKeys = importMetadataOptionsViewModel.ImportRetainForeignKeys;
                 // Entries are split on commas without trimming, so an entry " Code" matches only
                 // names ending in a space followed by "Code".
-                var keysEndWith = importMetadataOptionsViewModel.ImportKeysEndWith.Split(',').Select(t => t).ToArray();
+                var keysEndWith = importMetadataOptionsViewModel.ImportKeysEndWith.Split(',');
                 // A suffix that is blank or already starts with "_" is used as given. Otherwise an
                 // underscore is prepended, so the default "BK" becomes "_BK".
                 var integrationKeySuffix =
@@ -263,7 +263,6 @@ namespace BimlFlexExcel.Dialogs
                     var formattedName = nameFormatType != NameFormatType.None
                         ? GetFormattedName(nameFormatType, objectName)
                         : objectName;
-                    var project = projectName;
 
                     ListObjectRow objectRow;
                     // Objects already in the sheet are left unchanged. objectRow is null inside
@@ -274,7 +273,7 @@ namespace BimlFlexExcel.Dialogs
                         out objectRow))
                     {
                         var newExcelObjectRow = Globals.Objects.ListObjectWrapper.NewRow();
-                        newExcelObjectRow["Project"] = project;
+                        newExcelObjectRow["Project"] = projectName;
                         newExcelObjectRow["Connection"] = connection.Name;
                         newExcelObjectRow["Schema"] = schemaName;
                         newExcelObjectRow["ObjectName"] = objectName;
@@ -293,22 +292,22 @@ namespace BimlFlexExcel.Dialogs
                     // Primary key columns are collected only when integration keys are to be
                     // created. Unique key columns are collected only with the
                     // unique-for-integration-key option.
-                    foreach (var key_ in table.Keys)
+                    foreach (var tableKey in table.Keys)
                     {
-                        if (createIntegrationKey && key_.FriendlyTypeName.EndsWith("PrimaryKey"))
+                        if (createIntegrationKey && tableKey.FriendlyTypeName.EndsWith("PrimaryKey"))
                         {
-                            foreach (var keyColumn in key_.Columns)
+                            foreach (var keyColumn in tableKey.Columns)
                             {
                                 primaryKeyColumnNames.Add(((AstTableColumnReferenceNode) keyColumn).Column.Name);
                             }
                         }
                         else if (uniqueForIntegrationKey &&
-                                 key_.FriendlyTypeName.EndsWith("UniqueKey"))
+                                 tableKey.FriendlyTypeName.EndsWith("UniqueKey"))
                         {
                             // hasSetPrimaryKey is set only by a unique key, never by a primary
                             // key.
                             hasSetPrimaryKey = true;
-                            foreach (var keyColumn in key_.Columns)
+                            foreach (var keyColumn in tableKey.Columns)
                             {
                                 uniqueKeyColumnNames.Add(((AstTableColumnReferenceNode) keyColumn).Column.Name);
                             }
@@ -393,35 +392,35 @@ namespace BimlFlexExcel.Dialogs
                                 continue;
                             }
 
-                            var kRef =
+                            var preferredKey =
                                 correspondingForeignTable.PreferredKey;
 
                             var refLength = 0;
                             // There is one argument per preferred key column of the referenced
                             // table, in that key's order. Each is matched to the referencing
                             // column that points at it, and First throws if none does.
-                            foreach (var column in kRef.Columns)
+                            foreach (var column in preferredKey.Columns)
                             {
-                                var gc = ((AstTableColumnReferenceNode) column).Column;
+                                var keyColumn = ((AstTableColumnReferenceNode) column).Column;
 
-                                var yolo = MetadataHelper.GetColumnProperties(
-                                    gc.DataType.ToString(),
-                                    gc.Name,
+                                var columnProperties = MetadataHelper.GetColumnProperties(
+                                    keyColumn.DataType.ToString(),
+                                    keyColumn.Name,
                                     connection.GetType().ToString(),
-                                    gc.Length,
-                                    gc.Precision,
-                                    gc.Scale,
+                                    keyColumn.Length,
+                                    keyColumn.Precision,
+                                    keyColumn.Scale,
                                     ordinal,
-                                    gc.CustomType);
+                                    keyColumn.CustomType);
 
                                 var fkReference =
-                                    references.First(r => r.ForeignColumn.ScopedName == gc.ScopedName);
+                                    references.First(r => r.ForeignColumn.ScopedName == keyColumn.ScopedName);
 
                                 clause += $"{fkReference},";
 
                                 // Lengths are summed without a separator allowance, so 10 and 4
                                 // give 14, which is later padded to 100.
-                                refLength += yolo.Length;
+                                refLength += columnProperties.Length;
                             }
 
                             // The trailing comma is cut off before wrapping. A two-column key
@@ -453,29 +452,27 @@ namespace BimlFlexExcel.Dialogs
                         }
 
                         // Each single-column foreign key gets its own derived reference column.
-                        foreach (var columns in table.Columns.Where(
+                        foreach (var referenceColumn in table.Columns.Where(
                             c => c is AstTableColumnTableReferenceNode))
                         {
-                            var t = columns.DataType;
-
-                            var yolo = MetadataHelper.GetColumnProperties(
-                                t.ToString(),
-                                columns.Name,
+                            var columnProperties = MetadataHelper.GetColumnProperties(
+                                referenceColumn.DataType.ToString(),
+                                referenceColumn.Name,
                                 connection.GetType().ToString(),
-                                columns.Length,
-                                columns.Precision,
-                                columns.Scale,
+                                referenceColumn.Length,
+                                referenceColumn.Precision,
+                                referenceColumn.Scale,
                                 ordinal,
-                                columns.CustomType);
+                                referenceColumn.CustomType);
 
                             // Foreign key processing
-                            var columnName = columns.Name;
+                            var columnName = referenceColumn.Name;
                             var formattedColumnName = nameFormatType != NameFormatType.None
                                 ? GetFormattedName(nameFormatType, columnName)
                                 : columnName;
 
                             var referenceTable =
-                                ((AstTableColumnTableReferenceNode) (columns as AstTableColumnTableReferenceNode))
+                                ((AstTableColumnTableReferenceNode) referenceColumn)
                                 .ForeignTable;
 
                             // For a single-column reference, ReferenceColumnName is the referenced
@@ -487,10 +484,9 @@ namespace BimlFlexExcel.Dialogs
                                     : referenceTable.Name) + integrationKeySuffix;
 
                             var formattedReferenceName =
-                                (nameFormatType != NameFormatType.None
+                                nameFormatType != NameFormatType.None
                                     ? formattedColumnName
-                                    : columnName
-                                    ).ToString();
+                                    : columnName;
 
                             // Every keysEndWith entry that the raw name ends with, ignoring case,
                             // is cut from the formatted name by its length. "CustomerId" becomes
@@ -510,14 +506,14 @@ namespace BimlFlexExcel.Dialogs
                             var sourceTable =
                                 $"{connection.Name}.{referenceTable.Schema.Name}.{referenceTable.Name}";
 
-                            var formattedColumnName1 = formattedReferenceName + integrationKeySuffix;
+                            var referenceColumnName = formattedReferenceName + integrationKeySuffix;
                             // The expression uses the raw source column name even when names are
                             // formatted.
-                            var clause = $"FlexToBk({(addRecordSource ? "@@rs," : "")}{columns.Name})";
-                            var basePadLength = yolo.Length;
+                            var clause = $"FlexToBk({(addRecordSource ? "@@rs," : "")}{referenceColumn.Name})";
+                            var basePadLength = columnProperties.Length;
 
                             tableReferences.Add(new Tuple<string, string, int, string, string, string>(
-                                formattedColumnName1, clause, basePadLength, sourceTable,
+                                referenceColumnName, clause, basePadLength, sourceTable,
                                 formattedParentTable, formattedReferenceName));
                         }
                     }
@@ -526,12 +522,8 @@ namespace BimlFlexExcel.Dialogs
                     {
                         var hasAddedKey = false;
 
-                        var t = column.DataType;
-
-
-
-                        var yolo = MetadataHelper.GetColumnProperties(
-                            t.ToString(),
+                        var columnProperties = MetadataHelper.GetColumnProperties(
+                            column.DataType.ToString(),
                             column.Name,
                             connection.GetType().ToString(),
                             column.Length,
@@ -559,13 +551,13 @@ namespace BimlFlexExcel.Dialogs
                         newExcelRow["ColumnName"] = columnName;
 
                         UpdateRow(existingColumnRow, newExcelRow, "DataType", retainExistingDatatypes,
-                            yolo.ProviderDatatype);
+                            columnProperties.ProviderDatatype);
                         UpdateRow(existingColumnRow, newExcelRow, "Length", retainExistingDatatypes,
-                            yolo.ProviderLength);
+                            columnProperties.ProviderLength);
                         UpdateRow(existingColumnRow, newExcelRow, "Precision", retainExistingDatatypes,
-                            yolo.ProviderPrecision);
+                            columnProperties.ProviderPrecision);
                         UpdateRow(existingColumnRow, newExcelRow, "Scale", retainExistingDatatypes,
-                            yolo.ProviderScale);
+                            columnProperties.ProviderScale);
                         // A retained ordinal only affects ordering, because the final numbering is
                         // reassigned after the loop.
                         UpdateRow(existingColumnRow, newExcelRow, "Ordinal", retainExistingOrdinals, ordinal);
@@ -735,7 +727,7 @@ namespace BimlFlexExcel.Dialogs
                                 primaryKeyColumnRow["Object"] = key;
                                 primaryKeyExpression =
                                     $"FlexToBk({(addRecordSource ? "@@rs," : "")}{column.Name})";
-                                primaryKeyCalcLength = yolo.Length;
+                                primaryKeyCalcLength = columnProperties.Length;
 
                                 UpdateRow(primaryKeyExistingColumnRow, primaryKeyColumnRow, "ColumnAlias", retainExistingReferenceData, null);
                                 UpdateRow(primaryKeyExistingColumnRow, primaryKeyColumnRow, "DataType", retainExistingReferenceData, "String");
@@ -783,7 +775,7 @@ namespace BimlFlexExcel.Dialogs
                                 // The added 1 allows for the separator between values. Key columns
                                 // of length 10 and 4 give 15, which is padded to 100 after the
                                 // table's columns are done.
-                                primaryKeyCalcLength = primaryKeyCalcLength + yolo.Length + 1;
+                                primaryKeyCalcLength = primaryKeyCalcLength + columnProperties.Length + 1;
                             }
                         }
 
