@@ -55,9 +55,9 @@ namespace BimlFlexExcel.Managers
 
                 if (profile != null)
                 {
-                    foreach (var vTable in profile.Tables)
+                    foreach (var table in profile.Tables)
                     {
-                        var sheet = MetadataWorksheet.GetWorksheetBaseByName(vTable.TableName);
+                        var sheet = MetadataWorksheet.GetWorksheetBaseByName(table.TableName);
                         if (sheet != null)
                         {
                             if (profile.ResetOnLoad)
@@ -67,20 +67,20 @@ namespace BimlFlexExcel.Managers
                                     column.EntireColumn.Hidden = false;
                                 }
                             }
-                            foreach (var columns in vTable.Columns)
+                            foreach (var column in table.Columns)
                             {
                                 var headerRow = sheet.Cells[1, 1] as Microsoft.Office.Interop.Excel.Range;
 
                                 if (headerRow != null)
                                 {
-                                    var header = headerRow.EntireRow.Find(columns.ColumnName, System.Reflection.Missing.Value, Microsoft.Office.Interop.Excel.XlFindLookIn.xlValues,
+                                    var header = headerRow.EntireRow.Find(column.ColumnName, System.Reflection.Missing.Value, Microsoft.Office.Interop.Excel.XlFindLookIn.xlValues,
                                         Microsoft.Office.Interop.Excel.XlLookAt.xlWhole, Microsoft.Office.Interop.Excel.XlSearchOrder.xlByColumns, Microsoft.Office.Interop.Excel.XlSearchDirection.xlNext,
                                         true, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
 
                                     // A column the sheet does not have is skipped.
                                     if (header != null)
                                     {
-                                        header.EntireColumn.Hidden = columns.IsHidden;
+                                        header.EntireColumn.Hidden = column.IsHidden;
                                     }
 
                                 }
