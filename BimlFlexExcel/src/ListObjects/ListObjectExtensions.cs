@@ -20,8 +20,7 @@ namespace BimlFlexExcel.ListObjects
                 {
                     // The index is relative to the row's own Range, so [1, idx] is the idx-th
                     // table column of this row.
-                    var temp = listRow.Range[1, idx].Value2;
-                    return temp?.ToString();
+                    return listRow.Range[1, idx].Value2?.ToString();
                 }
             }
 

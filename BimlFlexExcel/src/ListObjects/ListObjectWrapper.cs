@@ -101,8 +101,6 @@ namespace BimlFlexExcel.ListObjects
                 if (!MetadataWorksheet.PublicationManager.IsInRetrieveFromServer &&
                     !MetadataWorksheet.PublicationManager.IsInPublishToServer)
                 {
-                    var workingRange = target;
-
                     int currentRowCount = _previousRawData.GetLength(0);
 
                     // The event only reports a range, so the kind of edit comes from the row
@@ -113,7 +111,7 @@ namespace BimlFlexExcel.ListObjects
                         // Rows that arrive empty, such as inserted blank rows, get no UID until
                         // they are filled in (ProcessChangedRows then adds them). Both snapshots
                         // take them in, so the rows stay aligned and later edits count as edits.
-                        if (IsRangeValueNull(workingRange))
+                        if (IsRangeValueNull(target))
                         {
                             if (!SuspendRawDataCaching)
                             {
@@ -122,15 +120,15 @@ namespace BimlFlexExcel.ListObjects
                             }
                         }
                         else
-                            ProcessAddedRows(workingRange);
+                            ProcessAddedRows(target);
                     }
                     else if (currentRowCount > _listObject.ListRows.Count)
                     {
                         ProcessDeletedRows();
                     }
-                    else if (DoesRangeIntersect(workingRange))
+                    else if (DoesRangeIntersect(target))
                     {
-                        ProcessChangedRows(workingRange);
+                        ProcessChangedRows(target);
                     }
                 }
                 else
@@ -429,7 +427,7 @@ namespace BimlFlexExcel.ListObjects
                         var rowUidObj = _previousRawData[i, uidColumn];
                         // Only string UIDs can match here, and only the first matching snapshot
                         // row is used.
-                        var rowUid = rowUidObj is null ? null : rowUidObj as string;
+                        var rowUid = rowUidObj as string;
 
                         if (rowUid == missingUid)
                         {
@@ -448,7 +446,7 @@ namespace BimlFlexExcel.ListObjects
                     for (int i = _previousRawData.GetLowerBound(0); i <= _previousRawData.GetUpperBound(0); i++)
                     {
                         var rowUidObj = _previousRawData[i, uidColumn];
-                        var rowUid = rowUidObj is null ? null : rowUidObj as string;
+                        var rowUid = rowUidObj as string;
 
                         if (rowUid == missingUid)
                         {

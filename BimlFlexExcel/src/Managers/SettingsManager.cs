@@ -34,9 +34,7 @@ namespace BimlFlexExcel.Managers
 
         public string GetFilePath()
         {
-            string result = null;            
-            
-            return result;
+            return null;
         }
 
         public bool IsMetadataLocked
@@ -430,43 +428,43 @@ namespace BimlFlexExcel.Managers
             switch (settingName)
             {
                 case "Authentication":
-                    return Authentication != null ? (object)Authentication : null;
+                    return Authentication;
                 case "CachedSchema":
-                    return CachedSchemas != null ? (object)CachedSchemas : null;
+                    return CachedSchemas;
                 case "ChangedUids":
-                    return ChangedUids != null ? (object)ChangedUids : null;
+                    return ChangedUids;
                 case "BundlePath":
-                    return BundlePath != null ? (object)BundlePath : null;
+                    return BundlePath;
                 case "Server":
-                    return Server != null ? (object)Server : null;
+                    return Server;
                 case "Database":
-                    return Database != null ? (object)Database : null;
+                    return Database;
                 case "Provider":
-                    return Provider != null ? (object)Provider : null;
+                    return Provider;
                 case "UserId":
-                    return UserId != null ? (object)UserId : null;
+                    return UserId;
                 case "Password":
-                    return Password != null ? (object)Password : null;
+                    return Password;
                 case "RememberPassword":
-                    return (object)(bool)RememberPassword;
+                    return RememberPassword;
                 case "CustomerName":
-                    return CustomerName != null ? (object)CustomerName : null;
+                    return CustomerName;
                 case "CustomerUid":
-                    return CustomerUid != null ? (object)CustomerUid : null;
+                    return CustomerUid;
                 case "Version":
-                    return Version != null ? (object)Version : null;
+                    return Version;
                 case "IsUserConnectionMode":
-                    return (object)(bool)IsUserConnectionMode;
+                    return IsUserConnectionMode;
                 case "IsUserMode":
-                    return (object)(bool)IsUserMode;
+                    return IsUserMode;
                 case "IsQuickParse":
-                    return (object)(bool)IsQuickParse;
+                    return IsQuickParse;
                 case "ShowDeleted":
-                    return (object)(bool)ShowDeleted;
+                    return ShowDeleted;
                 case "ShowExcluded":
-                    return (object)(bool)ShowExcluded;
+                    return ShowExcluded;
                 case "NewCustomer":
-                    return NewCustomer != null ? (object)NewCustomer : null;
+                    return NewCustomer;
                 default:
                     throw new ArgumentException("Unrecognized settingName", settingName);
             }
