@@ -429,11 +429,11 @@ namespace BimlFlexExcel.Dialogs
                     }
 
                     // Handle Objects
-                    ListObjectRow existingObject1;
-                    var existingObjectKey1 = targetConnection + "|" + this.TargetSchema + "|" + this.TargetObjectName;
+                    ListObjectRow existingTargetObject;
+                    var targetObjectKey = targetConnection + "|" + this.TargetSchema + "|" + this.TargetObjectName;
                     // The object row is added only when no target object with this key exists. An
                     // existing object row is left untouched, ObjectType included.
-                    if (!existingObjects.TryGetValue(existingObjectKey1, out existingObject1))
+                    if (!existingObjects.TryGetValue(targetObjectKey, out existingTargetObject))
                     {
                         var newObject = Globals.Objects.ListObjectWrapper.NewRow();
                         newObject["Project"] = existingProject["Project"];
@@ -441,10 +441,10 @@ namespace BimlFlexExcel.Dialogs
                         newObject["Schema"] = this.TargetSchema;
                         newObject["ObjectName"] = this.TargetObjectName;
 
-                        // Inside this branch existingObject1 is always null, so UpdateRow always
+                        // Inside this branch existingTargetObject is always null, so UpdateRow always
                         // writes the proposed value.
-                        UpdateRow(existingObject1, newObject, "ObjectType", retainValues, TargetObjectType);
-                        UpdateRow(existingObject1, newObject, "UID", retainValues, Guid.NewGuid().ToString("D").ToUpperInvariant());
+                        UpdateRow(existingTargetObject, newObject, "ObjectType", retainValues, TargetObjectType);
+                        UpdateRow(existingTargetObject, newObject, "UID", retainValues, Guid.NewGuid().ToString("D").ToUpperInvariant());
 
                         Globals.Objects.ListObjectWrapper.AddRow(newObject);
                     }
@@ -454,9 +454,9 @@ namespace BimlFlexExcel.Dialogs
 
                     // Source columns are matched on the source object's Connection and on its
                     // "Schema.ObjectName".
-                    foreach (var existingOColumn in Globals.Columns.ListObjectWrapper.Rows.Where(i => i["Connection"] == this.SourceObjectRow["Connection"] && i["Object"] == this.SourceObjectRow["Schema"] + "." + this.SourceObjectRow["ObjectName"]))
+                    foreach (var sourceColumn in Globals.Columns.ListObjectWrapper.Rows.Where(i => i["Connection"] == this.SourceObjectRow["Connection"] && i["Object"] == this.SourceObjectRow["Schema"] + "." + this.SourceObjectRow["ObjectName"]))
                     {
-                        var columnName = existingOColumn["ColumnName"];
+                        var columnName = sourceColumn["ColumnName"];
 
                         ListObjectRow existingColumn;
                         var existingColumnKey= targetConnection + "|" + this.TargetSchema + "." + this.TargetObjectName + "|" + columnName;
@@ -467,24 +467,24 @@ namespace BimlFlexExcel.Dialogs
                         newColumn["Object"] = this.TargetSchema + "." + this.TargetObjectName;
                         newColumn["ColumnName"] = columnName;
 
-                        UpdateRow(existingColumn, newColumn, "DataType", retainValues, existingOColumn["DataType"]);
-                        UpdateRow(existingColumn, newColumn, "Length", retainValues, existingOColumn["Length"]);
-                        UpdateRow(existingColumn, newColumn, "Precision", retainValues, existingOColumn["Precision"]);
-                        UpdateRow(existingColumn, newColumn, "Scale", retainValues, existingOColumn["Scale"]);
-                        UpdateRow(existingColumn, newColumn, "Ordinal", retainValues, existingOColumn["Ordinal"]);
-                        UpdateRow(existingColumn, newColumn, "ChangeType", retainValues, existingOColumn["ChangeType"]);
+                        UpdateRow(existingColumn, newColumn, "DataType", retainValues, sourceColumn["DataType"]);
+                        UpdateRow(existingColumn, newColumn, "Length", retainValues, sourceColumn["Length"]);
+                        UpdateRow(existingColumn, newColumn, "Precision", retainValues, sourceColumn["Precision"]);
+                        UpdateRow(existingColumn, newColumn, "Scale", retainValues, sourceColumn["Scale"]);
+                        UpdateRow(existingColumn, newColumn, "Ordinal", retainValues, sourceColumn["Ordinal"]);
+                        UpdateRow(existingColumn, newColumn, "ChangeType", retainValues, sourceColumn["ChangeType"]);
 
                         // When an identity column is added, the cloned columns get no
                         // IsPrimaryKey, so the identity column is the key. With retention, an
                         // existing target value still wins.
-                        UpdateRow(existingColumn, newColumn, "IsPrimaryKey", retainValues, this.AddIdentity ? null : existingOColumn["IsPrimaryKey"]);
-                        UpdateRow(existingColumn, newColumn, "IsIntegrationKey", retainValues, existingOColumn["IsIntegrationKey"]);
-                        UpdateRow(existingColumn, newColumn, "IsSourceKey", retainValues, existingOColumn["IsSourceKey"]);
+                        UpdateRow(existingColumn, newColumn, "IsPrimaryKey", retainValues, this.AddIdentity ? null : sourceColumn["IsPrimaryKey"]);
+                        UpdateRow(existingColumn, newColumn, "IsIntegrationKey", retainValues, sourceColumn["IsIntegrationKey"]);
+                        UpdateRow(existingColumn, newColumn, "IsSourceKey", retainValues, sourceColumn["IsSourceKey"]);
                         // From here on, the listed columns are not copied from the source. Passing
                         // null leaves them blank on new rows and keeps existing values when
                         // retaining.
                         UpdateRow(existingColumn, newColumn, "IsIdentity", retainValues, null);
-                        UpdateRow(existingColumn, newColumn, "IsNullable", retainValues, existingOColumn["IsNullable"]);
+                        UpdateRow(existingColumn, newColumn, "IsNullable", retainValues, sourceColumn["IsNullable"]);
 
                         UpdateRow(existingColumn, newColumn, "SsisDataflowExpression", retainValues, null);
 
@@ -524,8 +524,8 @@ namespace BimlFlexExcel.Dialogs
                         // example "Dwh.dbo.Customer", unlike the pipe-separated dictionary keys.
                         if (this.AddTargetMappings)
                         {
-                            existingOColumn["TargetTable"] = targetConnection + "." + this.TargetSchema + "." + this.TargetObjectName;
-                            existingOColumn["TargetColumnName"] = columnName;
+                            sourceColumn["TargetTable"] = targetConnection + "." + this.TargetSchema + "." + this.TargetObjectName;
+                            sourceColumn["TargetColumnName"] = columnName;
                         }
                     }
 

@@ -252,7 +252,7 @@ namespace BimlFlexExcel.Dialogs
                 // A non-numeric ordinal leaves ordinal at 0.
                 int.TryParse(TargetOrdinal, out int ordinal);
 
-                var changeType = IsIntegrationKey ? "Y" : "";
+                var integrationKeyValue = IsIntegrationKey ? "Y" : "";
 
                 // Keyed as "Connection|Object|ColumnName". If two rows share a key, the later row
                 // wins.
@@ -266,14 +266,14 @@ namespace BimlFlexExcel.Dialogs
                 var newRows = new List<PendingListObjectRow>();
 
                 // Create new Columns list based on source
-                string c = TargetColumn;
-                string key1 = targetConnection + "|" + targetObject + "|" + c;
-                rowIndex.TryGetValue(key1, out ListObjectRow existing);
+                string columnName = TargetColumn;
+                string columnKey = targetConnection + "|" + targetObject + "|" + columnName;
+                rowIndex.TryGetValue(columnKey, out ListObjectRow existing);
 
                 var excelRow = Globals.Columns.ListObjectWrapper.NewRow();
                 excelRow["Connection"] = targetConnection;
                 excelRow["Object"] = targetObject;
-                excelRow["ColumnName"] = c;
+                excelRow["ColumnName"] = columnName;
 
                 // With retain false, an overwritten row takes these defaults rather than its
                 // current values. Only Ordinal is passed true, so an existing column keeps its
@@ -285,9 +285,9 @@ namespace BimlFlexExcel.Dialogs
                 UpdateRow(existing, excelRow, "Precision", retain, null);
                 UpdateRow(existing, excelRow, "Scale", retain, null);
                 UpdateRow(existing, excelRow, "Ordinal", true, ordinal);
-                UpdateRow(existing, excelRow, "ChangeType", retain, changeType == "Y" ? "Key" : "Type 1");
+                UpdateRow(existing, excelRow, "ChangeType", retain, integrationKeyValue == "Y" ? "Key" : "Type 1");
                 UpdateRow(existing, excelRow, "IsPrimaryKey", retain, null);
-                UpdateRow(existing, excelRow, "IsIntegrationKey", retain, changeType);
+                UpdateRow(existing, excelRow, "IsIntegrationKey", retain, integrationKeyValue);
                 UpdateRow(existing, excelRow, "IsSourceKey", retain, null);
                 UpdateRow(existing, excelRow, "IsNotPersistent", retain, "Y");
                 UpdateRow(existing, excelRow, "IsIdentity", retain, null);
@@ -314,9 +314,9 @@ namespace BimlFlexExcel.Dialogs
                 // Replaces the ModelReference set above for non-key columns, e.g. "Customer_BK"
                 // becomes "Customer". Replace removes every "_BK" in the name, not just the
                 // suffix.
-                if (changeType != "Y")
+                if (integrationKeyValue != "Y")
                 {
-                    UpdateRow(existing, excelRow, "ModelReference", retain, c.Replace("_BK", ""));
+                    UpdateRow(existing, excelRow, "ModelReference", retain, columnName.Replace("_BK", ""));
                 }
 
                 UpdateRow(existing, excelRow, "SolveOrder", retain, 0);
@@ -327,9 +327,9 @@ namespace BimlFlexExcel.Dialogs
 
                 // A column with the same connection, object and name is overwritten. Otherwise the
                 // row is appended.
-                if (rowIndex.TryGetValue(key1, out ListObjectRow modelObject))
+                if (rowIndex.TryGetValue(columnKey, out ListObjectRow existingColumnRow))
                 {
-                    modelObject.Overwrite(excelRow);
+                    existingColumnRow.Overwrite(excelRow);
                 }
                 else
                 {
