@@ -82,12 +82,12 @@ namespace BimlFlexExcel.Dialogs
             }
             else
             {
-                var markAsStaleDialog = new ModernConfirmationDialog("An error was encountered while attempting to create your metadata snapshot. Please click the Metadata Connection button in the BimlFlex ribbon to configure your connection information.", "Error Connecting", false, null, null, "OK", ConfirmationDialogButton.OK)
+                var connectionErrorDialog = new ModernConfirmationDialog("An error was encountered while attempting to create your metadata snapshot. Please click the Metadata Connection button in the BimlFlex ribbon to configure your connection information.", "Error Connecting", false, null, null, "OK", ConfirmationDialogButton.OK)
                 {
                     TitleImage = (System.Windows.Media.ImageSource)System.Windows.Application.Current.FindResource("icon32_BimlFlex")
                 };
 
-                markAsStaleDialog.ShowDialog();
+                connectionErrorDialog.ShowDialog();
             }
 
             // These options are built whether or not the connection exists. Keys are day counts
@@ -247,7 +247,7 @@ namespace BimlFlexExcel.Dialogs
                         {"ArchiveDays", ArchiveDay }
                     };
 
-                    var modelItems = BindData.ExecuteStoredProcedure("[archive].[SetDeleteSnapshots]", parameters, true, false);
+                    BindData.ExecuteStoredProcedure("[archive].[SetDeleteSnapshots]", parameters, true, false);
 
                     var dialog = new ModernConfirmationDialog("Your metadata snapshot has been successfully archived.", "Snapshot Success", false, null, null, "OK", ConfirmationDialogButton.OK)
                     {

@@ -190,7 +190,7 @@ namespace BimlFlexExcel.Dialogs
                         {"SnapshotUID", SnapshotUID}
                     };
 
-                    var modelItems = BindData.ExecuteStoredProcedure("archive.SetCloneSnapshot", parameters, true, false);
+                    BindData.ExecuteStoredProcedure("archive.SetCloneSnapshot", parameters, true, false);
 
                     var dialog = new ModernConfirmationDialog("Your new version can now be selected from the Metadata Connection task pane.", "Cloning Success", false, null, null, "OK", ConfirmationDialogButton.OK)
                     {
