@@ -6,7 +6,7 @@ using Ixvatro.Windows.Controls.Dialogs;
 
 namespace BimlFlexExcel.Dialogs
 {
-    /// <summary>The connection check and messages the newer dialogs share.</summary>
+    /// <summary>The connection check and messages that the dialogs share.</summary>
     internal static class DialogHelper
     {
         /// <summary>Copies the settings' connection string into BindData when there is one.</summary>
