@@ -149,7 +149,7 @@ namespace BimlFlexExcel.Dialogs
             try
             {
                 ImportTables(BackgroundTableImportManager, ImportMetadataOptionsViewModel,
-                    databaseSelector.SelectedItem.ToString(), this.Connection as AstDbConnectionNode, this.Database);
+                    projectSelector.SelectedItem.ToString(), this.Connection as AstDbConnectionNode, this.Database);
             }
             catch (Exception e)
             {
