@@ -46,8 +46,8 @@ namespace BimlFlexExcel.Commands
             RetrieveBusinessAttributes = new DelegateCommand(OnRetrieveBusinessAttributes);
             RetrieveBusinessModelEntities = new DelegateCommand(OnRetrieveBusinessModelEntities);
             RetrieveBusinessRelationships = new DelegateCommand(OnRetrieveBusinessRelationships);
-            RetrieveBusinessEntityTypes = new DelegateCommand(OnRetrieveRetrieveBusinessEntityTypes);
-            RetrieveBusinessSubjects = new DelegateCommand(OnRetrieveRetrieveBusinessSubjects);
+            RetrieveBusinessEntityTypes = new DelegateCommand(OnRetrieveBusinessEntityTypes);
+            RetrieveBusinessSubjects = new DelegateCommand(OnRetrieveBusinessSubjects);
             RetrieveAllSettings = new DelegateCommand(OnRetrieveAllSettings);
             RetrieveConfigurations = new DelegateCommand(OnRetrieveConfigurations);
             RetrieveVersions = new DelegateCommand(OnRetrieveVersions);
@@ -571,7 +571,7 @@ namespace BimlFlexExcel.Commands
 
         #region Retrieve BusinessEntityTypes
         public ICommand RetrieveBusinessEntityTypes { get; private set; }
-        private void OnRetrieveRetrieveBusinessEntityTypes()
+        private void OnRetrieveBusinessEntityTypes()
         {
             RetrieveWorksheet(Globals.BusinessEntityTypes);
         }
@@ -579,7 +579,7 @@ namespace BimlFlexExcel.Commands
 
         #region Retrieve BusinessSubjects
         public ICommand RetrieveBusinessSubjects { get; private set; }
-        private void OnRetrieveRetrieveBusinessSubjects()
+        private void OnRetrieveBusinessSubjects()
         {
             RetrieveWorksheet(Globals.BusinessSubjects);
         }
