@@ -1105,13 +1105,13 @@ namespace BimlFlex.Data.Context
             // is null and the customer on added or modified rows is left unchanged.
             var _customerUid = this.GetFilterParameterValue("customer")?.ToString();
             // If the value is present but does not parse as a Guid, TryParse leaves Guid.Empty in
-            // custom, and that is what is written below.
-            Guid.TryParse(_customerUid, out var custom);
+            // customerGuid, and that is what is written below.
+            Guid.TryParse(_customerUid, out var customerGuid);
 
             var _versionUid = this.GetFilterParameterValue("version")?.ToString();
             // Same rule for the version: a null value skips stamping, and an unparsable value
             // yields Guid.Empty.
-            Guid.TryParse(_versionUid, out var vers);
+            Guid.TryParse(_versionUid, out var versionGuid);
 
             // The audit user comes from the thread principal. A missing principal, missing
             // identity or empty name all fall back to the literal "unknown".
@@ -1140,13 +1140,13 @@ namespace BimlFlex.Data.Context
                             // context's current customer.
                             if (_customerUid != null)
                             {
-                                _filterEnt.CustomerUID = custom;
+                                _filterEnt.CustomerUID = customerGuid;
                             }
 
                             // The version is overwritten on the same terms as the customer.
                             if (_versionUid != null)
                             {
-                                _filterEnt.VersionUID = vers;
+                                _filterEnt.VersionUID = versionGuid;
                             }
 
                             // Audit fields are stamped for scoped and unscoped entities alike;
@@ -1178,12 +1178,12 @@ namespace BimlFlex.Data.Context
                             // it to that scope.
                             if (_customerUid != null)
                             {
-                                _filterEnt2.CustomerUID = custom;
+                                _filterEnt2.CustomerUID = customerGuid;
                             }
 
                             if (_versionUid != null)
                             {
-                                _filterEnt2.VersionUID = vers;
+                                _filterEnt2.VersionUID = versionGuid;
                             }
 
                             // On update only the Modified fields change; CreatedBy and CreatedOn
