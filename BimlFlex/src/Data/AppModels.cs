@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
-using System.Linq;
 using System.Security.Claims;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -168,8 +167,7 @@ namespace BimlFlex.Data
         {
             get
             {
-                var temp = KeyColumnsEndWith;
-                return temp?.Split(',').Select(t => t).ToArray();
+                return KeyColumnsEndWith?.Split(',');
             }
         }
 

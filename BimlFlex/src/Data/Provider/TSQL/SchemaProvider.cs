@@ -34,7 +34,6 @@ namespace BimlFlex.Data.Provider.TSQL
             var pkeys = columns
                 .Where(c => c.PRIMARY_KEY)
                 .GroupBy(c => qualify(c.TABLE_SCHEMA, c.TABLE_NAME))
-                .Select(g => g)
                 .ToDictionary(g => g.Key, g => g.Select(c => c.COLUMN_NAME).ToArray());
 
             // Replaces ':', '@' and '.' with '_'. For example, "FK:a.b@c" becomes "FK_a_b_c".
