@@ -1133,20 +1133,20 @@ namespace BimlFlex.Data.Context
                 switch (_entry.State)
                 {
                     case EntityState.Added:
-                        if (_entry.Entity is ISpecialFilter _filterEnt)
+                        if (_entry.Entity is ISpecialFilter _scopedAdded)
                         {
                             // Whenever a customer scope exists, it overwrites whatever CustomerUID
                             // the caller put on the new entity. New rows always land in the
                             // context's current customer.
                             if (_customerUid != null)
                             {
-                                _filterEnt.CustomerUID = customerGuid;
+                                _scopedAdded.CustomerUID = customerGuid;
                             }
 
                             // The version is overwritten on the same terms as the customer.
                             if (_versionUid != null)
                             {
-                                _filterEnt.VersionUID = versionGuid;
+                                _scopedAdded.VersionUID = versionGuid;
                             }
 
                             // Audit fields are stamped for scoped and unscoped entities alike;
@@ -1171,19 +1171,19 @@ namespace BimlFlex.Data.Context
                         }
                         break;
                     case EntityState.Modified:
-                        if (_entry.Entity is ISpecialFilter _filterEnt2)
+                        if (_entry.Entity is ISpecialFilter _scopedModified)
                         {
                             // Modified rows are re-stamped with the current scope too. Saving an
                             // entity through a context scoped to another customer or version moves
                             // it to that scope.
                             if (_customerUid != null)
                             {
-                                _filterEnt2.CustomerUID = customerGuid;
+                                _scopedModified.CustomerUID = customerGuid;
                             }
 
                             if (_versionUid != null)
                             {
-                                _filterEnt2.VersionUID = versionGuid;
+                                _scopedModified.VersionUID = versionGuid;
                             }
 
                             // On update only the Modified fields change; CreatedBy and CreatedOn
@@ -1207,7 +1207,7 @@ namespace BimlFlex.Data.Context
                         // Only entities that implement ISoftDelete are kept as flagged rows. Any
                         // other entity in the Deleted state is still physically removed by the
                         // base save.
-                        if (_entry.Entity is ISoftDelete _entity)
+                        if (_entry.Entity is ISoftDelete _softDeletable)
                         {
                             // Switching the entry to Modified turns the row removal into an
                             // UPDATE. The row stays in the table with IsDeleted set to true, so
@@ -1216,7 +1216,7 @@ namespace BimlFlex.Data.Context
                             _entry.State = EntityState.Modified;
                             // The flag is set after the state change, so IsDeleted is part of the
                             // UPDATE that replaces the delete.
-                            _entity.IsDeleted = true;
+                            _softDeletable.IsDeleted = true;
 
                             // A soft delete records who flagged the row and when, through the
                             // Modified fields.
