@@ -29,8 +29,7 @@ namespace BimlFlex.Server.Controller
         {
             // The query is returned untracked and unexecuted, so OData query options such as
             // filter, order and paging are composed into it and run in the database.
-            var query = _db.AttributeTypeMappings.AsNoTracking();
-            return query;
+            return _db.AttributeTypeMappings.AsNoTracking();
         }
 
         [StreamedResponse]
@@ -38,8 +37,7 @@ namespace BimlFlex.Server.Controller
             [FromODataUri] short id)
         {
             // SingleResult lets OData answer 404 when no row matches the id.
-            var query = _db.AttributeTypeMappings.AsNoTracking().Where(x => x.Id == id);
-            return SingleResult.Create(query);
+            return SingleResult.Create(_db.AttributeTypeMappings.AsNoTracking().Where(x => x.Id == id));
         }
 
         public async Task<IHttpActionResult> Post(

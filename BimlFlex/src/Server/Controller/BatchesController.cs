@@ -29,8 +29,7 @@ namespace BimlFlex.Server.Controller
         {
             // The query stays unexecuted, so OData options run in the database. No tracking is
             // needed for read-only results.
-            var query = _db.Batches.AsNoTracking();
-            return query;
+            return _db.Batches.AsNoTracking();
         }
 
         [StreamedResponse]
@@ -38,8 +37,7 @@ namespace BimlFlex.Server.Controller
             [FromODataUri] Guid uid)
         {
             // An empty result becomes 404 through SingleResult.
-            var query = _db.Batches.AsNoTracking().Where(x => x.UID == uid);
-            return SingleResult.Create(query);
+            return SingleResult.Create(_db.Batches.AsNoTracking().Where(x => x.UID == uid));
         }
 
         public async Task<IHttpActionResult> Post(

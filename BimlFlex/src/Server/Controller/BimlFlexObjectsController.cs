@@ -29,8 +29,7 @@ namespace BimlFlex.Server.Controller
         {
             // Untracked and deferred, so OData filter, order and paging options become part of the
             // SQL.
-            var query = _db.BimlFlexObjects.AsNoTracking();
-            return query;
+            return _db.BimlFlexObjects.AsNoTracking();
         }
 
         [StreamedResponse]
@@ -38,8 +37,7 @@ namespace BimlFlex.Server.Controller
             [FromODataUri] Guid uid)
         {
             // With SingleResult, OData returns 404 when the UID matches nothing.
-            var query = _db.BimlFlexObjects.AsNoTracking().Where(x => x.UID == uid);
-            return SingleResult.Create(query);
+            return SingleResult.Create(_db.BimlFlexObjects.AsNoTracking().Where(x => x.UID == uid));
         }
 
         public async Task<IHttpActionResult> Post(

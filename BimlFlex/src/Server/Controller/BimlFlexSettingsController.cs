@@ -29,8 +29,7 @@ namespace BimlFlex.Server.Controller
         {
             // The deferred untracked query lets OData push filter, order and paging options down
             // to the database.
-            var query = _db.BimlFlexSettings.AsNoTracking();
-            return query;
+            return _db.BimlFlexSettings.AsNoTracking();
         }
 
         [StreamedResponse]
@@ -38,8 +37,7 @@ namespace BimlFlex.Server.Controller
             [FromODataUri] short id)
         {
             // SingleResult makes an empty match answer 404.
-            var query = _db.BimlFlexSettings.AsNoTracking().Where(x => x.Id == id);
-            return SingleResult.Create(query);
+            return SingleResult.Create(_db.BimlFlexSettings.AsNoTracking().Where(x => x.Id == id));
         }
 
         public async Task<IHttpActionResult> Post(

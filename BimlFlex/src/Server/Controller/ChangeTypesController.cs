@@ -29,8 +29,7 @@ namespace BimlFlex.Server.Controller
         {
             // The query is deferred and untracked so OData options are translated into the
             // database query.
-            var query = _db.ChangeTypes.AsNoTracking();
-            return query;
+            return _db.ChangeTypes.AsNoTracking();
         }
 
         [StreamedResponse]
@@ -38,8 +37,7 @@ namespace BimlFlex.Server.Controller
             [FromODataUri] short id)
         {
             // SingleResult yields 404 when no change type has this id.
-            var query = _db.ChangeTypes.AsNoTracking().Where(x => x.Id == id);
-            return SingleResult.Create(query);
+            return SingleResult.Create(_db.ChangeTypes.AsNoTracking().Where(x => x.Id == id));
         }
 
         public async Task<IHttpActionResult> Post(

@@ -28,8 +28,7 @@ namespace BimlFlex.Server.Controller
         public IQueryable<Column> Get()
         {
             // Untracked and deferred, so OData options such as filter and paging run as SQL.
-            var query = _db.Columns.AsNoTracking();
-            return query;
+            return _db.Columns.AsNoTracking();
         }
 
         [StreamedResponse]
@@ -37,8 +36,7 @@ namespace BimlFlex.Server.Controller
             [FromODataUri] Guid uid)
         {
             // OData returns 404 through SingleResult when no column matches.
-            var query = _db.Columns.AsNoTracking().Where(x => x.UID == uid);
-            return SingleResult.Create(query);
+            return SingleResult.Create(_db.Columns.AsNoTracking().Where(x => x.UID == uid));
         }
 
         public async Task<IHttpActionResult> Post(

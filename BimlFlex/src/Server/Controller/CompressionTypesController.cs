@@ -29,8 +29,7 @@ namespace BimlFlex.Server.Controller
         {
             // The query is left deferred and untracked so OData query options execute in the
             // database.
-            var query = _db.CompressionTypes.AsNoTracking();
-            return query;
+            return _db.CompressionTypes.AsNoTracking();
         }
 
         [StreamedResponse]
@@ -38,8 +37,7 @@ namespace BimlFlex.Server.Controller
             [FromODataUri] short id)
         {
             // SingleResult turns an empty match into a 404 response.
-            var query = _db.CompressionTypes.AsNoTracking().Where(x => x.Id == id);
-            return SingleResult.Create(query);
+            return SingleResult.Create(_db.CompressionTypes.AsNoTracking().Where(x => x.Id == id));
         }
 
         public async Task<IHttpActionResult> Post(

@@ -30,8 +30,7 @@ namespace BimlFlex.Server.Controller
         {
             // The query is deferred and untracked, so OData filter, order and paging options are
             // applied in the database.
-            var query = _db.Configurations.AsNoTracking();
-            return query;
+            return _db.Configurations.AsNoTracking();
         }
 
         [StreamedResponse]
@@ -39,8 +38,7 @@ namespace BimlFlex.Server.Controller
             [FromODataUri] Guid uid)
         {
             // SingleResult lets OData answer 404 when the UID is unknown.
-            var query = _db.Configurations.AsNoTracking().Where(x => x.UID == uid);
-            return SingleResult.Create(query);
+            return SingleResult.Create(_db.Configurations.AsNoTracking().Where(x => x.UID == uid));
         }
 
         public async Task<IHttpActionResult> Post(

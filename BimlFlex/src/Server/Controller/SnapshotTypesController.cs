@@ -26,8 +26,7 @@ namespace BimlFlex.Server.Controller
         [StreamedResponse]
         public SingleResult<SnapshotType> Get([FromODataUri] short id)
         {
-            IQueryable<SnapshotType> result = _db.SnapshotTypes.AsNoTracking().Where(x => x.Id == id);
-            return SingleResult.Create(result);
+            return SingleResult.Create(_db.SnapshotTypes.AsNoTracking().Where(x => x.Id == id));
         }
 
         public async Task<IHttpActionResult> Post([FromBody] SnapshotType entity)

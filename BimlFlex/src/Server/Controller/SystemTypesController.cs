@@ -26,8 +26,7 @@ namespace BimlFlex.Server.Controller
         [StreamedResponse]
         public SingleResult<SystemType> Get([FromODataUri] short id)
         {
-            IQueryable<SystemType> result = _db.SystemTypes.AsNoTracking().Where(x => x.Id == id);
-            return SingleResult.Create(result);
+            return SingleResult.Create(_db.SystemTypes.AsNoTracking().Where(x => x.Id == id));
         }
 
         public async Task<IHttpActionResult> Post([FromBody] SystemType entity)

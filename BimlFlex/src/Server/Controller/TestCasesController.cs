@@ -26,8 +26,7 @@ namespace BimlFlex.Server.Controller
         [StreamedResponse]
         public SingleResult<TestCase> Get([FromODataUri] Guid uid)
         {
-            IQueryable<TestCase> result = _db.TestCases.AsNoTracking().Where(x => x.UID == uid);
-            return SingleResult.Create(result);
+            return SingleResult.Create(_db.TestCases.AsNoTracking().Where(x => x.UID == uid));
         }
 
         public async Task<IHttpActionResult> Post([FromBody] TestCase entity)

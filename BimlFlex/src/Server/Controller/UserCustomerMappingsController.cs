@@ -25,8 +25,7 @@ namespace BimlFlex.Server.Controller
         [StreamedResponse]
         public SingleResult<UserCustomerMapping> Get([FromODataUri] Guid customeruid, [FromODataUri] Guid useruid)
         {
-            IQueryable<UserCustomerMapping> result = _db.UserCustomerMappings.AsNoTracking().Where(x => x.CustomerUID == customeruid && x.UserUID == useruid);
-            return SingleResult.Create(result);
+            return SingleResult.Create(_db.UserCustomerMappings.AsNoTracking().Where(x => x.CustomerUID == customeruid && x.UserUID == useruid));
         }
 
         public IHttpActionResult Post([FromBody] UserCustomerMapping entity)

@@ -25,8 +25,7 @@ namespace BimlFlex.Server.Controller
         [StreamedResponse]
         public SingleResult<UserRoleMapping> Get([FromODataUri] Guid customeruid, [FromODataUri] Guid useruid, [FromODataUri] Guid roleuid)
         {
-            IQueryable<UserRoleMapping> result = _db.UserRoleMappings.AsNoTracking().Where(x => x.CustomerUID == customeruid && x.UserUID == useruid && x.RoleUID == roleuid);
-            return SingleResult.Create(result);
+            return SingleResult.Create(_db.UserRoleMappings.AsNoTracking().Where(x => x.CustomerUID == customeruid && x.UserUID == useruid && x.RoleUID == roleuid));
         }
 
         public IHttpActionResult Post([FromBody] UserRoleMapping entity)

@@ -26,8 +26,7 @@ namespace BimlFlex.Server.Controller
         [StreamedResponse]
         public SingleResult<UserSetting> Get([FromODataUri] Guid uid)
         {
-            IQueryable<UserSetting> result = _db.UserSettings.AsNoTracking().Where(x => x.UID == uid);
-            return SingleResult.Create(result);
+            return SingleResult.Create(_db.UserSettings.AsNoTracking().Where(x => x.UID == uid));
         }
 
         public async Task<IHttpActionResult> Post([FromBody] UserSetting entity)

@@ -25,8 +25,7 @@ namespace BimlFlex.Server.Controller
         [StreamedResponse]
         public SingleResult<User> Get([FromODataUri] Guid uid)
         {
-            IQueryable<User> result = _db.Users.AsNoTracking().Where(x => x.UID == uid);
-            return SingleResult.Create(result);
+            return SingleResult.Create(_db.Users.AsNoTracking().Where(x => x.UID == uid));
         }
 
         public IHttpActionResult Post([FromBody] User entity)

@@ -26,8 +26,7 @@ namespace BimlFlex.Server.Controller
         [StreamedResponse]
         public SingleResult<BimlFlex.Data.Version> Get([FromODataUri] Guid uid)
         {
-            IQueryable<BimlFlex.Data.Version> result = _db.Versions.AsNoTracking().Where(x => x.UID == uid);
-            return SingleResult.Create(result);
+            return SingleResult.Create(_db.Versions.AsNoTracking().Where(x => x.UID == uid));
         }
 
         public async Task<IHttpActionResult> Post([FromBody] BimlFlex.Data.Version entity)

@@ -40,8 +40,7 @@ namespace BimlFlex.Server.Controller
         {
             // The filter yields zero or one row. SingleResult lets OData answer 404 when it is
             // empty.
-            var data = _db.vstoSettings.AsNoTracking().Where(x => x.id == id);
-            return SingleResult.Create(data);
+            return SingleResult.Create(_db.vstoSettings.AsNoTracking().Where(x => x.id == id));
         }
 
         public async Task<IHttpActionResult> Post([FromBody()] BimlFlex.Data.vstoSetting entity)
