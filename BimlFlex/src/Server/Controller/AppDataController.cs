@@ -70,12 +70,12 @@ namespace BimlFlex.Server.Controller
 
         public async System.Threading.Tasks.Task<System.Web.Http.IHttpActionResult> Delete([FromODataUri] System.Guid userid)
         {
-            var c = await this._db.AppUsers.SingleOrDefaultAsync(x => x.UserId == userid);
-            if (c == null)
+            var entity = await this._db.AppUsers.SingleOrDefaultAsync(x => x.UserId == userid);
+            if (entity == null)
             {
                 return this.NotFound();
             }
-            this._db.AppUsers.Remove(c);
+            this._db.AppUsers.Remove(entity);
             await this._db.SaveChangesAsync();
 
             return StatusCode(System.Net.HttpStatusCode.NoContent);
@@ -152,12 +152,12 @@ namespace BimlFlex.Server.Controller
 
         public async System.Threading.Tasks.Task<System.Web.Http.IHttpActionResult> Delete([FromODataUri] int userauthenticationkey)
         {
-            var c = await this._db.AppUserAuths.SingleOrDefaultAsync(x => x.UserAuthenticationKey == userauthenticationkey);
-            if (c == null)
+            var entity = await this._db.AppUserAuths.SingleOrDefaultAsync(x => x.UserAuthenticationKey == userauthenticationkey);
+            if (entity == null)
             {
                 return this.NotFound();
             }
-            this._db.AppUserAuths.Remove(c);
+            this._db.AppUserAuths.Remove(entity);
             await this._db.SaveChangesAsync();
 
             return StatusCode(System.Net.HttpStatusCode.NoContent);
@@ -234,12 +234,12 @@ namespace BimlFlex.Server.Controller
 
         public async System.Threading.Tasks.Task<System.Web.Http.IHttpActionResult> Delete([FromODataUri] System.Guid claimid)
         {
-            var c = await this._db.AppUserClaims.SingleOrDefaultAsync(x => x.ClaimId == claimid);
-            if (c == null)
+            var entity = await this._db.AppUserClaims.SingleOrDefaultAsync(x => x.ClaimId == claimid);
+            if (entity == null)
             {
                 return this.NotFound();
             }
-            this._db.AppUserClaims.Remove(c);
+            this._db.AppUserClaims.Remove(entity);
             await this._db.SaveChangesAsync();
 
             return StatusCode(System.Net.HttpStatusCode.NoContent);
@@ -316,12 +316,12 @@ namespace BimlFlex.Server.Controller
 
         public async System.Threading.Tasks.Task<System.Web.Http.IHttpActionResult> Delete([FromODataUri] int id)
         {
-            var c = await this._db.ImportRequests.SingleOrDefaultAsync(x => x.Id == id);
-            if (c == null)
+            var entity = await this._db.ImportRequests.SingleOrDefaultAsync(x => x.Id == id);
+            if (entity == null)
             {
                 return this.NotFound();
             }
-            this._db.ImportRequests.Remove(c);
+            this._db.ImportRequests.Remove(entity);
             await this._db.SaveChangesAsync();
 
             return StatusCode(System.Net.HttpStatusCode.NoContent);

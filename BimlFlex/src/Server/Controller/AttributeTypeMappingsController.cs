@@ -86,11 +86,11 @@ namespace BimlFlex.Server.Controller
             [FromODataUri] short id)
         {
             // The row is loaded first so a missing id gives 404 instead of a failed delete.
-            var c = await _db.AttributeTypeMappings.SingleOrDefaultAsync(x => x.Id == id);
-            if (c == null)
+            var entity = await _db.AttributeTypeMappings.SingleOrDefaultAsync(x => x.Id == id);
+            if (entity == null)
                 return NotFound();
 
-            _db.AttributeTypeMappings.Remove(c);
+            _db.AttributeTypeMappings.Remove(entity);
             await _db.SaveChangesAsync();
 
             return StatusCode(HttpStatusCode.NoContent);

@@ -85,11 +85,11 @@ namespace BimlFlex.Server.Controller
             [FromODataUri] Guid uid)
         {
             // Loading first turns an unknown UID into 404.
-            var c = await _db.Batches.SingleOrDefaultAsync(x => x.UID == uid);
-            if (c == null)
+            var entity = await _db.Batches.SingleOrDefaultAsync(x => x.UID == uid);
+            if (entity == null)
                 return NotFound();
 
-            _db.Batches.Remove(c);
+            _db.Batches.Remove(entity);
             await _db.SaveChangesAsync();
 
             return StatusCode(HttpStatusCode.NoContent);

@@ -85,11 +85,11 @@ namespace BimlFlex.Server.Controller
             [FromODataUri] Guid uid)
         {
             // The object is fetched before removal so a missing UID gives 404.
-            var c = await _db.BimlFlexObjects.SingleOrDefaultAsync(x => x.UID == uid);
-            if (c == null)
+            var entity = await _db.BimlFlexObjects.SingleOrDefaultAsync(x => x.UID == uid);
+            if (entity == null)
                 return NotFound();
 
-            _db.BimlFlexObjects.Remove(c);
+            _db.BimlFlexObjects.Remove(entity);
             await _db.SaveChangesAsync();
 
             return StatusCode(HttpStatusCode.NoContent);

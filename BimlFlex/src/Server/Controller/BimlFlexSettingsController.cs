@@ -85,11 +85,11 @@ namespace BimlFlex.Server.Controller
             [FromODataUri] short id)
         {
             // Fetching first lets an unknown id return 404.
-            var c = await _db.BimlFlexSettings.SingleOrDefaultAsync(x => x.Id == id);
-            if (c == null)
+            var entity = await _db.BimlFlexSettings.SingleOrDefaultAsync(x => x.Id == id);
+            if (entity == null)
                 return NotFound();
 
-            _db.BimlFlexSettings.Remove(c);
+            _db.BimlFlexSettings.Remove(entity);
             await _db.SaveChangesAsync();
 
             return StatusCode(HttpStatusCode.NoContent);

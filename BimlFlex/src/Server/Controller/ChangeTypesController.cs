@@ -85,11 +85,11 @@ namespace BimlFlex.Server.Controller
             [FromODataUri] short id)
         {
             // The change type is loaded first so an absent id gives 404.
-            var c = await _db.ChangeTypes.SingleOrDefaultAsync(x => x.Id == id);
-            if (c == null)
+            var entity = await _db.ChangeTypes.SingleOrDefaultAsync(x => x.Id == id);
+            if (entity == null)
                 return NotFound();
 
-            _db.ChangeTypes.Remove(c);
+            _db.ChangeTypes.Remove(entity);
             await _db.SaveChangesAsync();
 
             return StatusCode(HttpStatusCode.NoContent);

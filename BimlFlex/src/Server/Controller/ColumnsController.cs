@@ -84,11 +84,11 @@ namespace BimlFlex.Server.Controller
             [FromODataUri] Guid uid)
         {
             // Loading first turns an unknown UID into 404.
-            var c = await _db.Columns.SingleOrDefaultAsync(x => x.UID == uid);
-            if (c == null)
+            var entity = await _db.Columns.SingleOrDefaultAsync(x => x.UID == uid);
+            if (entity == null)
                 return NotFound();
 
-            _db.Columns.Remove(c);
+            _db.Columns.Remove(entity);
             await _db.SaveChangesAsync();
 
             return StatusCode(HttpStatusCode.NoContent);

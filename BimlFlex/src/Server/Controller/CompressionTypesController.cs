@@ -85,11 +85,11 @@ namespace BimlFlex.Server.Controller
             [FromODataUri] short id)
         {
             // The row is read first so a missing id answers 404.
-            var c = await _db.CompressionTypes.SingleOrDefaultAsync(x => x.Id == id);
-            if (c == null)
+            var entity = await _db.CompressionTypes.SingleOrDefaultAsync(x => x.Id == id);
+            if (entity == null)
                 return NotFound();
 
-            _db.CompressionTypes.Remove(c);
+            _db.CompressionTypes.Remove(entity);
             await _db.SaveChangesAsync();
 
             return StatusCode(HttpStatusCode.NoContent);

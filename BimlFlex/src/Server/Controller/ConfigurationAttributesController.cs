@@ -65,10 +65,10 @@ namespace BimlFlex.Server.Controller
         public async Task<IHttpActionResult> Delete([FromODataUri] short id)
         {
             // SingleOrDefaultAsync throws if more than one row matches.
-            var c = await _db.ConfigurationAttributes.SingleOrDefaultAsync(x => x.Id == id);
-            if (c == null)
+            var entity = await _db.ConfigurationAttributes.SingleOrDefaultAsync(x => x.Id == id);
+            if (entity == null)
                 return NotFound();
-            _db.ConfigurationAttributes.Remove(c);
+            _db.ConfigurationAttributes.Remove(entity);
             await _db.SaveChangesAsync();
             return StatusCode(HttpStatusCode.NoContent);
         }

@@ -86,11 +86,11 @@ namespace BimlFlex.Server.Controller
             [FromODataUri] Guid uid)
         {
             // Loading first gives 404 for an unknown UID instead of a failed delete.
-            var c = await _db.Configurations.SingleOrDefaultAsync(x => x.UID == uid);
-            if (c == null)
+            var entity = await _db.Configurations.SingleOrDefaultAsync(x => x.UID == uid);
+            if (entity == null)
                 return NotFound();
 
-            _db.Configurations.Remove(c);
+            _db.Configurations.Remove(entity);
             await _db.SaveChangesAsync();
 
             return StatusCode(HttpStatusCode.NoContent);

@@ -65,10 +65,10 @@ namespace BimlFlex.Server.Controller
         {
             // Deleting through the context needs the loaded entity. Nothing is removed when the Id
             // is unknown.
-            var c = await _db.ConnectionTypes.SingleOrDefaultAsync(x => x.Id == id);
-            if (c == null)
+            var entity = await _db.ConnectionTypes.SingleOrDefaultAsync(x => x.Id == id);
+            if (entity == null)
                 return NotFound();
-            _db.ConnectionTypes.Remove(c);
+            _db.ConnectionTypes.Remove(entity);
             await _db.SaveChangesAsync();
             return StatusCode(HttpStatusCode.NoContent);
         }

@@ -65,10 +65,10 @@ namespace BimlFlex.Server.Controller
         public async Task<IHttpActionResult> Delete([FromODataUri] Guid uid)
         {
             // The row must be loaded before Remove can delete it. A missing row returns 404.
-            var c = await _db.Connections.SingleOrDefaultAsync(x => x.UID == uid);
-            if (c == null)
+            var entity = await _db.Connections.SingleOrDefaultAsync(x => x.UID == uid);
+            if (entity == null)
                 return NotFound();
-            _db.Connections.Remove(c);
+            _db.Connections.Remove(entity);
             await _db.SaveChangesAsync();
             return StatusCode(HttpStatusCode.NoContent);
         }

@@ -64,10 +64,10 @@ namespace BimlFlex.Server.Controller
         public async Task<IHttpActionResult> Delete([FromODataUri] Guid uid)
         {
             // Delete returns 204 on success and 404 when the UID is absent.
-            var c = await _db.CustomAttributes.SingleOrDefaultAsync(x => x.UID == uid);
-            if (c == null)
+            var entity = await _db.CustomAttributes.SingleOrDefaultAsync(x => x.UID == uid);
+            if (entity == null)
                 return NotFound();
-            _db.CustomAttributes.Remove(c);
+            _db.CustomAttributes.Remove(entity);
             await _db.SaveChangesAsync();
             return StatusCode(HttpStatusCode.NoContent);
         }

@@ -63,10 +63,10 @@ namespace BimlFlex.Server.Controller
         public async Task<IHttpActionResult> Delete([FromODataUri] Guid uid)
         {
             // A lookup returns 404 for an unknown UID before anything is removed.
-            var c = await _db.Customers.SingleOrDefaultAsync(x => x.UID == uid);
-            if (c == null)
+            var entity = await _db.Customers.SingleOrDefaultAsync(x => x.UID == uid);
+            if (entity == null)
                 return NotFound();
-            _db.Customers.Remove(c);
+            _db.Customers.Remove(entity);
             await _db.SaveChangesAsync();
             return StatusCode(HttpStatusCode.NoContent);
         }

@@ -66,10 +66,10 @@ namespace BimlFlex.Server.Controller
         {
             // Remove needs a tracked instance, which this lookup supplies. Unknown UIDs return
             // 404.
-            var c = await _db.DataLineageColumns.SingleOrDefaultAsync(x => x.UID == uid);
-            if (c == null)
+            var entity = await _db.DataLineageColumns.SingleOrDefaultAsync(x => x.UID == uid);
+            if (entity == null)
                 return NotFound();
-            _db.DataLineageColumns.Remove(c);
+            _db.DataLineageColumns.Remove(entity);
             await _db.SaveChangesAsync();
             return StatusCode(HttpStatusCode.NoContent);
         }

@@ -65,10 +65,10 @@ namespace BimlFlex.Server.Controller
         {
             // The row is fetched first so Remove acts on a tracked entity. A missing row yields
             // 404.
-            var c = await _db.DataLineageObjects.SingleOrDefaultAsync(x => x.UID == uid);
-            if (c == null)
+            var entity = await _db.DataLineageObjects.SingleOrDefaultAsync(x => x.UID == uid);
+            if (entity == null)
                 return NotFound();
-            _db.DataLineageObjects.Remove(c);
+            _db.DataLineageObjects.Remove(entity);
             await _db.SaveChangesAsync();
             return StatusCode(HttpStatusCode.NoContent);
         }

@@ -63,13 +63,13 @@ namespace BimlFlex.Server.Controller {
         }
 
         public async Task<IHttpActionResult> Delete([FromODataUri] int id) {
-            var c = await _db.DataSources.SingleOrDefaultAsync (x => x.Id == id);
+            var entity = await _db.DataSources.SingleOrDefaultAsync (x => x.Id == id);
 
-            if (c == null) {
+            if (entity == null) {
                 return NotFound ();
             }
 
-            _db.DataSources.Remove (c);
+            _db.DataSources.Remove (entity);
             await _db.SaveChangesAsync ();
             return StatusCode (System.Net.HttpStatusCode.NoContent);
         }

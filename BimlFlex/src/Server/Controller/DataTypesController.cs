@@ -64,10 +64,10 @@ namespace BimlFlex.Server.Controller
         public async Task<IHttpActionResult> Delete([FromODataUri] short id)
         {
             // 404 for an unknown Id, otherwise 204 after the delete.
-            var c = await _db.DataTypes.SingleOrDefaultAsync(x => x.Id == id);
-            if (c == null)
+            var entity = await _db.DataTypes.SingleOrDefaultAsync(x => x.Id == id);
+            if (entity == null)
                 return NotFound();
-            _db.DataTypes.Remove(c);
+            _db.DataTypes.Remove(entity);
             await _db.SaveChangesAsync();
             return StatusCode(HttpStatusCode.NoContent);
         }

@@ -77,13 +77,13 @@ namespace BimlFlex.Server.Controller
 
         public async Task<IHttpActionResult> Delete([FromODataUri] short id)
         {
-            var c = await _db.ObjectTypes.SingleOrDefaultAsync(x=> x.Id == id);
-            if (c == null)
+            var entity = await _db.ObjectTypes.SingleOrDefaultAsync(x=> x.Id == id);
+            if (entity == null)
             {
                 return NotFound();
             }
 
-            _db.ObjectTypes.Remove(c);
+            _db.ObjectTypes.Remove(entity);
             await _db.SaveChangesAsync();
 
             return StatusCode(System.Net.HttpStatusCode.NoContent);

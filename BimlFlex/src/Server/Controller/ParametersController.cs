@@ -77,13 +77,13 @@ namespace BimlFlex.Server.Controller
 
         public async Task<IHttpActionResult> Delete([FromODataUri] Guid uid)
         {
-            var c = await _db.Parameters.SingleOrDefaultAsync(x=> x.UID == uid);
-            if (c == null)
+            var entity = await _db.Parameters.SingleOrDefaultAsync(x=> x.UID == uid);
+            if (entity == null)
             {
                 return NotFound();
             }
 
-            _db.Parameters.Remove(c);
+            _db.Parameters.Remove(entity);
             await _db.SaveChangesAsync();
 
             return StatusCode(System.Net.HttpStatusCode.NoContent);

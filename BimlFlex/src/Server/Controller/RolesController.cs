@@ -76,13 +76,13 @@ namespace BimlFlex.Server.Controller
 
         public IHttpActionResult Delete([FromODataUri] Guid uid)
         {
-            var c = _db.Roles.SingleOrDefault(x=> x.UID == uid);
-            if (c == null)
+            var entity = _db.Roles.SingleOrDefault(x=> x.UID == uid);
+            if (entity == null)
             {
                 return NotFound();
             }
 
-            _db.Roles.Remove(c);
+            _db.Roles.Remove(entity);
             _db.SaveChanges();
 
             return StatusCode(System.Net.HttpStatusCode.NoContent);

@@ -77,13 +77,13 @@ namespace BimlFlex.Server.Controller
 
         public async Task<IHttpActionResult> Delete([FromODataUri] short id)
         {
-            var c = await _db.SettingTypes.SingleOrDefaultAsync(x=> x.Id == id);
-            if (c == null)
+            var entity = await _db.SettingTypes.SingleOrDefaultAsync(x=> x.Id == id);
+            if (entity == null)
             {
                 return NotFound();
             }
 
-            _db.SettingTypes.Remove(c);
+            _db.SettingTypes.Remove(entity);
             await _db.SaveChangesAsync();
 
             return StatusCode(System.Net.HttpStatusCode.NoContent);

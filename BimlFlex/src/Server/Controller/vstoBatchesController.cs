@@ -69,11 +69,11 @@ namespace BimlFlex.Server.Controller {
 
         public async Task<IHttpActionResult> Delete([FromODataUri] long id) {
             // Loading first gives a not-found answer for an unknown id instead of a failed delete.
-            var c = await _db.vstoBatches.SingleOrDefaultAsync(x => x.id == id);
-            if (c == null) {
+            var entity = await _db.vstoBatches.SingleOrDefaultAsync(x => x.id == id);
+            if (entity == null) {
                 return NotFound();
             }
-            _db.vstoBatches.Remove(c);
+            _db.vstoBatches.Remove(entity);
             await _db.SaveChangesAsync();
             return StatusCode(HttpStatusCode.NoContent);
         }

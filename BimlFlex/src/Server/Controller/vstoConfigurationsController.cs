@@ -71,11 +71,11 @@ namespace BimlFlex.Server.Controller {
 
         public async Task<IHttpActionResult> Delete([FromODataUri] long id) {
             // Reading first turns an unknown id into not found instead of a failed save.
-            var c = await _db.vstoConfigurations.SingleOrDefaultAsync(x => x.id == id);
-            if (c == null) {
+            var entity = await _db.vstoConfigurations.SingleOrDefaultAsync(x => x.id == id);
+            if (entity == null) {
                 return NotFound();
             }
-            _db.vstoConfigurations.Remove(c);
+            _db.vstoConfigurations.Remove(entity);
             await _db.SaveChangesAsync();
             return StatusCode(HttpStatusCode.NoContent);
         }

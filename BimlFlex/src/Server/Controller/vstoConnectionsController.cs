@@ -69,11 +69,11 @@ namespace BimlFlex.Server.Controller {
 
         public async Task<IHttpActionResult> Delete([FromODataUri] long id) {
             // Load before removing so an unknown id gives not found.
-            var c = await _db.vstoConnections.SingleOrDefaultAsync(x => x.id == id);
-            if (c == null) {
+            var entity = await _db.vstoConnections.SingleOrDefaultAsync(x => x.id == id);
+            if (entity == null) {
                 return NotFound();
             }
-            _db.vstoConnections.Remove(c);
+            _db.vstoConnections.Remove(entity);
             await _db.SaveChangesAsync();
             return StatusCode(HttpStatusCode.NoContent);
         }

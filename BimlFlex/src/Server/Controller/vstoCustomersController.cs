@@ -68,11 +68,11 @@ namespace BimlFlex.Server.Controller {
 
         public async Task<IHttpActionResult> Delete([FromODataUri] long id) {
             // Reading first lets an unknown id return not found.
-            var c = await _db.vstoCustomers.SingleOrDefaultAsync(x => x.id == id);
-            if (c == null) {
+            var entity = await _db.vstoCustomers.SingleOrDefaultAsync(x => x.id == id);
+            if (entity == null) {
                 return NotFound();
             }
-            _db.vstoCustomers.Remove(c);
+            _db.vstoCustomers.Remove(entity);
             await _db.SaveChangesAsync();
             return StatusCode(HttpStatusCode.NoContent);
         }

@@ -67,11 +67,11 @@ namespace BimlFlex.Server.Controller {
 
         public async Task<IHttpActionResult> Delete([FromODataUri] long id) {
             // Fetch before removing so an unknown id returns not found.
-            var c = await _db.vstoObjects.SingleOrDefaultAsync(x => x.id == id);
-            if (c == null) {
+            var entity = await _db.vstoObjects.SingleOrDefaultAsync(x => x.id == id);
+            if (entity == null) {
                 return NotFound();
             }
-            _db.vstoObjects.Remove(c);
+            _db.vstoObjects.Remove(entity);
             await _db.SaveChangesAsync();
             return StatusCode(HttpStatusCode.NoContent);
         }
