@@ -43,10 +43,10 @@ namespace BimlFlex.Server.Controller
 
             // Without the header, the context's globalFilter is not changed; only the first header
             // value is read.
-            if (this.Request.Headers.TryGetValues("Global-Filter", out var rootFilterString) && rootFilterString != null)
+            if (this.Request.Headers.TryGetValues("Global-Filter", out var headerValues) && headerValues != null)
             {
                 // Invalid JSON here throws from Initialize and fails the request.
-                _db.globalFilter = JsonConvert.DeserializeObject<GlobalFilter>(rootFilterString.FirstOrDefault(), jsonSettings);
+                _db.globalFilter = JsonConvert.DeserializeObject<GlobalFilter>(headerValues.FirstOrDefault(), jsonSettings);
             }
         }
     }
