@@ -112,44 +112,44 @@ namespace BimlFlex.Controllers
                 // The filter's user name comes first. Otherwise the principal's name is used, and
                 // an empty string is used when there is no identity. This value is passed only to
                 // the archive procedures.
-                string un = (!string.IsNullOrEmpty(_globalFilter.userName)
+                string userName = (!string.IsNullOrEmpty(_globalFilter.userName)
                     ? _globalFilter.userName
                     : RequestContext?.Principal?.Identity?.Name == null ? "" : RequestContext?.Principal?.Identity?.Name);
                 // Archive order is the reverse of insert order, so dependents go before what they
                 // reference. Entity types come first here because they are inserted last.
                 if (archiveBusinessEntityTypes?.Length > 0)
                 {
-                    Domain.DataAccess.CallArchiveStoredProc(_AppDbContext, _globalFilter.customer, _globalFilter.version, un, "[archive].[DeleteBusinessEntityTypes]", archiveBusinessEntityTypes);
+                    Domain.DataAccess.CallArchiveStoredProc(_AppDbContext, _globalFilter.customer, _globalFilter.version, userName, "[archive].[DeleteBusinessEntityTypes]", archiveBusinessEntityTypes);
                 }
                 if (archiveBusinessModelEntities?.Length > 0)
                 {
-                    Domain.DataAccess.CallArchiveStoredProc(_AppDbContext, _globalFilter.customer, _globalFilter.version, un, "[archive].[DeleteBusinessModelEntities]", archiveBusinessModelEntities);
+                    Domain.DataAccess.CallArchiveStoredProc(_AppDbContext, _globalFilter.customer, _globalFilter.version, userName, "[archive].[DeleteBusinessModelEntities]", archiveBusinessModelEntities);
                 }
                 if (archiveBusinessModelEntityRelationships?.Length > 0)
                 {
-                    Domain.DataAccess.CallArchiveStoredProc(_AppDbContext, _globalFilter.customer, _globalFilter.version, un, "[archive].[DeleteBusinessModelEntityRelationships]", archiveBusinessModelEntityRelationships);
+                    Domain.DataAccess.CallArchiveStoredProc(_AppDbContext, _globalFilter.customer, _globalFilter.version, userName, "[archive].[DeleteBusinessModelEntityRelationships]", archiveBusinessModelEntityRelationships);
                 }
                 if (archiveBusinessEntityRelationships?.Length > 0)
                 {
-                    Domain.DataAccess.CallArchiveStoredProc(_AppDbContext, _globalFilter.customer, _globalFilter.version, un, "[archive].[DeleteBusinessEntityRelationships]", archiveBusinessEntityRelationships);
+                    Domain.DataAccess.CallArchiveStoredProc(_AppDbContext, _globalFilter.customer, _globalFilter.version, userName, "[archive].[DeleteBusinessEntityRelationships]", archiveBusinessEntityRelationships);
                 }
                 // Child entities are archived before their parents, and child models before parent
                 // models, so no parent row is archived while a child still points at it.
                 if (archiveChildBusinessEntities?.Length > 0)
                 {
-                    Domain.DataAccess.CallArchiveStoredProc(_AppDbContext, _globalFilter.customer, _globalFilter.version, un, "[archive].[DeleteBusinessEntities]", archiveChildBusinessEntities);
+                    Domain.DataAccess.CallArchiveStoredProc(_AppDbContext, _globalFilter.customer, _globalFilter.version, userName, "[archive].[DeleteBusinessEntities]", archiveChildBusinessEntities);
                 }
                 if (archiveBusinessEntities?.Length > 0)
                 {
-                    Domain.DataAccess.CallArchiveStoredProc(_AppDbContext, _globalFilter.customer, _globalFilter.version, un, "[archive].[DeleteBusinessEntities]", archiveBusinessEntities);
+                    Domain.DataAccess.CallArchiveStoredProc(_AppDbContext, _globalFilter.customer, _globalFilter.version, userName, "[archive].[DeleteBusinessEntities]", archiveBusinessEntities);
                 }
                 if (archiveChildBusinessModels?.Length > 0)
                 {
-                    Domain.DataAccess.CallArchiveStoredProc(_AppDbContext, _globalFilter.customer, _globalFilter.version, un, "[archive].[DeleteBusinessModels]", archiveChildBusinessModels);
+                    Domain.DataAccess.CallArchiveStoredProc(_AppDbContext, _globalFilter.customer, _globalFilter.version, userName, "[archive].[DeleteBusinessModels]", archiveChildBusinessModels);
                 }
                 if (archiveBusinessModels?.Length > 0)
                 {
-                    Domain.DataAccess.CallArchiveStoredProc(_AppDbContext, _globalFilter.customer, _globalFilter.version, un, "[archive].[DeleteBusinessModels]", archiveBusinessModels);
+                    Domain.DataAccess.CallArchiveStoredProc(_AppDbContext, _globalFilter.customer, _globalFilter.version, userName, "[archive].[DeleteBusinessModels]", archiveBusinessModels);
                 }
                 // 2.  Insert (in required order to honour referential integrity)
                 if (vstoParentBusinessModels != null && vstoParentBusinessModels.Length > 0)
@@ -209,8 +209,8 @@ namespace BimlFlex.Controllers
                 if (archiveBusinessModels?.Length > 0 || archiveChildBusinessModels?.Length > 0 || archiveBusinessEntities?.Length > 0 ||
                     archiveChildBusinessEntities?.Length > 0 || archiveBusinessModelEntities?.Length > 0)
                 {
-                    ArchiveOrphanedEntities(un);
-                    ArchiveOrphanedRefRelationships(un);
+                    ArchiveOrphanedEntities(userName);
+                    ArchiveOrphanedRefRelationships(userName);
                 }
                 return Ok();
             }
@@ -330,7 +330,7 @@ namespace BimlFlex.Controllers
             // check below always passes.
             if (archiveBusinessEntityRelationships.Count() > 0)
             {
-                IEnumerable<Guid?> archiveBusinessEntityRelationshipUIDs = archiveBusinessEntityRelationships.Select(be => (Guid?)be.UID);
+                IEnumerable<Guid> archiveBusinessEntityRelationshipUIDs = archiveBusinessEntityRelationships.Select(be => be.UID);
                 string ccsvArchive = string.Join(",", archiveBusinessEntityRelationshipUIDs);
                 if (ccsvArchive.Length > 0)
                     Domain.DataAccess.CallArchiveStoredProc(_AppDbContext, _globalFilter.customer, _globalFilter.version, username, "[archive].[DeleteBusinessEntityRelationships]", ccsvArchive);
