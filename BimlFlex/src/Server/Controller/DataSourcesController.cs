@@ -111,17 +111,15 @@ namespace BimlFlex.Server.Controller {
 
             // Reads the version of the metadata database itself, independent of the data source
             // found above.
-            var databaseVersion = _db.Database.SqlQuery<GetVersionReturnModel>("EXEC [dbo].[GetVersion]")
+            return _db.Database.SqlQuery<GetVersionReturnModel>("EXEC [dbo].[GetVersion]")
                 .ToArray();
-
-            return databaseVersion;
         }
         
         [HttpGet]
         public async Task<IEnumerable<string>> GetDatabaseList([FromODataUri] int id, System.Threading.CancellationToken token) {
             var dataSource = await _db.DataSources.FindAsync(token, id);
             var databasekeys = new[] { "Initial Catalog", "Database" };
-            IEnumerable<string> enumerable;
+            IEnumerable<string> databaseNames;
 
             // The OLE DB connection reaches the data source's server without naming a database, so
             // every catalog of that server is listed.
@@ -131,13 +129,13 @@ namespace BimlFlex.Server.Controller {
                     // The query runs inside the using block; the select is lazy over rows already
                     // loaded by GetSchema, so the returned sequence stays readable after the
                     // connection closes.
-                    enumerable = connection.GetSchema(OleDbMetaDataCollectionNames.Catalogs).Rows.OfType<DataRow>().Select(i => { return i[0].ToString(); });
+                    databaseNames = connection.GetSchema(OleDbMetaDataCollectionNames.Catalogs).Rows.OfType<DataRow>().Select(row => { return row[0].ToString(); });
                 }
             } else {
-                enumerable = new List<string>();
+                databaseNames = new List<string>();
             }
 
-            return enumerable;
+            return databaseNames;
         }
 
         /// <summary>
