@@ -72,10 +72,9 @@ namespace Converter
                                                                                  Func<TSource, TKey> parentKeySelector,
                                                                                  Func<TSource, TKey> childKeySelector,
                                                                                  Func<TSource, int, IEnumerable<TResult>, TResult> resultSelector) {
-            // Depth and index are passed in swapped names; the full overload calls the selector as
-            // (element, index, depth, children), so "depth" here is the index and "index" is the
-            // depth.
-            return RecursiveJoin<TSource, TKey, TResult>(source, parentKeySelector, childKeySelector, (element, depth, index, children) => resultSelector(element, index, children));
+            // The full overload calls the selector as (element, index, depth, children); the int
+            // passed on is the depth.
+            return RecursiveJoin<TSource, TKey, TResult>(source, parentKeySelector, childKeySelector, (element, index, depth, children) => resultSelector(element, depth, children));
         }
 
         public static IEnumerable<TResult> RecursiveJoin<TSource, TKey, TResult>(this IEnumerable<TSource> source,
@@ -83,7 +82,7 @@ namespace Converter
                                                                                  Func<TSource, TKey> childKeySelector,
                                                                                  Func<TSource, IEnumerable<TResult>, TResult> resultSelector,
                                                                                  IComparer<TKey> comparer) {
-            return RecursiveJoin<TSource, TKey, TResult>(source, parentKeySelector, childKeySelector, (element, depth, index, children) => resultSelector(element, children), comparer);
+            return RecursiveJoin<TSource, TKey, TResult>(source, parentKeySelector, childKeySelector, (element, index, depth, children) => resultSelector(element, children), comparer);
         }
 
         public static IEnumerable<TResult> RecursiveJoin<TSource, TKey, TResult>(this IEnumerable<TSource> source,
@@ -91,7 +90,7 @@ namespace Converter
                                                                                  Func<TSource, TKey> childKeySelector,
                                                                                  Func<TSource, int, IEnumerable<TResult>, TResult> resultSelector,
                                                                                  IComparer<TKey> comparer) {
-            return RecursiveJoin<TSource, TKey, TResult>(source, parentKeySelector, childKeySelector, (element, depth, index, children) => resultSelector(element, index, children), comparer);
+            return RecursiveJoin<TSource, TKey, TResult>(source, parentKeySelector, childKeySelector, (element, index, depth, children) => resultSelector(element, depth, children), comparer);
         }
 
         public static IEnumerable<TResult> RecursiveJoin<TSource, TKey, TResult>(this IEnumerable<TSource> source,
