@@ -39,16 +39,16 @@ namespace System.Web.OData.Builder
             // Only public methods carrying HttpGet or HttpPost are registered, sorted by name so
             // the model is built in a stable order. The entity type is the IQueryable argument of
             // the controller's Get.
-            var methods = assembly.GetTypes()
-                                  .Where(type => typeof(ODataController).IsAssignableFrom(type))
-                                  .Select(type => new { type = type, get = type.GetMethod("Get", new Type[0]) })
-                                  .Where(a => a.get != null && a.@get.ReturnType.IsGenericType && typeof(IQueryable<>).IsAssignableFrom(a.get.ReturnType.GetGenericTypeDefinition()))
-                                  .SelectMany(a => a.type.GetMethods(), (a, methodInfo) => new { a, methodInfo })
-                                  .Select(a => new { a, httpGet = a.methodInfo.GetCustomAttribute(typeof(HttpGetAttribute)) })
-                                  .Select(a => new { a, httpPost = a.a.methodInfo.GetCustomAttribute(typeof(HttpPostAttribute)) })
-                                  .Where(a => a.a.httpGet != null || a.httpPost != null)
-                                  .OrderBy(a => a.a.a.methodInfo.Name)
-                                  .Select(a => new { entityType = a.a.a.a.get.ReturnType.GetGenericArguments()[0], methodInfo = a.a.a.methodInfo, httpGet = a.a.httpGet, httpPost = a.httpPost });
+            var methods = from type in assembly.GetTypes()
+                          where typeof(ODataController).IsAssignableFrom(type)
+                          let get = type.GetMethod("Get", new Type[0])
+                          where get != null && get.ReturnType.IsGenericType && typeof(IQueryable<>).IsAssignableFrom(get.ReturnType.GetGenericTypeDefinition())
+                          from methodInfo in type.GetMethods()
+                          let httpGet = methodInfo.GetCustomAttribute(typeof(HttpGetAttribute))
+                          let httpPost = methodInfo.GetCustomAttribute(typeof(HttpPostAttribute))
+                          where httpGet != null || httpPost != null
+                          orderby methodInfo.Name
+                          select new { entityType = get.ReturnType.GetGenericArguments()[0], methodInfo, httpGet, httpPost };
             foreach (var method in methods)
             {
                 // First throws if no entity set was registered for the controller's entity type,
