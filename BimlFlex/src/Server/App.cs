@@ -72,7 +72,7 @@ namespace BimlFlex.Server
             var builder = new ODataConventionModelBuilder();
             builder.AddEntitySetsForDbContext<AppDbContext>();
             // The procedures are bound once the conventions have found the entity keys.
-            builder.OnModelCreating = conventions => conventions.RegisterODataProcedures(typeof(App).Assembly);
+            builder.OnModelCreating = modelBuilder => modelBuilder.RegisterODataProcedures(typeof(App).Assembly);
             var model = builder.GetEdmModel();
 
             var conventions = ODataRoutingConventions.CreateDefaultWithAttributeRouting("odata", config);
