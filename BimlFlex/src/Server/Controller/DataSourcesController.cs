@@ -22,7 +22,7 @@ namespace BimlFlex.Server.Controller {
         public IQueryable<DataSource> Get() {
             // AsNoTracking keeps read-only queries out of the change tracker shared with the write
             // actions.
-            return _db.DataSources.AsNoTracking ().AsQueryable ();
+            return _db.DataSources.AsNoTracking ();
         }
 
         [StreamedResponse]
