@@ -41,29 +41,29 @@ namespace BimlFlex.Data.Provider.TSQL
 
             // Composite keys arrive as one row per column, so rows are grouped by constraint name
             // and the first row supplies the table names.
-            var associations = foreignKeys
-                .GroupBy(fk => qualify(fk.FK_TABLE_SCHEMA, fk.FK_CONSTRAINT_NAME))
-                .Select(g => new {g, fk = g.First()})
-                .Select(a => new {a, keys = pkeys.ContainsKey(qualify(a.fk.FK_TABLE_SCHEMA, a.fk.FK_TABLE_NAME)) ? pkeys[qualify(a.fk.FK_TABLE_SCHEMA, a.fk.FK_TABLE_NAME)] : new string[0]})
-                .Select(a => new {a, fkColumn = columns.First(c => c.TABLE_SCHEMA == a.a.fk.FK_TABLE_SCHEMA && c.TABLE_NAME == a.a.fk.FK_TABLE_NAME && c.COLUMN_NAME == a.a.fk.FK_COLUMN_NAME)})
-                .Select(a => new Model.Association
+            var associations = (from fk in foreignKeys
+                group fk by qualify(fk.FK_TABLE_SCHEMA, fk.FK_CONSTRAINT_NAME) into g
+                let fk = g.First()
+                let keys = pkeys.ContainsKey(qualify(fk.FK_TABLE_SCHEMA, fk.FK_TABLE_NAME)) ? pkeys[qualify(fk.FK_TABLE_SCHEMA, fk.FK_TABLE_NAME)] : new string[0]
+                let fkColumn = columns.First(c => c.TABLE_SCHEMA == fk.FK_TABLE_SCHEMA && c.TABLE_NAME == fk.FK_TABLE_NAME && c.COLUMN_NAME == fk.FK_COLUMN_NAME)
+                select new Model.Association
                 {
-                    Name = normalize(a.a.a.g.Key),
+                    Name = normalize(g.Key),
                     Ends = new[]
                     {
                         new Model.End
                         {
-                            Entity = qualify(a.a.a.fk.FK_TABLE_SCHEMA, a.a.a.fk.FK_TABLE_NAME),
-                            Properties = a.a.a.g.Select(x => x.FK_COLUMN_NAME).ToArray(),
-                            Role = qualify(a.a.a.fk.FK_TABLE_SCHEMA, a.a.a.fk.FK_TABLE_NAME),
-                            Multiplicity = a.a.keys.Length == 1 && a.a.keys.Contains(a.a.a.fk.FK_COLUMN_NAME) ? Model.Multiplicity.One : Model.Multiplicity.Many
+                            Entity = qualify(fk.FK_TABLE_SCHEMA, fk.FK_TABLE_NAME),
+                            Properties = g.Select(x => x.FK_COLUMN_NAME).ToArray(),
+                            Role = qualify(fk.FK_TABLE_SCHEMA, fk.FK_TABLE_NAME),
+                            Multiplicity = keys.Length == 1 && keys.Contains(fk.FK_COLUMN_NAME) ? Model.Multiplicity.One : Model.Multiplicity.Many
                         },
                         new Model.End
                         {
-                            Entity = qualify(a.a.a.fk.PK_TABLE_SCHEMA, a.a.a.fk.PK_TABLE_NAME),
-                            Properties = a.a.a.g.Select(x => x.PK_COLUMN_NAME).ToArray(),
-                            Role = qualify(a.a.a.fk.PK_TABLE_SCHEMA, a.a.a.fk.PK_TABLE_NAME),
-                            Multiplicity = a.fkColumn.IS_NULLABLE == "YES" ? Model.Multiplicity.ZeroOrOne : Model.Multiplicity.One
+                            Entity = qualify(fk.PK_TABLE_SCHEMA, fk.PK_TABLE_NAME),
+                            Properties = g.Select(x => x.PK_COLUMN_NAME).ToArray(),
+                            Role = qualify(fk.PK_TABLE_SCHEMA, fk.PK_TABLE_NAME),
+                            Multiplicity = fkColumn.IS_NULLABLE == "YES" ? Model.Multiplicity.ZeroOrOne : Model.Multiplicity.One
                         }
                     }
                 })
@@ -73,13 +73,13 @@ namespace BimlFlex.Data.Provider.TSQL
             {
                 Name = name,
                 Associations = associations,
-                Entities = columns
-                    .GroupBy(c => qualify(c.TABLE_SCHEMA, c.TABLE_NAME))
-                    .Select(g => new {g, tableName = g.Key})
-                    .Select(a => new Model.Entity
+                Entities = (from c in columns
+                    group c by qualify(c.TABLE_SCHEMA, c.TABLE_NAME) into g
+                    let tableName = g.Key
+                    select new Model.Entity
                     {
-                        Name = a.tableName,
-                        Properties = a.g.Select(column => new Model.Property
+                        Name = tableName,
+                        Properties = g.Select(column => new Model.Property
                             {
                                 Name = column.COLUMN_NAME,
                                 DataType = ConvertType(column.DATA_TYPE),
@@ -92,17 +92,17 @@ namespace BimlFlex.Data.Provider.TSQL
                                 Generated = column.IS_IDENTITY || column.IS_COMPUTED
                             })
                             .ToAssociativeArray(x => x.Name),
-                        Navigations = associations.Values
-                            .Select(x => new { association = x, source = x.Ends.FirstOrDefault(e => e.Entity == a.tableName) })
-                            .Where(m => m.source != null)
-                            .Select(n => new { n, target = n.association.Ends.FirstOrDefault(e => e != n.source) })
-                            .Select(p => new { p, navigation = p.target.Multiplicity == Model.Multiplicity.Many ? _pluralizer.Pluralize(p.target.Role) : p.target.Role })
-                            .Select(s => new Model.Navigation
+                        Navigations = (from association in associations.Values
+                            let source = association.Ends.FirstOrDefault(e => e.Entity == tableName)
+                            where source != null
+                            let target = association.Ends.FirstOrDefault(e => e != source)
+                            let navigation = target.Multiplicity == Model.Multiplicity.Many ? _pluralizer.Pluralize(target.Role) : target.Role
+                            select new Model.Navigation
                             {
-                                Name = normalize(s.navigation + "-" + s.p.n.association.Name),
-                                Association = s.p.n.association.Name,
-                                FromRole = s.p.n.source.Role,
-                                ToRole = s.p.target.Role
+                                Name = normalize(navigation + "-" + association.Name),
+                                Association = association.Name,
+                                FromRole = source.Role,
+                                ToRole = target.Role
                             })
                             .ToAssociativeArray(x => x.Name)
                     })
