@@ -1,7 +1,5 @@
 using BimlFlexExcel.Properties;
 
-using Microsoft.Office.Tools.Ribbon;
-
 namespace BimlFlexExcel
 {
     using System.Windows.Controls;

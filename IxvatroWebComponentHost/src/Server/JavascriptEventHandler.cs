@@ -1,6 +1,3 @@
-using System;
-using System.Globalization;
-
 namespace Ixvatro.WebComponentHost.Server
 {
     using System;

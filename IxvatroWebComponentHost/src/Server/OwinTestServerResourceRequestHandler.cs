@@ -1,6 +1,3 @@
-using CefSharp;
-using Microsoft.Owin.Testing;
-
 namespace Ixvatro.WebComponentHost.Server
 {
     using global::CefSharp;

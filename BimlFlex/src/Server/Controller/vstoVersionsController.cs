@@ -12,7 +12,6 @@ using Microsoft.AspNet.OData;
 using System.Data.Entity;
 using System.Data.Entity.Infrastructure;
 using BimlFlex.Data.Context;
-using BimlFlex.Data;
 using CommonServiceLocator;
 
 namespace BimlFlex.Server.Controller
