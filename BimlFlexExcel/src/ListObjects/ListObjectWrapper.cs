@@ -994,11 +994,11 @@ namespace BimlFlexExcel.ListObjects
             }
         }
 
-        private static DataRow CreateDataRow(Dictionary<string, string>[] permittedValueMappers, DataTable entityChangeDataTable, ListObjectRow addedRow, string rowChangeType, string customerUid, string versionName, string changeSet)
+        private static DataRow CreateDataRow(Dictionary<string, string>[] permittedValueMappers, DataTable entityChangeDataTable, ListObjectRow row, string rowChangeType, string customerUid, string versionName, string changeSet)
         {
             // Works on a copy so that mapping labels back to codes leaves the row's own data
             // untouched.
-            var rawData = addedRow.RawData.ToArray();
+            var rawData = row.RawData.ToArray();
 
             // Positions past the mapper array keep their value.
             for (var i = 0; i < rawData.Length && i < permittedValueMappers.Length; i++)
@@ -1008,9 +1008,9 @@ namespace BimlFlexExcel.ListObjects
                 {
                     var cellValueObj = rawData[i];
                     var cellValue = cellValueObj is null ? null : cellValueObj.ToString();
-                    if (cellValue != null && permittedValues.TryGetValue(cellValue, out string displayValue))
+                    if (cellValue != null && permittedValues.TryGetValue(cellValue, out string storedValue))
                     {
-                        rawData[i] = displayValue;
+                        rawData[i] = storedValue;
                     }
                 }
             }
