@@ -285,7 +285,7 @@ namespace BimlFlexExcel.Dialogs
                         Globals.Objects.ListObjectWrapper.AddRow(newExcelObjectRow);
                     }
 
-                    var hasSetPrimaryKey = false;
+                    var hasUniqueKey = false;
                     var primaryKeyColumnNames = new List<string>();
                     var uniqueKeyColumnNames = new List<string>();
 
@@ -304,9 +304,7 @@ namespace BimlFlexExcel.Dialogs
                         else if (uniqueForIntegrationKey &&
                                  tableKey.FriendlyTypeName.EndsWith("UniqueKey"))
                         {
-                            // hasSetPrimaryKey is set only by a unique key, never by a primary
-                            // key.
-                            hasSetPrimaryKey = true;
+                            hasUniqueKey = true;
                             foreach (var keyColumn in tableKey.Columns)
                             {
                                 uniqueKeyColumnNames.Add(((AstTableColumnReferenceNode) keyColumn).Column.Name);
@@ -317,7 +315,7 @@ namespace BimlFlexExcel.Dialogs
                     // Without a unique key, the columns of the first unique index are taken. This
                     // happens even when a primary key was found, and whether or not the unique
                     // option is set. Those columns then take the unique branch in the column loop.
-                    if (!hasSetPrimaryKey)
+                    if (!hasUniqueKey)
                     {
                         var isFirst = true;
                         foreach (var index in table.Indexes)
@@ -348,8 +346,8 @@ namespace BimlFlexExcel.Dialogs
                     var primaryKeyExpression = "";
                     var primaryKeyCalcLength = 0;
 
-                    var hasPrimaryKeysUpdated = false;
-                    var hasUniqueKeysUpdated = false;
+                    var integrationKeyColumnExists = false;
+                    var hasMultipleKeyColumns = false;
 
                     // This holds one entry per derived reference column and is filled only when
                     // integration key references are on.
@@ -542,7 +540,7 @@ namespace BimlFlexExcel.Dialogs
                         var newExcelRow = Globals.Columns.ListObjectWrapper.NewRow();
 
                         var columnName = column.Name;
-                        var foundBkColumn = nameFormatType != NameFormatType.None
+                        var formattedColumnName = nameFormatType != NameFormatType.None
                             ? GetFormattedName(nameFormatType, columnName)
                             : columnName;
 
@@ -562,7 +560,7 @@ namespace BimlFlexExcel.Dialogs
                         // reassigned after the loop.
                         UpdateRow(existingColumnRow, newExcelRow, "Ordinal", retainExistingOrdinals, ordinal);
                         UpdateRow(existingColumnRow, newExcelRow, "ModelOverrideName", retainExistingReferenceData,
-                            nameFormatType != NameFormatType.None ? foundBkColumn : null);
+                            nameFormatType != NameFormatType.None ? formattedColumnName : null);
 
                         // Primary key membership is checked before unique key membership.
                         if (primaryKeyColumnNames != null && primaryKeyColumnNames.Contains(columnName))
@@ -661,7 +659,7 @@ namespace BimlFlexExcel.Dialogs
                                 referenceTableColumnFullName = referenceTableColumn.Name;
                             }
 
-                            matchingParentTable = foundBkColumn;
+                            matchingParentTable = formattedColumnName;
                             // This is the same suffix trimming as for integration key references.
                             // Both "CustomerId" and "Customer_Id" end as ModelReference
                             // "Customer".
@@ -715,12 +713,12 @@ namespace BimlFlexExcel.Dialogs
                                 primaryKeyColumnRow["ColumnName"] = newExcelColumnName;
 
                                 // The lookup result feeds the retain options below.
-                                // hasPrimaryKeysUpdated later stops a duplicate row from being
+                                // integrationKeyColumnExists later stops a duplicate row from being
                                 // added.
                                 if (existingColumnsDict.TryGetValue(
                                     connection.Name + "|" + key + "|" + newExcelColumnName, out var primaryKeyExistingColumnRow))
                                 {
-                                    hasPrimaryKeysUpdated = true;
+                                    integrationKeyColumnExists = true;
                                 }
 
                                 primaryKeyColumnRow["Connection"] = connection.Name;
@@ -766,7 +764,7 @@ namespace BimlFlexExcel.Dialogs
                             }
                             else
                             {
-                                hasUniqueKeysUpdated = true;
+                                hasMultipleKeyColumns = true;
                                 // Each further key column becomes one more argument, so
                                 // "FlexToBk(@@rs,OrderId)" turns into
                                 // "FlexToBk(@@rs,OrderId,LineNo)". Replace acts on every closing
@@ -839,7 +837,7 @@ namespace BimlFlexExcel.Dialogs
                         // here. A single key column keeps the values written when the row was
                         // created. These assignments bypass UpdateRow, so they apply even when
                         // existing datatypes are retained.
-                        if (hasUniqueKeysUpdated)
+                        if (hasMultipleKeyColumns)
                         {
                             var newPadLength = ((primaryKeyCalcLength / padLength) + 1) * padLength;
                             primaryKeyColumnRow["SsisDataflowExpression"] = primaryKeyExpression;
@@ -855,7 +853,7 @@ namespace BimlFlexExcel.Dialogs
 
                         // If an integration key column with this name already exists, the
                         // generated row is dropped and the sheet row stays as it is.
-                        if (!hasPrimaryKeysUpdated) Globals.Columns.ListObjectWrapper.AddRow(primaryKeyColumnRow);
+                        if (!integrationKeyColumnExists) Globals.Columns.ListObjectWrapper.AddRow(primaryKeyColumnRow);
                         ordinal++;
                     }
 
@@ -863,10 +861,10 @@ namespace BimlFlexExcel.Dialogs
                     // and are then renumbered consecutively. A retained ordinal therefore decides
                     // only the order, never the number written. Ordinals that cannot be parsed
                     // become -1 and sort first.
-                    foreach (var c in excelColumnRows.OrderBy(c => TryConvertToInt32(c["Ordinal"])))
+                    foreach (var columnRow in excelColumnRows.OrderBy(c => TryConvertToInt32(c["Ordinal"])))
                     {
-                        var columnName = c["ColumnName"].ToString();
-                        c["Ordinal"] = ordinal.ToString();
+                        var columnName = columnRow["ColumnName"];
+                        columnRow["Ordinal"] = ordinal.ToString();
 
                         var searchString =
                             $"{connection.Name}|{key}|{columnName}";
@@ -874,10 +872,10 @@ namespace BimlFlexExcel.Dialogs
                         {
                             // A matching sheet row is overwritten in place, so importing a table
                             // again does not duplicate its columns.
-                            existingColumnRow.Overwrite(c);
+                            existingColumnRow.Overwrite(columnRow);
                         }
                         else
-                            Globals.Columns.ListObjectWrapper.AddRow(c);
+                            Globals.Columns.ListObjectWrapper.AddRow(columnRow);
 
                         ordinal++;
                     }
@@ -885,19 +883,19 @@ namespace BimlFlexExcel.Dialogs
                     // Reference columns keep the ordinals from 7001 upward that they were given
                     // when created, so they stay after the source columns. The ordinal counter is
                     // never written to them.
-                    foreach (var c in excelTgtTableRows.OrderBy(c => TryConvertToInt32(c["Ordinal"])))
+                    foreach (var columnRow in excelTgtTableRows.OrderBy(c => TryConvertToInt32(c["Ordinal"])))
                     {
-                        var columnName = c["ColumnName"].ToString();
+                        var columnName = columnRow["ColumnName"];
 
                         var searchString =
                             $"{connection.Name}|{key}|{columnName}";
                         if (existingColumnsDict.TryGetValue(searchString, out var existingColumnRow))
                         {
-                            existingColumnRow.Overwrite(c);
+                            existingColumnRow.Overwrite(columnRow);
                         }
                         else
                         {
-                            Globals.Columns.ListObjectWrapper.AddRow(c);
+                            Globals.Columns.ListObjectWrapper.AddRow(columnRow);
                         }
 
                         ordinal++;
