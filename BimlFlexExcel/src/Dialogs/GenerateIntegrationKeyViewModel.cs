@@ -256,19 +256,17 @@ namespace BimlFlexExcel.Dialogs
 
                 // Keyed as "Connection|Object|ColumnName". If two rows share a key, the later row
                 // wins.
-                var rowIndex = new Dictionary<string, ListObjectRow>();
+                var existingColumns = new Dictionary<string, ListObjectRow>();
                 foreach (ListObjectRow row in Globals.Columns.ListObjectWrapper.Rows.Where(i => i["Connection"] == targetConnection && i["Object"] == targetObject))
                 {
                     var key = row["Connection"] + "|" + row["Object"] + "|" + row["ColumnName"];
-                    rowIndex[key] = row;
+                    existingColumns[key] = row;
                 }
-
-                var newRows = new List<PendingListObjectRow>();
 
                 // Create new Columns list based on source
                 string columnName = TargetColumn;
                 string columnKey = targetConnection + "|" + targetObject + "|" + columnName;
-                rowIndex.TryGetValue(columnKey, out ListObjectRow existing);
+                existingColumns.TryGetValue(columnKey, out ListObjectRow existing);
 
                 var excelRow = Globals.Columns.ListObjectWrapper.NewRow();
                 excelRow["Connection"] = targetConnection;
@@ -323,11 +321,10 @@ namespace BimlFlexExcel.Dialogs
                 // The pending row gets a fresh upper-case GUID even when it replaces an existing
                 // row.
                 UpdateRow(existing, excelRow, "UID", retain, Guid.NewGuid().ToString("D").ToUpperInvariant());
-                newRows.Add(excelRow);
 
                 // A column with the same connection, object and name is overwritten. Otherwise the
                 // row is appended.
-                if (rowIndex.TryGetValue(columnKey, out ListObjectRow existingColumnRow))
+                if (existingColumns.TryGetValue(columnKey, out ListObjectRow existingColumnRow))
                 {
                     existingColumnRow.Overwrite(excelRow);
                 }
@@ -361,11 +358,11 @@ namespace BimlFlexExcel.Dialogs
         /// <summary>
         /// Returns -1 whenever Convert.ToInt32 throws, e.g. for non-numeric text.
         /// </summary>
-        public static int TryConvertToInt32(Object o)
+        public static int TryConvertToInt32(Object value)
         {
             try
             {
-                return Convert.ToInt32(o);
+                return Convert.ToInt32(value);
             }
             catch (Exception)
             {
