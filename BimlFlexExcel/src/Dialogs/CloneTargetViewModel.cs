@@ -646,11 +646,11 @@ namespace BimlFlexExcel.Dialogs
         /// Returns -1 for any value Convert.ToInt32 rejects, such as "" or "abc". A null value
         /// gives 0.
         /// </summary>
-        public static int TryConvertToInt32(object o)
+        public static int TryConvertToInt32(object value)
         {
             try
             {
-                return System.Convert.ToInt32(o);
+                return System.Convert.ToInt32(value);
             }
             catch (Exception)
             {

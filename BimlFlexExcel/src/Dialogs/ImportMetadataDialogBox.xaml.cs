@@ -128,11 +128,11 @@ namespace BimlFlexExcel.Dialogs
         /// Returns -1 for any value Convert cannot turn into an int, including text and
         /// out-of-range numbers.
         /// </summary>
-        public static int TryConvertToInt32(object o)
+        public static int TryConvertToInt32(object value)
         {
             try
             {
-                return Convert.ToInt32(o);
+                return Convert.ToInt32(value);
             }
             catch (Exception)
             {
