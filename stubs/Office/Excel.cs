@@ -116,12 +116,7 @@ namespace Microsoft.Office.Interop.Excel
         public object Color { get; set; }
     }
 
-    public interface _Worksheet
-    {
-        void Select(object Replace);
-    }
-
-    public class Worksheet : _Worksheet
+    public class Worksheet
     {
         internal readonly Dictionary<(int, int), object> CellValues = new Dictionary<(int, int), object>();
         internal readonly HashSet<int> HiddenColumns = new HashSet<int>();

@@ -342,7 +342,7 @@ namespace BimlFlexExcel.Commands
                     && RetriveFromServer(Globals.BusinessRelationships, false) && RetriveFromServer(Globals.BusinessEntityTypes, false)
                     && RetriveFromServer(Globals.BusinessSubjects, false))
                 {
-                    ((Excel._Worksheet)Globals.Connections.Worksheet).Select(Type.Missing);
+                    Globals.Connections.Worksheet.Select(Type.Missing);
                 }
 
                 // These flags are cleared whatever the chain returned, including when it stopped
@@ -946,15 +946,15 @@ namespace BimlFlexExcel.Commands
                 var btnText = BimlFlexRibbon.ActiveMetadataWorksheetBase.HasUnpublishedChanges ? "Overwrite" : "Archive";
 
                 // Cancel is the default button; only an explicit Yes archives anything.
-                var md = new ModernConfirmationDialog(msg, "Archive Selected Items?", false, btnText
+                var confirmationDialog = new ModernConfirmationDialog(msg, "Archive Selected Items?", false, btnText
                     , null, "Cancel", ConfirmationDialogButton.Cancel)
                 {
                     TitleImage = Application.Current.FindResource("icon32_BimlFlex") as ImageSource,
                 };
 
-                md.ShowDialog();
+                confirmationDialog.ShowDialog();
 
-                if (md.ConfirmationDialogResult == MessageBoxResult.Yes)
+                if (confirmationDialog.ConfirmationDialogResult == MessageBoxResult.Yes)
                 {
                     try
                     {
@@ -989,14 +989,14 @@ namespace BimlFlexExcel.Commands
                         // Any exception lands here, whether it comes from the stored procedure or
                         // from the retrieve after it. The same permissions message is shown in
                         // both cases.
-                        var md2 = new ModernConfirmationDialog("An error was encountered while attempting to archive selected items. This usually means that you lack permissions to execute the wcf.SetDeleteEntities stored procedure in the metadata database. Please contact your system administrator for further assistance."
+                        var errorDialog = new ModernConfirmationDialog("An error was encountered while attempting to archive selected items. This usually means that you lack permissions to execute the wcf.SetDeleteEntities stored procedure in the metadata database. Please contact your system administrator for further assistance."
                                 , "Error Archiving Deleted Objects and Columns", false, null
                                 , null, "OK", ConfirmationDialogButton.OK)
                         {
                             TitleImage = Application.Current.FindResource("icon32_BimlFlex") as ImageSource,
                         };
 
-                        md2.ShowDialog();
+                        errorDialog.ShowDialog();
                     }
                 }
             }
