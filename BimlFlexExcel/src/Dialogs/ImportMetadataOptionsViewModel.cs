@@ -31,9 +31,9 @@ namespace BimlFlexExcel.Dialogs
 		/// <summary>
 		/// These start null until set; the bool fields start false and PadToNearest starts at zero.
 		/// </summary>
-		private string _businessKeyConcatenator;
-		private string _businessKeySuffix;
-		private string _businessKeyPrefix;
+		private string _integrationKeyConcatenator;
+		private string _integrationKeySuffix;
+		private string _integrationKeyPrefix;
 		private string _importKeysEndWith;
 		private int _padToNearest;
 		private bool _importAddRecordSource;
@@ -279,15 +279,15 @@ namespace BimlFlexExcel.Dialogs
 		{
 			get
 			{
-				return _businessKeyConcatenator;
+				return _integrationKeyConcatenator;
 			}
 			set
 			{
 				// String != compares contents, so assigning an equal string raises nothing, while
 				// null to "" counts as a change.
-				if (_businessKeyConcatenator != value)
+				if (_integrationKeyConcatenator != value)
 				{
-					_businessKeyConcatenator = value;
+					_integrationKeyConcatenator = value;
 					OnPropertyChanged(nameof(IntegrationKeyConcatenator));
 				}
 			}
@@ -297,13 +297,13 @@ namespace BimlFlexExcel.Dialogs
 		{
 			get
 			{
-				return _businessKeySuffix;
+				return _integrationKeySuffix;
 			}
 			set
 			{
-				if (_businessKeySuffix != value)
+				if (_integrationKeySuffix != value)
 				{
-					_businessKeySuffix = value;
+					_integrationKeySuffix = value;
 					OnPropertyChanged(nameof(IntegrationKeySuffix));
 
 				}
@@ -313,13 +313,13 @@ namespace BimlFlexExcel.Dialogs
 		{
 			get
 			{
-				return _businessKeyPrefix;
+				return _integrationKeyPrefix;
 			}
 			set
 			{
-				if (_businessKeyPrefix != value)
+				if (_integrationKeyPrefix != value)
 				{
-					_businessKeyPrefix = value;
+					_integrationKeyPrefix = value;
 					OnPropertyChanged(nameof(IntegrationKeyPrefix));
 				}
 			}
