@@ -404,7 +404,7 @@ namespace BimlFlexExcel.Dialogs
                 var existingProject = Globals.Projects.ListObjectWrapper.Rows.SingleOrDefault(i => i["Project"] == this.SourceObjectRow["Project"]);
                 if (existingProject != null)
                 {
-                    var targetConnection = existingProject["TargetConnection"];;
+                    var targetConnection = existingProject["TargetConnection"];
 
                     // Existing Objects
                     var existingObjects = new Dictionary<string, ListObjectRow>();

@@ -77,7 +77,7 @@ namespace BimlFlexExcel.MetadataModel
         {
             ActionPaneManager.GetInstance().IsWebUiActive = false;
             // Refresh Selection is enabled only when the selection touches this sheet's table.
-            Globals.Ribbons.BimlFlexRibbon.btnRefreshSelection.Enabled = ListObjectWrapper != null && ListObjectWrapper.DoesRangeIntersect((targetRange));
+            Globals.Ribbons.BimlFlexRibbon.btnRefreshSelection.Enabled = ListObjectWrapper != null && ListObjectWrapper.DoesRangeIntersect(targetRange);
 
             SelectionChange?.Invoke(targetRange);
         }
@@ -89,7 +89,7 @@ namespace BimlFlexExcel.MetadataModel
             BimlFlexRibbon.ActiveMetadataWorksheetBase = this;
             UpdateAutoFreeze();
             Globals.Ribbons.BimlFlexRibbon.UpdateThisSheetButtons();
-            Globals.Ribbons.BimlFlexRibbon.btnRefreshSelection.Enabled = ListObjectWrapper != null && ListObjectWrapper.DoesRangeIntersect((Application.Selection));
+            Globals.Ribbons.BimlFlexRibbon.btnRefreshSelection.Enabled = ListObjectWrapper != null && ListObjectWrapper.DoesRangeIntersect(Application.Selection);
 
             ActivateEvent?.Invoke();
         }
