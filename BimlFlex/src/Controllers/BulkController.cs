@@ -69,7 +69,7 @@ namespace BimlFlex.Controllers
             base.Initialize(controllerContext);
             // This sets _db and _globalFilter from the incoming request, so it must run after
             // base.Initialize, which makes Request available.
-            DatabaseConnectionHelper.IntitializeDatabaseConnection(ref _db, ref _globalFilter, Request);
+            DatabaseConnectionHelper.InitializeDatabaseConnection(ref _db, ref _globalFilter, Request);
         }
 
         #region BULK

@@ -12,7 +12,7 @@ namespace BimlFlex.Utility
         /// Reads the request's scope from its Global-Filter header (an empty filter without it) and
         /// opens the database-first context on the "BimlFlexEntities" connection.
         /// </summary>
-        public static void IntitializeDatabaseConnection(ref BimlFlexEntities db, ref GlobalFilter globalFilter, HttpRequestMessage request)
+        public static void InitializeDatabaseConnection(ref BimlFlexEntities db, ref GlobalFilter globalFilter, HttpRequestMessage request)
         {
             globalFilter = new GlobalFilter();
             if (request.Headers.TryGetValues("Global-Filter", out var values))

@@ -34,9 +34,9 @@ namespace System.Linq
         /// <summary>
         /// Joins the items' string forms with the separator; an empty source gives an empty string.
         /// </summary>
-        public static string ToString<T>(this IEnumerable<T> source, string seperator)
+        public static string ToString<T>(this IEnumerable<T> source, string separator)
         {
-            return string.Join(seperator, source);
+            return string.Join(separator, source);
         }
     }
 }
