@@ -56,7 +56,7 @@ namespace System.Web.OData.Builder
                 // lower-cased and compared to parameter names exactly, so a key "Id" matches a
                 // parameter "id" but not "ID".
                 var keys = builder.EntitySets.First(es => es.ClrType == method.entityType).EntityType.Keys.Select(k => k.Name.ToLower()).ToArray();
-                var mi = method.methodInfo;
+                var methodInfo = method.methodInfo;
                 // Dynamic is used so that Collection, Action and Function can be called on the
                 // generic EntityTypeConfiguration returned by the reflected call.
                 dynamic entityTypeConfiguration = entityTypeMethod.MakeGenericMethod(method.entityType).Invoke(builder, null);
@@ -65,46 +65,46 @@ namespace System.Web.OData.Builder
                 Action<ProcedureConfiguration> addParameters = procedure =>
                 {
                     // Add the parameters that are not part of the entity key
-                    foreach (var parameter in mi.GetParameters().Where(p => Array.IndexOf(keys, p.Name) < 0))
+                    foreach (var parameter in methodInfo.GetParameters().Where(p => Array.IndexOf(keys, p.Name) < 0))
                     {
-                        var t = parameter.ParameterType;
+                        var parameterType = parameter.ParameterType;
                         // If our parameter type is based on a CancellationToken then we will just leave it be
-                        if (typeof(CancellationToken).IsAssignableFrom(t))
+                        if (typeof(CancellationToken).IsAssignableFrom(parameterType))
                         {
                             continue;
                         }
-                        var parameterEntitySet = builder.EntitySets.FirstOrDefault(es => es.ClrType == t);
+                        var parameterEntitySet = builder.EntitySets.FirstOrDefault(es => es.ClrType == parameterType);
                         // Arrays and generic IEnumerable and IQueryable count as collections; the
                         // entity set is looked up again by their element type.
-                        var isIEnumerable = t.IsGenericType && typeof(IEnumerable<>).IsAssignableFrom(t.GetGenericTypeDefinition());
-                        var isIQueryable = t.IsGenericType && typeof(IQueryable<>).IsAssignableFrom(t.GetGenericTypeDefinition());
-                        if (t.IsArray || isIEnumerable || isIQueryable)
+                        var isIEnumerable = parameterType.IsGenericType && typeof(IEnumerable<>).IsAssignableFrom(parameterType.GetGenericTypeDefinition());
+                        var isIQueryable = parameterType.IsGenericType && typeof(IQueryable<>).IsAssignableFrom(parameterType.GetGenericTypeDefinition());
+                        if (parameterType.IsArray || isIEnumerable || isIQueryable)
                         {
-                            t = t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0];
-                            parameterEntitySet = builder.EntitySets.FirstOrDefault(es => es.ClrType == t);
+                            parameterType = parameterType.IsArray ? parameterType.GetElementType() : parameterType.GetGenericArguments()[0];
+                            parameterEntitySet = builder.EntitySets.FirstOrDefault(es => es.ClrType == parameterType);
                             if (parameterEntitySet == null)
                             {
-                                collectionParameterMethod.MakeGenericMethod(t).Invoke(procedure, new[] { parameter.Name });
+                                collectionParameterMethod.MakeGenericMethod(parameterType).Invoke(procedure, new[] { parameter.Name });
                             }
                             else
                             {
-                                collectionEntityParameterMethod.MakeGenericMethod(t).Invoke(procedure, new[] { parameter.Name });
+                                collectionEntityParameterMethod.MakeGenericMethod(parameterType).Invoke(procedure, new[] { parameter.Name });
                             }
                         }
                         else
                         {
                             if (parameterEntitySet == null)
                             {
-                                procedure.Parameter(t, parameter.Name);
+                                procedure.Parameter(parameterType, parameter.Name);
                             }
                             else
                             {
-                                entityParameterMethod.MakeGenericMethod(t).Invoke(procedure, new[] { parameter.Name });
+                                entityParameterMethod.MakeGenericMethod(parameterType).Invoke(procedure, new[] { parameter.Name });
                             }
                         }
                     }
                 };
-                var returnType = mi.ReturnType;
+                var returnType = methodInfo.ReturnType;
                 // An async method returning Task<Customer> is described by its result type
                 // Customer.
                 if (returnType.IsGenericType && typeof(Threading.Tasks.Task<>).IsAssignableFrom(returnType.GetGenericTypeDefinition()))
@@ -112,7 +112,7 @@ namespace System.Web.OData.Builder
                     returnType = returnType.GetGenericArguments()[0];
                 }
                 // Methods taking a key parameter are bound to a single entity, others to the collection
-                var isKeyBound = keys.Intersect(mi.GetParameters().Select(x => x.Name)).Any();
+                var isKeyBound = keys.Intersect(methodInfo.GetParameters().Select(x => x.Name)).Any();
                 // A method marked with both attributes is registered as an action, since HttpPost
                 // is checked first.
                 if (method.httpPost != null)
@@ -120,11 +120,11 @@ namespace System.Web.OData.Builder
                     ActionConfiguration action;
                     if (!isKeyBound)
                     {
-                        action = entityTypeConfiguration.Collection.Action(mi.Name);
+                        action = entityTypeConfiguration.Collection.Action(methodInfo.Name);
                     }
                     else
                     {
-                        action = entityTypeConfiguration.Action(mi.Name);
+                        action = entityTypeConfiguration.Action(methodInfo.Name);
                     }
                     addParameters(action);
                 }
@@ -133,11 +133,11 @@ namespace System.Web.OData.Builder
                     FunctionConfiguration function;
                     if (!isKeyBound)
                     {
-                        function = entityTypeConfiguration.Collection.Function(mi.Name);
+                        function = entityTypeConfiguration.Collection.Function(methodInfo.Name);
                     }
                     else
                     {
-                        function = entityTypeConfiguration.Function(mi.Name);
+                        function = entityTypeConfiguration.Function(methodInfo.Name);
                     }
                     // Entity set lookup uses the element type of a returned array or collection.
                     var childEntityType = returnType;
@@ -190,7 +190,7 @@ namespace System.Web.OData.Builder
         public static ODataModelBuilder AddEntitySetsForDbContext<T>(this ODataModelBuilder builder)
             where T : DbContext
         {
-            foreach (var p in typeof(T).GetProperties()
+            foreach (var dbSet in typeof(T).GetProperties()
                                        .Where(x => x.PropertyType.IsGenericType && x.PropertyType.GetGenericTypeDefinition() == typeof(DbSet<>))
                                        .Select(x => new
                                        {
@@ -199,7 +199,7 @@ namespace System.Web.OData.Builder
                                        })
             )
             {
-                builder.AddEntitySet(p.Name, builder.AddEntityType(p.DbSetType));
+                builder.AddEntitySet(dbSet.Name, builder.AddEntityType(dbSet.DbSetType));
             }
             // For any type that is being exposed via the OData endpoint
             // We want to remove any properties that are marked with an 'Ignore'
