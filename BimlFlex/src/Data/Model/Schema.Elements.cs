@@ -104,14 +104,14 @@ namespace BimlFlex.Data.Model
             {
                 foreach (var nav in fromEntity.Navigations.Values)
                 {
-                    var a = schema.GetNavigationAssociation(nav);
-                    var toEntity = a.ToEntity;
+                    var hop = schema.GetNavigationAssociation(nav);
+                    var toEntity = hop.ToEntity;
 
                     // Skips a hop whose target already starts a hop on the chain, which keeps
                     // chains free of loops and recursion finite.
                     if (!stack.Any(x => x.FromEntity == toEntity))
                     {
-                        stack.Push(a);
+                        stack.Push(hop);
                         try
                         {
                             // A chain stops at the target entity and is not extended past it.
@@ -119,8 +119,8 @@ namespace BimlFlex.Data.Model
                                 yield return stack.ToArray();
                             else
                             {
-                                foreach (var p in ProcessOutgoingNavigation(toEntity))
-                                    yield return p;
+                                foreach (var path in ProcessOutgoingNavigation(toEntity))
+                                    yield return path;
                             }
                         }
                         finally
