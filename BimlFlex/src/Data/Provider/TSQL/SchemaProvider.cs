@@ -69,7 +69,7 @@ namespace BimlFlex.Data.Provider.TSQL
                 })
                 .ToAssociativeArray(x => x.Name);
             
-            var model = new Model.Schema
+            return new Model.Schema
             {
                 Name = name,
                 Associations = associations,
@@ -108,8 +108,6 @@ namespace BimlFlex.Data.Provider.TSQL
                     })
                     .ToAssociativeArray(x => x.Name)
             };
-
-            return model;
         }
         
         /// <summary>
