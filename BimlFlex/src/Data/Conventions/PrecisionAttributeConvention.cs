@@ -19,7 +19,7 @@ namespace BimlFlex.Data.Conventions
             // 18 and 4 for decimal(18,4).
             this.Properties()
                 .Having(x => x.GetCustomAttributes(typeof(PrecisionAttribute), false).FirstOrDefault() as PrecisionAttribute)
-                .Configure((c, precisionAttribute) => c.HasPrecision(precisionAttribute.precision, precisionAttribute.scale));
+                .Configure((c, precisionAttribute) => c.HasPrecision(precisionAttribute.Precision, precisionAttribute.Scale));
         }
     }
 }

@@ -11,13 +11,13 @@ namespace System.ComponentModel.DataAnnotations
     [AttributeUsage(AttributeTargets.Property, AllowMultiple = false)]
     public class PrecisionAttribute : Attribute
     {
-        public byte precision { get; set; }
-        public byte scale { get; set; }
+        public byte Precision { get; set; }
+        public byte Scale { get; set; }
 
         public PrecisionAttribute(byte precision, byte scale)
         {
-            this.precision = precision;
-            this.scale = scale;
+            this.Precision = precision;
+            this.Scale = scale;
         }
     }
 }
