@@ -56,12 +56,12 @@ namespace BimlFlex.Server.Configuration
 
             Log.Logger.Information(cmd.Object.ToString());
 
-            var config = cmd.Object;
+            var options = cmd.Object;
             // ConfigurationUserLevel.None opens the executable's own .config file, not a per-user
             // file.
             var exeConfig = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
             // A missing or empty -db value leaves any stored connection string unchanged.
-            if (!string.IsNullOrEmpty(config.DBConnection))
+            if (!string.IsNullOrEmpty(options.DBConnection))
             {
                 Log.Logger.Information("upserting");
                 // The entry is keyed by the name "DBConnection". It is added if absent and
@@ -69,11 +69,11 @@ namespace BimlFlex.Server.Configuration
                 var setting = exeConfig.ConnectionStrings.ConnectionStrings["DBConnection"];
                 if (setting == null)
                 {
-                    setting = new ConnectionStringSettings("DBConnection", config.DBConnection, "EntityFramework.PostgreSql");
+                    setting = new ConnectionStringSettings("DBConnection", options.DBConnection, "EntityFramework.PostgreSql");
                     exeConfig.ConnectionStrings.ConnectionStrings.Add(setting);
                 }
                 else
-                    setting.ConnectionString = config.DBConnection;
+                    setting.ConnectionString = options.DBConnection;
             }
             // Modified mode writes only changed settings, and the save runs even when -db was not
             // given.
