@@ -118,13 +118,13 @@ namespace BimlFlex.Server.Controller {
         [HttpGet]
         public async Task<IEnumerable<string>> GetDatabaseList([FromODataUri] int id, System.Threading.CancellationToken token) {
             var dataSource = await _db.DataSources.FindAsync(token, id);
-            var databasekeys = new[] { "Initial Catalog", "Database" };
+            var databaseKeys = new[] { "Initial Catalog", "Database" };
             IEnumerable<string> databaseNames;
 
             // The OLE DB connection reaches the data source's server without naming a database, so
             // every catalog of that server is listed.
-            if (dataSource.ConnectionString != null && GetDatabaseFreeConnectionString(dataSource.ConnectionString, databasekeys) != null) {
-                using (var connection = new OleDbConnection(GetDatabaseFreeConnectionString(dataSource.ConnectionString, databasekeys))) {
+            if (dataSource.ConnectionString != null && GetDatabaseFreeConnectionString(dataSource.ConnectionString, databaseKeys) != null) {
+                using (var connection = new OleDbConnection(GetDatabaseFreeConnectionString(dataSource.ConnectionString, databaseKeys))) {
                     connection.Open();
                     // The query runs inside the using block; the select is lazy over rows already
                     // loaded by GetSchema, so the returned sequence stays readable after the
