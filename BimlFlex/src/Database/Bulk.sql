@@ -1,8 +1,8 @@
--- Tables and functions of the bulk business data job (Controllers/BulkController.cs, POST
--- api/Bulk/AddSetBusinessData), as PostgreSQL functions in their plainest working form, written from
--- their callers and the classes of EdmModels/. Applied after Schema.sql; can be applied again.
+-- Tables and functions of the bulk business data endpoint (Controllers/BulkController.cs, POST
+-- api/Bulk/AddSetBusinessData), as PostgreSQL functions in the shape of the classes of EdmModels/.
+-- Applied after Schema.sql; can be applied again.
 --
--- The job stages rows in vsto."Business*" through the database-first context BimlFlexEntities
+-- The endpoint stages rows in vsto."Business*" through the database-first context BimlFlexEntities
 -- (EdmModels/BimlFlexEntities.csdl/.ssdl/.msl) and applies them with vsto."SetBusiness*"(customer,
 -- version name, change set, user, user mode): the change set's staged rows replace the rows of
 -- app."Business*" with the same UID, with names turned into keys, and leave the staging table.

@@ -1,5 +1,5 @@
--- Customer procedures the Excel workbook calls through BindData, as PostgreSQL functions in
--- their plainest working form, written from their callers. Applied after Schema.sql.
+-- Customer procedures the Excel workbook calls through BindData, as PostgreSQL functions.
+-- Applied after Schema.sql.
 --
 -- app."SetCustomer": the create customer form; creates the customer (UID generated unless given)
 -- and returns it. A UID that exists already, or a name the table refuses, raises an error.

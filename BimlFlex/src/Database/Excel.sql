@@ -1,5 +1,5 @@
--- Procedures the Excel workbook calls through BindData, as PostgreSQL functions in their
--- plainest working form, written from their callers. Applied after Schema.sql.
+-- Procedures the Excel workbook calls through BindData, as PostgreSQL functions.
+-- Applied after Schema.sql.
 --
 -- Retrieve: vsto."GetVsto<Sheet>" returns the sheet's rows with the columns of the sheet's staging
 -- table (vsto."<Sheet>"), names instead of keys, flags as 'Y'/'N', and the change-tracking

@@ -1,6 +1,6 @@
 -- Procedures of the Excel workbook's archive, clone, snapshot and data type mapping commands,
--- as PostgreSQL functions in their plainest working form, written from their callers (the
--- workbook's dialogs and RibbonCommands, and the function imports of EdmModels/BimlFlexEntities).
+-- as PostgreSQL functions, called by the workbook's dialogs and RibbonCommands (and named by the
+-- function imports of EdmModels/BimlFlexEntities).
 -- Applied after Schema.sql and Excel.sql (uses vsto."VersionUID").
 --
 -- A version's metadata is the rows of the tables listed in meta."SnapshotTables" (in SolveOrder,
